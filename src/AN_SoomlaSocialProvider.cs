@@ -1,0 +1,10 @@
+/// <summary>
+/// Values start at 1, so an unset field (0) names no provider.
+/// </summary>
+public enum AN_SoomlaSocialProvider
+{
+	FACEBOOK  = 1,
+	TWITTER   = 2,
+	GOOGLE    = 3,
+	INSTAGRAM = 4
+}
