@@ -1,0 +1,246 @@
+// Part of the Unity engine stand-in: the frame loop (fixed 1/60 s frames, Unity's order of messages) and the small face
+// that the host and the tests use to play the phone: load a scene, run frames, press buttons, tap, keys, scroll, show.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine {
+	public static class EngineHost {
+		internal class Invocation { internal MonoBehaviour target; internal string method; internal double due; internal bool cancelled; }
+
+		internal static readonly List<GameObject> objects = new List<GameObject>();
+		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		internal static readonly List<Rigidbody2D> bodies = new List<Rigidbody2D>();
+		internal static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+		internal static readonly List<Invocation> invokes = new List<Invocation>();
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+		internal static bool loading;
+		internal static string pendingLevel;
+		internal static int frame;
+
+		/// <summary>Errors the game raised (exceptions in its code, missing Invoke targets); Unity logs them and goes on.</summary>
+		public static readonly List<string> Errors = new List<string>();
+		/// <summary>Debug.Log lines are printed only when this is on.</summary>
+		public static bool Verbose;
+		public static bool quitRequested;
+
+		// ---- the loop ----
+
+		internal static MethodInfo FindMethod(Type type, string name, int args) {
+			if (methods.TryGetValue((type, name, args), out MethodInfo found)) return found;
+			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
+				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args);
+				if (found != null) break;
+			}
+			return methods[(type, name, args)] = found;
+		}
+
+		internal static object Call(MonoBehaviour target, MethodInfo mi, object[] args) {
+			try { return mi.Invoke(target, args); }
+			catch (TargetInvocationException e) { LogError(target.GetType().Name + "." + mi.Name + ": " + e.InnerException); return null; }
+		}
+
+		internal static void Message(MonoBehaviour m, string name) {
+			MethodInfo mi = FindMethod(m.GetType(), name, 0);
+			if (mi != null) Call(m, mi, null);
+		}
+
+		internal static void Register(GameObject root) {
+			var tree = new List<GameObject>();
+			Collect(root, tree);
+			foreach (GameObject g in tree) {
+				if (!objects.Contains(g)) objects.Add(g);
+				foreach (Component c in g.components) if (c is MonoBehaviour m && !behaviours.Contains(m)) behaviours.Add(m);
+			}
+			if (loading) return;
+			foreach (GameObject g in tree)
+				if (g.activeInHierarchy) foreach (Component c in g.components.ToArray()) if (c is MonoBehaviour m) m.Activate();
+		}
+		static void Collect(GameObject g, List<GameObject> list) {
+			list.Add(g);
+			foreach (Transform child in g.transform.children) Collect(child.gameObject, list);
+		}
+
+		internal static void Step(Coroutine co) {
+			co.lastFrame = frame;
+			bool more;
+			try { more = co.routine.MoveNext(); }
+			catch (Exception e) { LogError(co.owner.GetType().Name + "." + co.method + ": " + e); more = false; }
+			if (!more || co.stopped) { co.stopped = true; coroutines.Remove(co); return; }
+			co.resumeAt = co.routine.Current is WaitForSeconds w ? Time.now + w.seconds - 1e-6 : 0;
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner, string name) {
+			foreach (Coroutine co in coroutines) if (co.owner == (object)owner && (name == null || co.method == name)) co.stopped = true;
+		}
+
+		/// <summary>One frame: Start, Update, due Invokes and coroutines, 2-D physics, LateUpdate, the render probe,
+		/// due Destroys, then a pending scene change.</summary>
+		public static void Frame() {
+			frame++;
+			Time.now += 1.0 / 60.0;
+			foreach (MonoBehaviour m in behaviours.ToArray())
+				if (!m.destroyed && m.enabledFlag && !m.started && m.gameObject.activeInHierarchy) { m.started = true; Message(m, "Start"); }
+			Each("Update");
+			foreach (Invocation i in invokes.Where(i => i.due <= Time.now + 1e-6).ToList()) {
+				invokes.Remove(i);
+				if (i.cancelled || i.target.destroyed) continue;
+				MethodInfo mi = FindMethod(i.target.GetType(), i.method, 0);
+				if (mi == null) LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
+				else Call(i.target, mi, null);
+			}
+			coroutines.RemoveAll(c => c.stopped || c.owner.destroyed);
+			foreach (Coroutine co in coroutines.ToArray())
+				if (!co.stopped && !co.owner.destroyed && co.lastFrame != frame && Time.now >= co.resumeAt) Step(co);
+			foreach (Rigidbody2D b in bodies.ToArray()) if (!b.destroyed && b.gameObject.activeInHierarchy) b.Step(Time.deltaTime);
+			Each("LateUpdate");
+			Camera cam = Camera.main;
+			if (cam != null) {
+				Camera.current = cam;
+				foreach (MonoBehaviour m in behaviours.ToArray())
+					if (!m.destroyed && m.gameObject.activeInHierarchy && cam.Sees(m.transform.position) && FindMethod(m.GetType(), "OnWillRenderObject", 0) != null)
+						Message(m, "OnWillRenderObject");
+				Camera.current = null;
+			}
+			foreach (var d in destroys.Where(d => d.Value <= Time.now + 1e-6).ToList()) { destroys.Remove(d); DestroyNow(d.Key); }
+			Input.mouseDown = false;
+			Input.keyDown = KeyCode.None;
+			if (pendingLevel != null) Load(pendingLevel);
+		}
+		static void Each(string message) {
+			foreach (MonoBehaviour m in behaviours.ToArray())
+				if (!m.destroyed && m.started && m.enabledFlag && m.gameObject.activeInHierarchy) Message(m, message);
+		}
+
+		internal static void DestroyNow(Object o) {
+			if (o.destroyed) return;
+			if (o is GameObject g) {
+				var tree = new List<GameObject>();
+				Collect(g, tree);
+				foreach (GameObject x in tree)
+					if (x.activeInHierarchy) foreach (Component c in x.components) if (c is MonoBehaviour m) m.Deactivate();
+				g.transform.SetParentLocal(null);
+				foreach (GameObject x in tree) {
+					x.destroyed = true;
+					objects.Remove(x);
+					foreach (Component c in x.components) Forget(c);
+				}
+			} else if (o is Component c && !(c is Transform)) {
+				if (c is MonoBehaviour m && c.gameObject.activeInHierarchy) m.Deactivate();
+				c.gameObject.components.Remove(c);
+				Forget(c);
+			}
+		}
+		static void Forget(Component c) {
+			c.destroyed = true;
+			if (c is MonoBehaviour m) {
+				behaviours.Remove(m);
+				invokes.RemoveAll(i => i.target == (object)m);
+				StopCoroutines(m, null);
+			}
+		}
+
+		// ---- the face for the host and the tests ----
+
+		/// <summary>Drops every object, pending Invoke, coroutine, Destroy and input (the save stays).</summary>
+		public static void Reset() {
+			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) DestroyNow(g);
+			objects.Clear(); behaviours.Clear(); bodies.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); Errors.Clear();
+			pendingLevel = null;
+			quitRequested = false;
+			Input.mouseDown = false;
+			Input.keyDown = KeyCode.None;
+			Application.loadedLevelName = "";
+		}
+
+		/// <summary>Replaces the scene at once: the current objects go, and the game's NAME+"Scene".Build() makes the new one.</summary>
+		public static void Load(string name) {
+			pendingLevel = null;
+			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && !g.keepOnLoad) DestroyNow(g);
+			bodies.RemoveAll(b => b.destroyed);
+			Application.loadedLevelName = name;
+			Type scene = System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll").Select(f => { try { return Assembly.LoadFrom(f); } catch (BadImageFormatException) { return null; } })
+				.Select(a => a?.GetType(name + "Scene")).FirstOrDefault(t => t != null);
+			if (scene == null) { Console.WriteLine("(scene " + name + " is not built here)"); return; }
+			loading = true;
+			try { scene.GetMethod("Build").Invoke(null, null); }
+			finally { loading = false; }
+			foreach (GameObject g in objects.ToArray())
+				if (g.activeInHierarchy) foreach (Component c in g.components.ToArray()) if (c is MonoBehaviour m && !m.destroyed) m.Activate();
+		}
+
+		public static void Run(float seconds) {
+			for (int i = (int)Math.Round(seconds * 60); i > 0 && !quitRequested; i--) Frame();
+		}
+
+		/// <summary>The first active object named NAME, or whose path ends with NAME when it holds a '/'.</summary>
+		public static GameObject Find(string name) {
+			return objects.FirstOrDefault(g => g.activeInHierarchy && (g.name == name || name.Contains('/') && Path(g).EndsWith("/" + name)));
+		}
+
+		/// <summary>Presses the active button named NAME (NGUI's camera sends it OnClick), then runs a frame.</summary>
+		public static string Click(string name) {
+			GameObject g = Find(name);
+			UIButton b = g == null ? null : g.GetComponent<UIButton>();
+			if (b == null) return "no active button " + name;
+			if (!b.enabled) return name + " is disabled";
+			g.SendMessage("OnClick");
+			Frame();
+			return "clicked " + name;
+		}
+
+		public static string Tap() { Input.mouseDown = true; Frame(); return "tapped"; }
+		public static string Key(KeyCode key) { Input.keyDown = key; Frame(); return "pressed " + key; }
+
+		public static string Type(string name, string text) {
+			GameObject g = Find(name);
+			UIInput input = g == null ? null : g.GetComponentInChildren<UIInput>();
+			if (input == null) return "no active input " + name;
+			input.value = text;
+			Frame();
+			return "typed into " + name;
+		}
+
+		public static string Scroll(string name, float dy) {
+			GameObject g = Find(name);
+			UIScrollView view = g == null ? null : g.GetComponent<UIScrollView>();
+			if (view == null) return "no active scroll view " + name;
+			if (!view.enabled) return name + " is disabled";
+			view.MoveAbsolute(new Vector3(0f, dy, 0f));
+			Frame();
+			return "scrolled " + name;
+		}
+
+		/// <summary>Every active label's text, sprite's name, bar's value and button's state, by object path.</summary>
+		public static string Show() {
+			var sb = new StringBuilder();
+			foreach (GameObject g in objects.Where(o => o.transform.parent == null)) ShowTree(g, sb);
+			return sb.ToString();
+		}
+		static void ShowTree(GameObject g, StringBuilder sb) {
+			if (!g.activeInHierarchy) return;
+			var parts = new List<string>();
+			foreach (Component c in g.components) {
+				if (c is UILabel l && l.enabled) parts.Add("\"" + l.text.Replace("\n", "\\n") + "\"");
+				else if (c is UISprite s && s.enabled && !string.IsNullOrEmpty(s.spriteName)) parts.Add("sprite " + s.spriteName);
+				else if (c is UIProgressBar p) parts.Add("bar " + p.value.ToString("0.00"));
+				else if (c is UIButton b) parts.Add(b.enabled ? "[button]" : "[button, disabled]");
+			}
+			if (parts.Count > 0) sb.Append(Path(g)).Append(": ").Append(string.Join(" ", parts)).Append('\n');
+			foreach (Transform child in g.transform.children.ToArray()) ShowTree(child.gameObject, sb);
+		}
+		static string Path(GameObject g) { return g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name; }
+
+		/// <summary>Every saved key and value, one a line.</summary>
+		public static string Prefs() {
+			return string.Concat(PlayerPrefs.All.Select(kv => kv.Key + " = " + kv.Value + "\n"));
+		}
+
+		internal static void Log(string message) { if (Verbose) Console.Error.WriteLine(message); }
+		internal static void LogError(string message) { Errors.Add(message); Console.Error.WriteLine("error: " + message); }
+	}
+}
