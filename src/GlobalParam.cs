@@ -144,4 +144,24 @@ public class GlobalParam : MonoBehaviour {
 	public static bool skipFlg;
 	public static int goldPlus;
 
+	/// <summary>
+	/// BattleData columns and state values that SkillMaster reads by name. HP and hpMax are the
+	/// current and max HP columns (3 and 12), buttlePower the normal-hit effect column (11).
+	/// darkness to shealdOff are the ailment kinds kept in otherState: 1 paralysis, 2 confusion,
+	/// 3 seal, 4 poison.
+	/// </summary>
+	public static int HP = 3;
+	public static int hpMax = 12;
+	public static int buttlePower = 11;
+	public static int valuePar = 0;//状態テーブルの値
+	public static int times = 1;
+	public static int turnPar = 2;//効果時間
+	public static int darkness = 1;
+	public static int gasmOff = 2;
+	public static int nightOff = 3;
+	public static int shealdOff = 4;
+	public enum stateData { valuePar = 0, times = 1, turnPar = 2 }
+	public enum counterData { count = 0, buttlePower = 1, appearNum = 2 }
+	public enum healData { healValue = 0, targetNum = 1 }
+
 }
