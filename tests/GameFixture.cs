@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -15,15 +17,26 @@ public static class Game {
 		Environment.SetEnvironmentVariable("GAME_PREFS", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "prefs.txt"));
 		EngineHost.Reset();
 		PlayerPrefs.DeleteAll();
-		foreach (Type t in typeof(GlobalParam).Assembly.GetTypes()) {
-			if (t.IsGenericTypeDefinition) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
+		if (initial == null) {
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GlobalParam).Assembly.GetTypes())
+				if (!t.IsGenericTypeDefinition)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+						if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy(f.GetValue(null));
 		}
+		foreach (var kv in initial) kv.Key.SetValue(null, Copy(kv.Value));
 		save?.Invoke();
 		EngineHost.Load(scene);
 		EngineHost.Frame();
+	}
+
+	/// <summary>The game's static fields as they were before any test ran.</summary>
+	static Dictionary<FieldInfo, object> initial;
+
+	static object Copy(object v) {
+		if (v is Array a) return a.Clone();
+		if (v is IList list && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), list);
+		return v;
 	}
 
 	/// <summary>A saved game past the opening story.</summary>
