@@ -177,11 +177,14 @@ public class OptionControoler : MonoBehaviour {
             PlayerPrefs.SetInt("HPShowFlg", 0);
 
             HPshowButton.text = "OFF";
+
+            GlobalParam.HPShowFlg = false;
         } else {
 
             PlayerPrefs.SetInt("HPShowFlg", 1);
             HPshowButton.text = "ON";
 
+            GlobalParam.HPShowFlg = true;
         }
 
         PlayerPrefs.Save();

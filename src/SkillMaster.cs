@@ -96,9 +96,9 @@ public class SkillMaster : MonoBehaviour
                 // strikes every living opponent.
                 if (SkillData.SkillDatas[attakerSkillID, 3] == 0)
                 {
+                    targetIndex = BattleFanction.TargetChoice(enemyFlg);
                     if (skillPar > successRand)
                     {
-                        targetIndex = BattleFanction.TargetChoice(enemyFlg);
                         damage = BattleFanction.DamageSet(attakerIndex, targetIndex,true);
                         // Scales the base damage by the skill power in column 1 as a percentage,
                         // then adds the attacker's skillPowerBunas as a further percent of that.
@@ -116,9 +116,8 @@ public class SkillMaster : MonoBehaviour
                     }
                     else
                     {
-                        // On a miss, the animation still plays, followed by the miss text. The
-                        // target index comes from TargetChoice only on a hit, so on a miss it is
-                        // still -1 and that is the index handed to the view.
+                        // On a miss, the animation still plays on the chosen target, followed by
+                        // the miss text.
                         battleVewer.ShowEffect(targetIndex, SkillData.SkillDatas[attakerSkillID, 5]);
                         battleVewer.charaSprite[targetIndex].SkillMissTextShow();
                     }
