@@ -11,27 +11,8 @@ public partial class MainScene {
 	public static GameObject root, mainCamera, soundObj, optionWindow, rankingWindow;
 
 	public static void Build() {
-		root = new GameObject("UI Root");
-		root.transform.localScale = Vector3.one * (2f / Screen.height);
-		atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
-
-		// メインカメラ(BGMの音源)
-		mainCamera = Obj("Camera", root, 0f, 0f);
-		mainCamera.tag = "MainCamera";
-		mainCamera.AddComponent<Camera>();
-		mainCamera.AddComponent<AudioListener>();
-		mainCamera.AddComponent<AudioSource>().loop = true;
+		SoundController sound = BuildBase();
 		mainCamera.AddComponent<ScreenShot>();
-
-		// サウンド
-		soundObj = Obj("SoundController", root, 0f, 0f);
-		soundObj.tag = "SoundController";
-		soundObj.AddComponent<AudioSource>();
-		SoundController sound = soundObj.AddComponent<SoundController>();
-		sound.audioSoce = Clips("SE-", 40);
-		sound.effectAudioSoce = Clips("EffectSE-", 40);
-		sound.mainCamera = mainCamera;
-		sound.mainCameraAudio = mainCamera.GetComponent<AudioSource>();
 		sound.soundButton = Button("SoundSwich", root, 0.5f, 0.94f, sound.SoundSwich).gameObject;
 		sound.soundButton.GetComponent<UISprite>().spriteName = "Buttons_Sound";
 
@@ -65,6 +46,33 @@ public partial class MainScene {
 		UIViewport port = viewport.AddComponent<UIViewport>();
 		port.topLeft = Obj("ViewportTopLeft", root, -0.5625f, 1f).transform;
 		port.bottomRight = Obj("ViewportBottomRight", root, 0.5625f, 0.1f).transform;
+	}
+
+	/// <summary>
+	/// Main と Event に共通: UI root、このシーンのアトラス、メインカメラ(BGMの音源)とサウンド
+	/// </summary>
+	public static SoundController BuildBase() {
+		root = new GameObject("UI Root");
+		root.transform.localScale = Vector3.one * (2f / Screen.height);
+		atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+
+		// メインカメラ(BGMの音源)
+		mainCamera = Obj("Camera", root, 0f, 0f);
+		mainCamera.tag = "MainCamera";
+		mainCamera.AddComponent<Camera>();
+		mainCamera.AddComponent<AudioListener>();
+		mainCamera.AddComponent<AudioSource>().loop = true;
+
+		// サウンド
+		soundObj = Obj("SoundController", root, 0f, 0f);
+		soundObj.tag = "SoundController";
+		soundObj.AddComponent<AudioSource>();
+		SoundController sound = soundObj.AddComponent<SoundController>();
+		sound.audioSoce = Clips("SE-", 40);
+		sound.effectAudioSoce = Clips("EffectSE-", 40);
+		sound.mainCamera = mainCamera;
+		sound.mainCameraAudio = mainCamera.GetComponent<AudioSource>();
+		return sound;
 	}
 
 	public static GameObject Obj(string name, GameObject parent, float x, float y) {
