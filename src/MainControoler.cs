@@ -39,7 +39,7 @@ public class MainControoler : MonoBehaviour
     [SerializeField]
     public GameObject[] tyutorealHand2;
     [SerializeField]
-    public SocialController socialController;
+    public CassleControoler socialController;
 
     [SerializeField]
     public GameObject yesNoWindow;
@@ -254,7 +254,7 @@ public class MainControoler : MonoBehaviour
 
         if (GlobalParam.BattleViewNotActveFlg == false) {
 
-            socialController.ShowRankingWindow();
+            socialController.OpenRankingWindow();
 
 
 

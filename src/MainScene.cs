@@ -46,6 +46,11 @@ public partial class MainScene {
 		UIViewport port = viewport.AddComponent<UIViewport>();
 		port.topLeft = Obj("ViewportTopLeft", root, -0.5625f, 1f).transform;
 		port.bottomRight = Obj("ViewportBottomRight", root, 0.5625f, 0.1f).transform;
+
+		BuildWindows();
+		BuildBattle();
+		Link();
+		LinkWindows();
 	}
 
 	/// <summary>
@@ -113,8 +118,9 @@ public partial class MainScene {
 		return tween;
 	}
 
+	/// <summary>Makes go a prefab: a template outside the running scene, which Instantiate copies.</summary>
 	public static GameObject Prefab(GameObject go) {
-		go.SetActive(false);
+		EngineHost.MakePrefab(go);
 		return go;
 	}
 

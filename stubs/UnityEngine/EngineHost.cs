@@ -157,6 +157,10 @@ namespace UnityEngine {
 			Application.loadedLevelName = "";
 		}
 
+		/// <summary>Makes go a prefab, as a scene file's prefab asset is: it keeps its own active flag (so copies are
+		/// active) but is outside the running scene: no messages, not found. Instantiate's copies are ordinary objects.</summary>
+		public static void MakePrefab(GameObject go) { go.prefab = true; }
+
 		/// <summary>Replaces the scene at once: the current objects go, and the game's NAME+"Scene".Build() makes the new one.</summary>
 		public static void Load(string name) {
 			pendingLevel = null;

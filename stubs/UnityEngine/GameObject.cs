@@ -7,6 +7,7 @@ namespace UnityEngine {
 	public sealed class GameObject : Object {
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true;
+		internal bool prefab;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -24,7 +25,7 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfFlag; } internal set { activeSelfFlag = value; } }
 		public bool activeInHierarchy {
-			get { return !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return !destroyed && !prefab && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

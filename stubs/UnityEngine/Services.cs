@@ -87,4 +87,5 @@ namespace UnityEngine {
 	public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }
 
-namespace UnityEngine.UI { }
+// MainerWindow names this namespace (Unity's UI kit); nothing in it is used.
+namespace UnityEngine.UI { internal static class UnusedNamespace { } }

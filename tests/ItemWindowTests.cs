@@ -1,0 +1,124 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static WindowTests;
+
+/// <summary>The team, unit detail, item list, skill list, sell and collection windows (jobs 9-13).</summary>
+public class ItemWindowTests {
+	static void OpenUnitDeteal() {
+		Game.Click("OpenMenu");
+		Game.Click("OpenTeamWindow");
+		Game.Click("MemberPlate0");
+	}
+
+	[Fact]
+	public void TeamShowsAPlatePerMemberAndItsUnitDetail() {
+		Play();
+		Game.Click("OpenMenu");
+		Game.Click("OpenTeamWindow");
+		Assert.Equal("勇者グレン  Lv1", Game.Label("MemberPlate0/MemberLabel").text);
+		Assert.False(Active("MemberPlate1"));
+		Game.Click("MemberPlate0");
+		Assert.Equal("勇者グレン", Game.Label("UnitName").text);
+		Assert.Equal(GetState.GetUnitParam(false, -1, -1, 1, true, 0, 0)[0].ToString(), Game.Label("UnitParam0").text);
+		Assert.Equal(ItemData.ItemNameJp[0], Game.Label("OpenItemWindow0Label").text);
+		Assert.Equal(SkillData.SkillNameJp[PlayerPrefs.GetInt("skill0_0")], Game.Label("OpenSkillListWindow0Label").text);
+		Game.Click("CloseDetealWindow");
+		Game.Click("CloseTeamWindow");
+		Assert.False(Active("TeamWindow"));
+		Assert.False(GlobalParam.BattleViewNotActveFlg);
+	}
+
+	[Fact]
+	public void EquipAnItemAfterTheStatCheckAndTakeItOffAgain() {
+		Play(() => PlayerPrefs.SetInt("HaveItem320", 1));
+		OpenUnitDeteal();
+		Game.Click("OpenItemWindow2");
+		Assert.StartsWith(ItemData.ItemNameJp[320], Game.Label("ItemPlate(Clone)/ItemName").text);
+		Game.Click("ItemListButton0");
+		Assert.Contains("(+", Game.Label("QuiteText3").text);
+		Game.Click("QuiteYesButton");
+		Assert.Equal(320, PlayerPrefs.GetInt("UnitItem0_2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("HaveItem320"));
+		Assert.Equal(ItemData.ItemNameJp[320], Game.Label("OpenItemWindow2Label").text);
+		Assert.False(Active("ItemWindow"));
+		Assert.Equal(0, GlobalParam.WindowOpenCount);
+
+		Game.Click("OpenItemWindow2");
+		Assert.Equal("外す", Game.Label("ItemListButton0/ItemButtonLabel").text);
+		Game.Click("ItemListButton0");
+		Assert.Equal(-1, PlayerPrefs.GetInt("UnitItem0_2"));
+		Assert.Equal(1, PlayerPrefs.GetInt("HaveItem320"));
+		Assert.Equal("-", Game.Label("OpenItemWindow2Label").text);
+		Assert.False(Active("ItemWindow"));
+		Assert.Equal(0, GlobalParam.WindowOpenCount);
+	}
+
+	[Fact]
+	public void ASecondArmourOfTheSameKindIsRefused() {
+		Play(() => PlayerPrefs.SetInt("HaveItem267", 1));
+		OpenUnitDeteal();
+		Game.Click("OpenItemWindow2");
+		Game.Click("ItemListButton0");
+		Assert.False(Active("QuiteCheckWindow"));
+		Assert.Contains("同じ種類の防具", Game.Label("ArratText").text);
+		Game.Click("CloseArratWindow");
+		Assert.Equal(1, GlobalParam.WindowOpenCount);
+		Assert.Equal(-1, PlayerPrefs.GetInt("UnitItem0_2"));
+	}
+
+	[Fact]
+	public void EquipASkillFromTheListAndSortIt() {
+		Play(() => PlayerPrefs.SetInt("HaveSkill1", 1));
+		OpenUnitDeteal();
+		Game.Click("OpenSkillListWindow1");
+		Assert.Equal("全て表示", Game.Label("SortText").text);
+		Game.Click("SortButton");
+		Assert.Equal("装備可能のみ", Game.Label("SortText").text);
+		Assert.Equal("装備", Game.Label("DisideButtonLabel").text);
+		Game.Click("DisideButton");
+		Assert.Equal(1, PlayerPrefs.GetInt("skill0_1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("HaveSkill1"));
+		Assert.Equal(1, GlobalParam.BattleData[0, 8]);
+		Assert.Equal(SkillData.SkillNameJp[1], Game.Label("OpenSkillListWindow1Label").text);
+		Assert.False(Active("SkillListWindow"));
+		Assert.False(GlobalParam.WindowOpenFlg);
+	}
+
+	[Fact]
+	public void SellItemsForTheirPriceUnlessProtected() {
+		Play(() => { PlayerPrefs.SetInt("HaveItem5", 2); PlayerPrefs.SetInt("TrainingTyutorealFlg6", 1); });
+		Game.Click("OpenMenu");
+		Game.Click("OpenSellItemWindow");
+		Assert.Equal("売却\n[ffcc00]160G[-]", Game.Label("ItemListButton0/ItemButtonLabel").text);
+		Game.Click("ItemListButton0");
+		Assert.Equal(160, GlobalParam.haveGold);
+		Assert.Equal(1, PlayerPrefs.GetInt("HaveItem5"));
+
+		Game.Click("ItemListProtect0");
+		Assert.Equal("ItemListButton0 is disabled", EngineHost.Click("ItemListButton0"));
+		Game.Click("ItemListProtect0");
+		Game.Click("ItemListButton0");
+		Assert.Equal(320, GlobalParam.haveGold);
+		Assert.Equal(0, PlayerPrefs.GetInt("HaveItem5"));
+		Assert.False(Active("ItemListButton0"));
+		Game.Click("CloseItemWindow");
+		Assert.False(Active("ItemWindow"));
+		Assert.False(GlobalParam.BattleViewNotActveFlg);
+	}
+
+	[Fact]
+	public void CollectionListsEveryItemWithUnknownOnesHidden() {
+		Play(() => PlayerPrefs.SetInt("HaveItem1", 0));
+		Game.Click("OpenMenu");
+		Game.Click("OpenColectionWindow");
+		Assert.Equal(ItemData.ItemDatas.GetLength(0), GetState.haveItemDataList.Count);
+		UILabel[] names = MainScene.colectionWindow.GetComponentsInChildren<UILabel>();
+		Assert.Equal("????", Array.Find(names, l => l.name == "ItemName").text);
+		Assert.Contains(names, l => l.name == "ItemName" && l.text == ItemData.ItemNameJp[1]);
+		Assert.Contains(names, l => l.name == "Descavery" && l.text == "出現フロア\nF0 - F14");
+		Assert.False(Active("ColectionListButton1"));
+		Game.Click("CloseColectionWindow");
+		Assert.False(Active("ColectionWindow"));
+	}
+}
