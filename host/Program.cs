@@ -10,7 +10,7 @@ static class Program {
 		Console.OutputEncoding = Encoding.UTF8;
 		EngineHost.Load("Main");
 		EngineHost.Frame();
-		Console.WriteLine("Main scene loaded. Commands: click NAME, tap, key NAME, type NAME TEXT, scroll NAME DY, wait SECONDS, show, prefs, quit");
+		Console.WriteLine("Scene " + Application.loadedLevelName + " loaded. Commands: click NAME, tap, key NAME, type NAME TEXT, scroll NAME DY, wait SECONDS, show, prefs, quit");
 		string line;
 		while (!EngineHost.quitRequested && (line = Console.ReadLine()) != null) {
 			string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);

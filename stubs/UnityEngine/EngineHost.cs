@@ -20,6 +20,8 @@ namespace UnityEngine {
 		internal static bool loading;
 		internal static string pendingLevel;
 		internal static int frame;
+		/// <summary>The host's press, typing or drag, delivered in the next frame after Start, as NGUI's camera does in its Update.</summary>
+		static Action uiInput;
 
 		/// <summary>Errors the game raised (exceptions in its code, missing Invoke targets); Unity logs them and goes on.</summary>
 		public static readonly List<string> Errors = new List<string>();
@@ -83,8 +85,10 @@ namespace UnityEngine {
 		public static void Frame() {
 			frame++;
 			Time.now += 1.0 / 60.0;
-			foreach (MonoBehaviour m in behaviours.ToArray())
-				if (!m.destroyed && m.enabledFlag && !m.started && m.gameObject.activeInHierarchy) { m.started = true; Message(m, "Start"); }
+			Starts();
+			Action input = uiInput;
+			uiInput = null;
+			if (input != null) { input(); Starts(); }
 			Each("Update");
 			foreach (Invocation i in invokes.Where(i => i.due <= Time.now + 1e-6).ToList()) {
 				invokes.Remove(i);
@@ -110,6 +114,10 @@ namespace UnityEngine {
 			Input.mouseDown = false;
 			Input.keyDown = KeyCode.None;
 			if (pendingLevel != null) Load(pendingLevel);
+		}
+		static void Starts() {
+			foreach (MonoBehaviour m in behaviours.ToArray())
+				if (!m.destroyed && m.enabledFlag && !m.started && m.gameObject.activeInHierarchy) { m.started = true; Message(m, "Start"); }
 		}
 		static void Each(string message) {
 			foreach (MonoBehaviour m in behaviours.ToArray())
@@ -151,6 +159,7 @@ namespace UnityEngine {
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) DestroyNow(g);
 			objects.Clear(); behaviours.Clear(); bodies.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); Errors.Clear();
 			pendingLevel = null;
+			uiInput = null;
 			quitRequested = false;
 			Input.mouseDown = false;
 			Input.keyDown = KeyCode.None;
@@ -192,7 +201,7 @@ namespace UnityEngine {
 			UIButton b = g == null ? null : g.GetComponent<UIButton>();
 			if (b == null) return "no active button " + name;
 			if (!b.enabled) return name + " is disabled";
-			g.SendMessage("OnClick");
+			uiInput = () => g.SendMessage("OnClick");
 			Frame();
 			return "clicked " + name;
 		}
@@ -204,7 +213,7 @@ namespace UnityEngine {
 			GameObject g = Find(name);
 			UIInput input = g == null ? null : g.GetComponentInChildren<UIInput>();
 			if (input == null) return "no active input " + name;
-			input.value = text;
+			uiInput = () => input.value = text;
 			Frame();
 			return "typed into " + name;
 		}
@@ -214,7 +223,7 @@ namespace UnityEngine {
 			UIScrollView view = g == null ? null : g.GetComponent<UIScrollView>();
 			if (view == null) return "no active scroll view " + name;
 			if (!view.enabled) return name + " is disabled";
-			view.MoveAbsolute(new Vector3(0f, dy, 0f));
+			uiInput = () => view.MoveAbsolute(new Vector3(0f, dy, 0f));
 			Frame();
 			return "scrolled " + name;
 		}
