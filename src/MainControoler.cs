@@ -214,9 +214,9 @@ public class MainControoler : MonoBehaviour
                 GlobalParam.WindowOpenCount = GlobalParam.WindowOpenCount + 1;
 
                 // 追放報酬
-                int daiyaPoint = 25252525;
-                PlayerPrefs.SetInt("TotalDaiya", daiyaPoint);
-                GlobalParam.haveDaiya = 25252525;
+                int daiyaPoint = PlayerPrefs.GetInt("StanbyGetDaiyaPoint");
+                PlayerPrefs.SetInt("TotalDaiya", PlayerPrefs.GetInt("TotalDaiya") + daiyaPoint);
+                GlobalParam.haveDaiya = GlobalParam.haveDaiya + daiyaPoint;
                 PlayerPrefs.SetInt("HaveDaiya", GlobalParam.haveDaiya);
                 // Clearing the pending amount makes the reward one-time. Save writes it to disk
                 // immediately, so a restart does not show the reward again.
@@ -443,6 +443,7 @@ public class MainControoler : MonoBehaviour
                     arrartWindow.SetActive(true);
                     int textNum = 3;
                     arrartWindow.SendMessage("ShowText", textNum);
+                    GlobalParam.WindowOpenCount = GlobalParam.WindowOpenCount + 1;
                 }
 
             } else {
@@ -458,6 +459,7 @@ public class MainControoler : MonoBehaviour
                     arrartWindow.SetActive(true);
                     int textNum = 3;
                     arrartWindow.SendMessage("ShowText", textNum);
+                    GlobalParam.WindowOpenCount = GlobalParam.WindowOpenCount + 1;
                 }
 
             }

@@ -209,7 +209,7 @@ public partial class MainScene {
 		tyutorealWindow.SetActive(false);
 	}
 
+	/// <summary>Nothing left to wire here: LinkWindows gives GameControoler and the tutorial window the windows' objects.</summary>
 	static void Link() {
-		LinkWindows();
 	}
 }

@@ -40,9 +40,13 @@ public class WindowTests {
 
 	[Fact]
 	public void MiningGuildShowsThePendingDiamondRewardFirst() {
-		Play(() => PlayerPrefs.SetInt("StanbyGetDaiyaPoint", 3));
+		Play(() => { PlayerPrefs.SetInt("StanbyGetDaiyaPoint", 3); PlayerPrefs.SetInt("HaveDaiya", 10); PlayerPrefs.SetInt("TotalDaiya", 20); });
 		Game.Click("OpenMainerWindow");
 		Assert.Contains("ダイヤを[ffcc00]3個[-]獲得", Game.Label("ArratText").text);
+		// issue 8: the diamonds the alert promises are added, not a fixed amount set.
+		Assert.Equal(13, GlobalParam.haveDaiya);
+		Assert.Equal(13, PlayerPrefs.GetInt("HaveDaiya"));
+		Assert.Equal(23, PlayerPrefs.GetInt("TotalDaiya"));
 		Assert.False(Active("MainerWindow"));
 		Game.Click("CloseArratWindow");
 		Assert.Equal(0, PlayerPrefs.GetInt("StanbyGetDaiyaPoint"));
@@ -144,7 +148,7 @@ public class WindowTests {
 
 	[Fact]
 	public void FloorJumpRefusesAFloorNotConqueredAndIgnoresEmptyInput() {
-		Play(() => PlayerPrefs.SetInt("ClearMissionID", 10));
+		Play(() => { PlayerPrefs.SetInt("ClearMissionID", 10); PlayerPrefs.SetInt("TrainingTyutorealFlg6", 1); });
 		Game.Click("OpenInputFloorWindow");
 		Game.Click("ChangeFloor");
 		Assert.True(Active("FloorInputWindow"));
@@ -156,6 +160,12 @@ public class WindowTests {
 		Game.Click("CloseArratWindow");
 		Assert.Equal(11, GlobalParam.floorCount);
 		Assert.False(GlobalParam.BattleViewNotActveFlg);
+		// issue 8: the alert counted itself in, so the sell window still opens and closes after it.
+		Assert.Equal(0, GlobalParam.WindowOpenCount);
+		Game.Click("OpenMenu");
+		Game.Click("OpenSellItemWindow");
+		Game.Click("CloseItemWindow");
+		Assert.False(Active("ItemWindow"));
 	}
 
 	[Fact]
