@@ -3,8 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Skill tables. SkillDatas has one row per skill ID, in blocks of eleven per hero (0-10 the hero,
 /// 11-21 the warrior, 22-32 the dancer, 33-43 the knight, 44-54 the sorceress); the first row of
-/// each block is that hero's starting skill (UnitDatas column 19). Single-target damage skills hit
-/// at 10000, since SkillMaster's miss branch for type 0 has no target.
+/// each block is that hero's starting skill (UnitDatas column 19).
 /// </summary>
 public class SkillData : MonoBehaviour
 {

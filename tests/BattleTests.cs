@@ -125,6 +125,26 @@ public class BattleTests {
 	}
 
 	[Fact]
+	public void ASingleTargetSkillThatMissesShowsMissAndTheHeroFightsOn() {
+		// issue 8: the miss is shown on the chosen target instead of index -1.
+		Fighting(() => PlayerPrefs.SetInt("skill0_0", 0));
+		SkillData.SkillDatas[0, 8] = 0;   // 強打 never hits
+		UnityEngine.Random.InitState(5);
+		RunUntil(() => EngineHost.Show().Contains("\"MISS\""), 120f);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheHPBarOptionShowsTheBarsWithoutARestart() {
+		Fighting(() => PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1));
+		Game.Click("OpenMenu");
+		Game.Click("OpenOptionWindow");
+		Game.Click("AutoFloorButton");
+		Game.Click("CloseOptionWindow");
+		RunUntil(() => EngineHost.Find("Enemy0HP") != null, 60f);
+	}
+
+	[Fact]
 	public void TutorialsZeroToFourShowAtTheirMoments() {
 		Game.Resume();
 		Assert.Equal("ようこそ進撃の勇者へ！", Game.Label("TyutorealTitle").text);

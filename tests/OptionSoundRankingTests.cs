@@ -28,7 +28,6 @@ public class OptionSoundRankingTests {
 		Game.Click("AutoFloorButton");
 		Assert.Equal(1, PlayerPrefs.GetInt("HPShowFlg"));
 		Assert.Equal("ON", Game.Label("AutoFloorButtonLabel").text);
-		Assert.True(GlobalParam.HPShowFlg);   // issue 8: the HP bars follow at once, not after a restart
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -154,12 +154,15 @@ namespace UnityEngine {
 
 		// ---- the face for the host and the tests ----
 
-		/// <summary>Drops every object, pending Invoke, coroutine, Destroy and input (the save stays).</summary>
+		/// <summary>A fresh start: drops every object, pending Invoke, coroutine, Destroy and input, and sets the clock back to 0
+		/// (the save stays).</summary>
 		public static void Reset() {
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) DestroyNow(g);
 			objects.Clear(); behaviours.Clear(); bodies.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); Errors.Clear();
 			pendingLevel = null;
 			uiInput = null;
+			Time.now = 0;
+			frame = 0;
 			quitRequested = false;
 			Input.mouseDown = false;
 			Input.keyDown = KeyCode.None;
