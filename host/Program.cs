@@ -8,6 +8,10 @@ using UnityEngine;
 static class Program {
 	static void Main() {
 		Console.OutputEncoding = Encoding.UTF8;
+		try { Play(); } finally { EngineHost.Quit(); }
+	}
+
+	static void Play() {
 		EngineHost.Load("Main");
 		EngineHost.Frame();
 		Console.WriteLine("Scene " + Application.loadedLevelName + " loaded. Commands: click NAME, tap, key NAME, type NAME TEXT, scroll NAME DY, wait SECONDS, show, prefs, quit");

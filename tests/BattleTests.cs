@@ -33,6 +33,13 @@ public class BattleTests {
 		Assert.Equal(1, PlayerPrefs.GetInt("MaxMainer"));
 		Assert.Equal(UnitData.UnitDatas[0, 19], PlayerPrefs.GetInt("skill0_0"));
 		Assert.Equal(266, PlayerPrefs.GetInt("UnitItem0_1"));
+		// the opening skipped: Main at floor 1 with tutorial 0
+		EngineHost.Run(1.5f);
+		Game.Click("SkipButton");
+		EngineHost.Run(1f);
+		Assert.Equal("Main", Application.loadedLevelName);
+		Assert.Equal("1F", Game.Label("BattleFloorText").text);
+		Assert.Equal("ようこそ進撃の勇者へ！", Game.Label("TyutorealTitle").text);
 	}
 
 	[Fact]

@@ -117,8 +117,13 @@ public class EventTests {
 	}
 
 	[Fact]
-	public void AStoryThatGrantsAUnitAddsItToTheParty() {
-		Game.Start(() => { GlobalParam.storyMissonID = 1; PlayerPrefs.SetInt("OpningEvenEndFlg", 1); }, "Event");
+	public void ClearingAnEventFloorPlaysItsStoryAndTheGrantedUnitFightsInMain() {
+		Game.Resume(() => { PlayerPrefs.SetInt("ClearMissionID", 4); PlayerPrefs.SetInt("TrainingTyutorealFlg0", 2); });
+		for (int i = 0; i < 600 && GlobalParam.nowStep != GlobalParam.STEP.BATTLE; i++) EngineHost.Frame();
+		GlobalParam.cost = GlobalParam.maxCost;
+		for (int i = 0; i < 900 && Application.loadedLevelName != "Event"; i++) EngineHost.Frame();
+		Assert.Equal("Event", Application.loadedLevelName);
+		Assert.Equal(1, GlobalParam.storyMissonID);
 		EngineHost.Run(1.5f);
 		Game.Click("SkipButton");
 		Assert.Equal(new[] { 0, 7, -1, -1, -1 }, GetState.GetMissionMember());
@@ -127,6 +132,13 @@ public class EventTests {
 		Assert.Equal(UnitData.UnitDatas[7, 19], PlayerPrefs.GetInt("skill1_0"));
 		Assert.Equal(266, PlayerPrefs.GetInt("UnitItem1_1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentEvent"));
+
+		EngineHost.Run(3f);
+		Assert.Equal("Main", Application.loadedLevelName);
+		Assert.Equal(6, GlobalParam.floorCount);
+		Assert.Equal(7, GlobalParam.BattleData[1, 0]);
+		Assert.Equal("player_" + UnitData.UnitDatas[7, 15], EngineHost.Find("Player1").GetComponent<UISprite>().spriteName);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]

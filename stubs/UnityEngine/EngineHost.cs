@@ -251,6 +251,12 @@ namespace UnityEngine {
 		}
 		static string Path(GameObject g) { return g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name; }
 
+		/// <summary>The app closes: every active behaviour gets OnApplicationQuit, then PlayerPrefs are written, as Unity does.</summary>
+		public static void Quit() {
+			foreach (MonoBehaviour m in behaviours.ToArray()) if (!m.destroyed && m.gameObject.activeInHierarchy) Message(m, "OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
+
 		/// <summary>Every saved key and value, one a line.</summary>
 		public static string Prefs() {
 			return string.Concat(PlayerPrefs.All.Select(kv => kv.Key + " = " + kv.Value + "\n"));
