@@ -16,6 +16,7 @@ public static class Game {
 	public static void Start(Action save = null, string scene = "Main") {
 		Environment.SetEnvironmentVariable("GAME_PREFS", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, "prefs.txt"));
 		EngineHost.Reset();
+		UnityEngine.Random.InitState(0);
 		PlayerPrefs.DeleteAll();
 		if (initial == null) {
 			initial = new Dictionary<FieldInfo, object>();
