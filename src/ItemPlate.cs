@@ -74,7 +74,7 @@ public class ItemPlate : MonoBehaviour
 				if (gameObject.transform.position.y >= 1.6f)
 				{
 					//もし若く順位は0かつ、かつタイプが合っていなかったら(色クォス対策用)
-					if (posIndex == 0 && PlayerPrefs.GetInt("UnitItem" + unitIndex + "_" + itemPos) != -1 && type != 2)
+					if (posIndex == 0 && itemPos != -1 && PlayerPrefs.GetInt("UnitItem" + unitIndex + "_" + itemPos) != -1 && type != 2)
 					{
 						// The top position shows the equipped item rather than a list entry (see
 						// the posIndex 0 check in InstancePlate), so list indexes lag positions by

@@ -118,6 +118,14 @@ public class ItemWindowTests {
 		Assert.Contains(names, l => l.name == "ItemName" && l.text == ItemData.ItemNameJp[1]);
 		Assert.Contains(names, l => l.name == "Descavery" && l.text == "出現フロア\nF0 - F14");
 		Assert.False(Active("ColectionListButton1"));
+		// Scrolling brings each row's own item: row 7 shows item 7, not item 6 again.
+		for (int i = 0; i < 4; i++) {
+			EngineHost.Scroll("ColectionList", 0.7f);
+			EngineHost.Run(0.2f);
+		}
+		ItemPlate[] plates = MainScene.colectionWindow.GetComponentsInChildren<ItemPlate>();
+		Assert.Contains(plates, p => p.posIndex == 7);
+		Assert.All(plates, p => Assert.Equal(p.posIndex, p.itemIndex));
 		Game.Click("CloseColectionWindow");
 		Assert.False(Active("ColectionWindow"));
 	}

@@ -88,11 +88,13 @@ public class OptionSoundRankingTests {
 		Game.Click("ShowRanking");
 		Game.Click("PostLine");
 		Game.Click("PostTwitter");
+		Game.Click("MoreGame");
 		System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
 		Assert.Contains("board-diamonds", output.ToString());
 		Assert.Contains("LINE", output.ToString());
 		Assert.Contains("TWITTER", output.ToString());
 		Assert.Contains("42個", output.ToString());
+		Assert.Contains("(open https://play.google.com/store/apps/developer", output.ToString());
 	}
 
 	[Fact]
