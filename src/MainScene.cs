@@ -66,7 +66,7 @@ public partial class MainScene {
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>();
 		mainCamera.AddComponent<AudioListener>();
-		mainCamera.AddComponent<AudioSource>().loop = true;
+		mainCamera.AddComponent<AudioSource>();
 
 		// サウンド
 		soundObj = Obj("SoundController", root, 0f, 0f);

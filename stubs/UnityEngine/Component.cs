@@ -28,7 +28,6 @@ namespace UnityEngine {
 					EngineHost.Message(m, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledFlag && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -50,7 +49,6 @@ namespace UnityEngine {
 			foreach (var i in EngineHost.invokes) if (i.target == this && i.method == methodName) i.cancelled = true;
 			EngineHost.invokes.RemoveAll(i => i.cancelled);
 		}
-		public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => i.target == this && i.method == methodName); }
 
 		/// <summary>Runs the named IEnumerator method at once up to its first yield; the frame loop resumes it.</summary>
 		public Coroutine StartCoroutine(string methodName) {
@@ -65,9 +63,6 @@ namespace UnityEngine {
 			return co;
 		}
 		public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }

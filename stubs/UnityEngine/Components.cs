@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine's built-in components and assets: Camera, AudioSource (plays nothing, keeps its state),
-// AudioListener, Animation (counts its plays), Rigidbody2D (2-D gravity on the object's position), AudioClip and Texture.
+// AudioListener, Animation (plays nothing), Rigidbody2D (2-D gravity on the object's position), AudioClip and Texture.
 using System.Collections.Generic;
 
 namespace UnityEngine {
 	public class Camera : Behaviour {
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public float orthographicSize = 1f;
-		public bool orthographic = true;
 		public static Camera current;
 		public static Camera main {
 			get {
@@ -35,25 +34,22 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		float vol = 1f;
 		public AudioClip clip;
-		public bool mute, loop;
-		public bool isPlaying { get; private set; }
+		public bool mute;
 		public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip sound) { }
 	}
 
 	public class Animation : Behaviour {
-		public int plays;
-		public bool Play() { plays++; return true; }
+		public bool Play() { return true; }
 	}
 
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
-		public float gravityScale = 1f;
 		public Rigidbody2D() { EngineHost.bodies.Add(this); }
 		internal void Step(float dt) {
-			velocity = new Vector2(velocity.x, velocity.y - 9.81f * gravityScale * dt);
+			velocity = new Vector2(velocity.x, velocity.y - 9.81f * dt);
 			transform.position = transform.position + new Vector3(velocity.x * dt, velocity.y * dt, 0f);
 		}
 	}

@@ -26,19 +26,15 @@ namespace UnityEngine {
 					string[] p = line.Split('\t');
 					if (p.Length != 3) continue;
 					string v = Unescape(p[2]);
-					values[Unescape(p[1])] = p[0] == "i" ? int.Parse(v) : p[0] == "f" ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : (object)v;
+					values[Unescape(p[1])] = p[0] == "i" ? int.Parse(v) : (object)v;
 				}
 				return values;
 			}
 		}
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static int GetInt(string key) { return Values.TryGetValue(key, out object v) && v is int i ? i : 0; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static float GetFloat(string key) { return Values.TryGetValue(key, out object v) && v is float f ? f : 0f; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+		public static string GetString(string key) { return Values.TryGetValue(key, out object v) && v is string s ? s : ""; }
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
@@ -50,9 +46,7 @@ namespace UnityEngine {
 		public static void Save() {
 			var sb = new StringBuilder();
 			foreach (var kv in All) {
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString();
-				sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
+				sb.Append(kv.Value is int ? "i" : "s").Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value.ToString())).Append('\n');
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
 			File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);

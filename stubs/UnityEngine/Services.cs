@@ -19,22 +19,16 @@ namespace UnityEngine {
 			return max + 1 + rnd.Next(min - max);
 		}
 		public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
-		public static float value { get { return (float)rnd.NextDouble(); } }
 		public static void InitState(int seed) { rnd = new System.Random(seed); }
 	}
 
 	public static class Mathf {
-		public const float PI = (float)Math.PI;
 		public static float Clamp01(float v) { return v < 0f ? 0f : v > 1f ? 1f : v; }
-		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
-	public enum KeyCode { None, Space, Escape, Return, Backspace }
+	public enum KeyCode { None, Space, Escape }
 
 	public static class Input {
 		internal static bool mouseDown;
@@ -49,7 +43,7 @@ namespace UnityEngine {
 		public static int height = 1280;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, LinuxPlayer }
+	public enum RuntimePlatform { Android }
 
 	public static class Application {
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
