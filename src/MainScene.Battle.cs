@@ -208,8 +208,4 @@ public partial class MainScene {
 		tyutoreal.buttonColor = new Color[] { Color.white, new Color(0.5f, 0.5f, 0.5f) };
 		tyutorealWindow.SetActive(false);
 	}
-
-	/// <summary>Nothing left to wire here: LinkWindows gives GameControoler and the tutorial window the windows' objects.</summary>
-	static void Link() {
-	}
 }

@@ -49,7 +49,6 @@ public partial class MainScene {
 
 		BuildWindows();
 		BuildBattle();
-		Link();
 		LinkWindows();
 	}
 

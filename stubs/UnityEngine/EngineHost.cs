@@ -16,6 +16,7 @@ namespace UnityEngine {
 		internal static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly Dictionary<string, Type> scenes = new Dictionary<string, Type>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static bool loading;
 		internal static string pendingLevel;
@@ -179,8 +180,9 @@ namespace UnityEngine {
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && !g.keepOnLoad) DestroyNow(g);
 			bodies.RemoveAll(b => b.destroyed);
 			Application.loadedLevelName = name;
-			Type scene = System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll").Select(f => { try { return Assembly.LoadFrom(f); } catch (BadImageFormatException) { return null; } })
-				.Select(a => a?.GetType(name + "Scene")).FirstOrDefault(t => t != null);
+			if (!scenes.TryGetValue(name, out Type scene))
+				scenes[name] = scene = System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll").Select(f => { try { return Assembly.LoadFrom(f); } catch (BadImageFormatException) { return null; } })
+					.Select(a => a?.GetType(name + "Scene")).FirstOrDefault(t => t != null);
 			if (scene == null) { Console.WriteLine("(scene " + name + " is not built here)"); return; }
 			loading = true;
 			try { scene.GetMethod("Build").Invoke(null, null); }
