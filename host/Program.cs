@@ -14,13 +14,14 @@ static class Program {
 	static void Play() {
 		EngineHost.Load("Main");
 		EngineHost.Frame();
-		Console.WriteLine("Scene " + Application.loadedLevelName + " loaded. Commands: click NAME, tap, key NAME, type NAME TEXT, scroll NAME DY, wait SECONDS, show, prefs, quit");
+		Console.WriteLine("Scene " + Application.loadedLevelName + " loaded. Commands: click NAME [N], tap, key NAME, type NAME TEXT, scroll NAME DY, wait SECONDS, show, prefs, quit");
 		string line;
 		while (!EngineHost.quitRequested && (line = Console.ReadLine()) != null) {
 			string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) continue;
 			try {
 				switch (w[0]) {
+					case "click" when w.Length == 3 && int.TryParse(w[2], out int nth): Console.WriteLine(EngineHost.Click(w[1], nth)); break;
 					case "click" when w.Length >= 2: Console.WriteLine(EngineHost.Click(line.Trim().Substring(6).Trim())); break;
 					case "tap": Console.WriteLine(EngineHost.Tap()); break;
 					case "key" when w.Length == 2:

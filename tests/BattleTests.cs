@@ -18,7 +18,7 @@ public class BattleTests {
 	}
 
 	static void RunUntil(Func<bool> done, float seconds) {
-		for (int i = 0; i < seconds * 60 && !done(); i++) EngineHost.Frame();
+		for (int i = 0; i < seconds * 30 && !done(); i++) EngineHost.Frame();
 		Assert.True(done());
 	}
 

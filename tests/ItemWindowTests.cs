@@ -86,6 +86,21 @@ public class ItemWindowTests {
 	}
 
 	[Fact]
+	public void ALaterRowOfTheSkillListReplacesAFilledSlot() {
+		// rows: the equipped 強打 (外す), then the owned なぎ払い and 攻防アップ, all under buttons named DisideButton
+		Play(() => { PlayerPrefs.SetInt("HaveSkill1", 1); PlayerPrefs.SetInt("HaveSkill3", 1); });
+		OpenUnitDeteal();
+		Game.Click("OpenSkillListWindow0");
+		EngineHost.Run(0.5f);
+		Assert.Equal("clicked DisideButton 3", EngineHost.Click("DisideButton", 3));
+		Assert.Equal(3, PlayerPrefs.GetInt("skill0_0"));
+		Assert.Equal(0, PlayerPrefs.GetInt("HaveSkill3"));
+		Assert.Equal(1, PlayerPrefs.GetInt("HaveSkill0"));
+		Assert.Equal(SkillData.SkillNameJp[3], Game.Label("OpenSkillListWindow0Label").text);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void SellItemsForTheirPriceUnlessProtected() {
 		Play(() => { PlayerPrefs.SetInt("HaveItem5", 2); PlayerPrefs.SetInt("TrainingTyutorealFlg6", 1); });
 		Game.Click("OpenMenu");

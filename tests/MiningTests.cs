@@ -25,7 +25,7 @@ public class MiningTests {
 	public void AChestOnAMiningFloorGivesItsItemAndAFirstFindTheBadge() {
 		Mining();
 		UnityEngine.Random.InitState(3);
-		for (int i = 0; i < 600 * 60 && EngineHost.Find("ItemGetLabel") == null; i++) EngineHost.Frame();
+		for (int i = 0; i < 600 * 30 && EngineHost.Find("ItemGetLabel") == null; i++) EngineHost.Frame();
 		Assert.StartsWith("NEW ", Game.Label("ItemGetLabel").text);
 		Assert.EndsWith("を入手", Game.Label("ItemGetLabel").text);
 		Assert.NotNull(EngineHost.Find("GetItemIcon(Clone)"));

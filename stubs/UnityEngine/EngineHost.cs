@@ -1,5 +1,6 @@
-// Part of the Unity engine stand-in: the frame loop (fixed 1/60 s frames, Unity's order of messages) and the small face
-// that the host and the tests use to play the phone: load a scene, run frames, press buttons, tap, keys, scroll, show.
+// Part of the Unity engine stand-in: the frame loop (fixed 1/30 s frames, the mobile default frame rate, Unity's order of
+// messages) and the small face that the host and the tests use to play the phone: load a scene, run frames, press buttons,
+// tap, keys, scroll, show.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,22 +86,28 @@ namespace UnityEngine {
 		/// due Destroys, then a pending scene change.</summary>
 		public static void Frame() {
 			frame++;
-			Time.now += 1.0 / 60.0;
+			Time.now += 1.0 / 30.0;
 			Starts();
 			Action input = uiInput;
 			uiInput = null;
 			if (input != null) { input(); Starts(); }
 			Each("Update");
-			foreach (Invocation i in invokes.Where(i => i.due <= Time.now + 1e-6).ToList()) {
+			coroutines.RemoveAll(c => c.stopped || c.owner.destroyed);
+			// Unity keeps Invokes and waiting coroutines in one queue of delayed calls and runs the due ones by due time.
+			foreach (object call in invokes.Where(i => i.due <= Time.now + 1e-6).Select(i => (due: i.due, call: (object)i))
+					.Concat(coroutines.Where(c => Time.now >= c.resumeAt).Select(c => (due: c.resumeAt, call: (object)c)))
+					.OrderBy(d => d.due).Select(d => d.call).ToList()) {
+				if (call is Coroutine co) {
+					if (!co.stopped && !co.owner.destroyed && co.lastFrame != frame) Step(co);
+					continue;
+				}
+				var i = (Invocation)call;
 				invokes.Remove(i);
 				if (i.cancelled || i.target.destroyed) continue;
 				MethodInfo mi = FindMethod(i.target.GetType(), i.method, 0);
 				if (mi == null) LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
 				else Call(i.target, mi, null);
 			}
-			coroutines.RemoveAll(c => c.stopped || c.owner.destroyed);
-			foreach (Coroutine co in coroutines.ToArray())
-				if (!co.stopped && !co.owner.destroyed && co.lastFrame != frame && Time.now >= co.resumeAt) Step(co);
 			foreach (Rigidbody2D b in bodies.ToArray()) if (!b.destroyed && b.gameObject.activeInHierarchy) b.Step(Time.deltaTime);
 			Each("LateUpdate");
 			Camera cam = Camera.main;
@@ -192,20 +199,22 @@ namespace UnityEngine {
 		}
 
 		public static void Run(float seconds) {
-			for (int i = (int)Math.Round(seconds * 60); i > 0 && !quitRequested; i--) Frame();
+			for (int i = (int)Math.Round(seconds * 30); i > 0 && !quitRequested; i--) Frame();
 		}
 
 		/// <summary>The first active object named NAME, or whose path ends with NAME when it holds a '/'.</summary>
 		public static GameObject Find(string name) {
-			return objects.FirstOrDefault(g => g.activeInHierarchy && (g.name == name || name.Contains('/') && Path(g).EndsWith("/" + name)));
+			return objects.FirstOrDefault(g => g.activeInHierarchy && Named(g, name));
 		}
+		static bool Named(GameObject g, string name) { return g.name == name || name.Contains('/') && Path(g).EndsWith("/" + name); }
 
-		/// <summary>Presses the active button named NAME (NGUI's camera sends it OnClick), then runs a frame.</summary>
-		public static string Click(string name) {
-			GameObject g = Find(name);
-			UIButton b = g == null ? null : g.GetComponent<UIButton>();
-			if (b == null) return "no active button " + name;
-			if (!b.enabled) return name + " is disabled";
+		/// <summary>Presses the active button named NAME, the nth of those that share the name in the order Show lists them
+		/// (NGUI's camera sends it OnClick), then runs a frame.</summary>
+		public static string Click(string name, int nth = 1) {
+			GameObject g = Active().Where(o => Named(o, name) && o.GetComponent<UIButton>() != null).ElementAtOrDefault(nth - 1);
+			if (nth > 1) name += " " + nth;
+			if (g == null) return "no active button " + name;
+			if (!g.GetComponent<UIButton>().enabled) return name + " is disabled";
 			uiInput = () => g.SendMessage("OnClick");
 			Frame();
 			return "clicked " + name;
@@ -236,20 +245,24 @@ namespace UnityEngine {
 		/// <summary>Every active label's text, sprite's name, bar's value and button's state, by object path.</summary>
 		public static string Show() {
 			var sb = new StringBuilder();
-			foreach (GameObject g in objects.Where(o => o.transform.parent == null)) ShowTree(g, sb);
+			foreach (GameObject g in Active()) {
+				var parts = new List<string>();
+				foreach (Component c in g.components) {
+					if (c is UILabel l && l.enabled) parts.Add("\"" + l.text.Replace("\n", "\\n") + "\"");
+					else if (c is UISprite s && s.enabled && !string.IsNullOrEmpty(s.spriteName)) parts.Add("sprite " + s.spriteName);
+					else if (c is UIProgressBar p) parts.Add("bar " + p.value.ToString("0.00"));
+					else if (c is UIButton b) parts.Add(b.enabled ? "[button]" : "[button, disabled]");
+				}
+				if (parts.Count > 0) sb.Append(Path(g)).Append(": ").Append(string.Join(" ", parts)).Append('\n');
+			}
 			return sb.ToString();
 		}
-		static void ShowTree(GameObject g, StringBuilder sb) {
-			if (!g.activeInHierarchy) return;
-			var parts = new List<string>();
-			foreach (Component c in g.components) {
-				if (c is UILabel l && l.enabled) parts.Add("\"" + l.text.Replace("\n", "\\n") + "\"");
-				else if (c is UISprite s && s.enabled && !string.IsNullOrEmpty(s.spriteName)) parts.Add("sprite " + s.spriteName);
-				else if (c is UIProgressBar p) parts.Add("bar " + p.value.ToString("0.00"));
-				else if (c is UIButton b) parts.Add(b.enabled ? "[button]" : "[button, disabled]");
-			}
-			if (parts.Count > 0) sb.Append(Path(g)).Append(": ").Append(string.Join(" ", parts)).Append('\n');
-			foreach (Transform child in g.transform.children.ToArray()) ShowTree(child.gameObject, sb);
+		/// <summary>The active objects, each root's tree depth first.</summary>
+		static IEnumerable<GameObject> Active() { return objects.Where(o => o.transform.parent == null).ToList().SelectMany(Active); }
+		static IEnumerable<GameObject> Active(GameObject g) {
+			if (!g.activeInHierarchy) yield break;
+			yield return g;
+			foreach (Transform child in g.transform.children.ToArray()) foreach (GameObject o in Active(child.gameObject)) yield return o;
 		}
 		static string Path(GameObject g) { return g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name; }
 

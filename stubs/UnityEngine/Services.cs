@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's static services: Time (fixed 1/60 s frames), Random, Mathf, Input (set by the host),
-// Screen, Application (scenes through the game's own scene code), Resources (placeholder files), Debug and attributes.
+// Stand-in for the Unity engine's static services: Time (fixed 1/30 s frames, the mobile default frame rate), Random,
+// Mathf, Input (set by the host), Screen, Application (scenes through the game's own scene code), Resources (placeholder
+// files), Debug and attributes.
 using System;
 using System.IO;
 
@@ -7,7 +8,7 @@ namespace UnityEngine {
 	public static class Time {
 		internal static double now;
 		public static float time { get { return (float)now; } }
-		public static float deltaTime { get { return 1f / 60f; } }
+		public static float deltaTime { get { return 1f / 30f; } }
 		public static int frameCount { get { return EngineHost.frame; } }
 	}
 
