@@ -42,9 +42,11 @@ public class GameControoler : MonoBehaviour {
 	int battleStartCount;
 
 	void Start () {
-		//初回起動：セーブに無いものだけ初期値を入れる（主人公はパーティの0番）
-		string[] keys = {"EnemyNum","MagicEffect","MaxMainer","unitLevel0","skill0_0","skill0_1","UnitItem0_0","UnitItem0_1","UnitItem0_2","UnitItem0_3","UnitItem0_4"};
-		int[] values = {1,-1,1,1,UnitData.UnitDatas[0,19],-1,0,266,-1,-1,-1};
+		//端末の言語：日本語なら0、それ以外は英語
+		GlobalParam.langage = Application.systemLanguage == SystemLanguage.Japanese ? 0 : 1;
+		//初回起動：セーブに無いものだけ初期値を入れる（主人公はパーティの0番、最初の剣と鎧は発見済みで在庫なし）
+		string[] keys = {"EnemyNum","MagicEffect","MaxMainer","unitLevel0","skill0_0","skill0_1","UnitItem0_0","UnitItem0_1","UnitItem0_2","UnitItem0_3","UnitItem0_4","HaveItem0","HaveItem266"};
+		int[] values = {1,-1,1,1,UnitData.UnitDatas[0,19],-1,0,266,-1,-1,-1,0,0};
 		for(int i=0;i<keys.Length;i++){
 			if(!PlayerPrefs.HasKey(keys[i])){
 				PlayerPrefs.SetInt(keys[i],values[i]);
@@ -58,6 +60,12 @@ public class GameControoler : MonoBehaviour {
 		//オープニングがまだなら物語から
 		if(!PlayerPrefs.HasKey("OpningEvenEndFlg")){
 			GlobalParam.storyMissonID = 0;
+			Application.LoadLevel("Event");
+			return;
+		}
+		//途中で終わった物語があればその続きから
+		if(PlayerPrefs.GetInt("NextEventID") > 0){
+			GlobalParam.storyMissonID = PlayerPrefs.GetInt("NextEventID");
 			Application.LoadLevel("Event");
 			return;
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -102,6 +103,12 @@ public class BattleTests {
 		EngineHost.Run(5f);
 		Assert.Equal(3, GlobalParam.floorCount);
 		Assert.Equal(GlobalParam.STEP.BATTLE, GlobalParam.nowStep);
+	}
+
+	[Fact]
+	public void AnEnglishPhoneShowsTheEnglishTexts() {
+		Fighting(() => { PlayerPrefs.SetInt("ClearMissionID", 10); GlobalParam.floorCount = 3; CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US"); });
+		Assert.Equal("Conquered.", Game.Label("SubText").text);
 	}
 
 	[Fact]

@@ -142,6 +142,20 @@ public class EventTests {
 	}
 
 	[Fact]
+	public void AStoryCutShortPlaysAtTheNextStart() {
+		// the save as the 5F clear leaves it when the back key quits during its story
+		Game.Resume(() => { PlayerPrefs.SetInt("ClearMissionID", 5); PlayerPrefs.SetInt("NextEventID", 1); });
+		Assert.Equal("Event", Application.loadedLevelName);
+		Assert.Equal(1, GlobalParam.storyMissonID);
+		EngineHost.Run(1.5f);
+		Game.Click("SkipButton");
+		EngineHost.Run(3f);
+		Assert.Equal("Main", Application.loadedLevelName);
+		Assert.Equal(0, PlayerPrefs.GetInt("NextEventID"));
+		Assert.Equal(7, GlobalParam.BattleData[1, 0]);
+	}
+
+	[Fact]
 	public void The150thFloorStoryEndsOnTheShareWindow() {
 		Game.Start(() => { GlobalParam.storyMissonID = 14; PlayerPrefs.SetInt("OpningEvenEndFlg", 1); }, "Event");
 		EngineHost.Run(1.1f);

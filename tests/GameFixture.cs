@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -26,6 +27,8 @@ public static class Game {
 						if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy(f.GetValue(null));
 		}
 		foreach (var kv in initial) kv.Key.SetValue(null, Copy(kv.Value));
+		// The phone speaks Japanese unless the test's save sets another language.
+		CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("ja-JP");
 		save?.Invoke();
 		EngineHost.Load(scene);
 		EngineHost.Frame();

@@ -55,6 +55,15 @@ public class ItemWindowTests {
 	}
 
 	[Fact]
+	public void TheStarterSwordIsKnownInItsUnequipRow() {
+		Play();
+		OpenUnitDeteal();
+		Game.Click("OpenItemWindow0");
+		Assert.StartsWith(ItemData.ItemNameJp[0], Game.Label("ItemPlate(Clone)/ItemName").text);
+		Assert.Equal("外す", Game.Label("ItemListButton0/ItemButtonLabel").text);
+	}
+
+	[Fact]
 	public void ASecondArmourOfTheSameKindIsRefused() {
 		Play(() => PlayerPrefs.SetInt("HaveItem267", 1));
 		OpenUnitDeteal();
@@ -129,8 +138,9 @@ public class ItemWindowTests {
 		Game.Click("OpenColectionWindow");
 		Assert.Equal(ItemData.ItemDatas.GetLength(0), GetState.haveItemDataList.Count);
 		UILabel[] names = MainScene.colectionWindow.GetComponentsInChildren<UILabel>();
-		Assert.Equal("????", Array.Find(names, l => l.name == "ItemName").text);
+		Assert.Equal(ItemData.ItemNameJp[0], Array.Find(names, l => l.name == "ItemName").text);
 		Assert.Contains(names, l => l.name == "ItemName" && l.text == ItemData.ItemNameJp[1]);
+		Assert.Contains(names, l => l.name == "ItemName" && l.text == "????");
 		Assert.Contains(names, l => l.name == "Descavery" && l.text == "出現フロア\nF0 - F14");
 		Assert.False(Active("ColectionListButton1"));
 		// Scrolling brings each row's own item: row 7 shows item 7, not item 6 again.

@@ -2,6 +2,7 @@
 // Mathf, Input (set by the host), Screen, Application (scenes through the game's own scene code), Resources (placeholder
 // files), Debug and attributes.
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace UnityEngine {
@@ -45,9 +46,14 @@ namespace UnityEngine {
 	}
 
 	public enum RuntimePlatform { Android }
+	public enum SystemLanguage { English, Japanese }
 
 	public static class Application {
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		/// <summary>The device's language: Japanese when the process's UI culture (from LANG) is Japanese, else English.</summary>
+		public static SystemLanguage systemLanguage {
+			get { return CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ja" ? SystemLanguage.Japanese : SystemLanguage.English; }
+		}
 		public static string loadedLevelName { get; internal set; } = "";
 		public static string dataPath { get { return Path.GetDirectoryName(PlayerPrefs.FilePath); } }
 		/// <summary>The scene changes at the end of the frame, through the game's own scene code.</summary>
