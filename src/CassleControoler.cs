@@ -23,11 +23,11 @@ public class CassleControoler : MonoBehaviour
 	public void OpenRankingWindow(){
 			rankingWindow.SetActive(true);
 			if(GlobalParam.langage == 0){
-				rankingMedalLabel.text = PlayerPrefs.GetInt("TotalMedal").ToString() + "個";
+				rankingMedalLabel.text = PlayerPrefs.GetInt("TotalDaiya").ToString() + "個";
 			}else{
-				rankingMedalLabel.text = PlayerPrefs.GetInt("TotalMedal").ToString();
+				rankingMedalLabel.text = PlayerPrefs.GetInt("TotalDaiya").ToString();
 			}
-			int _medal = PlayerPrefs.GetInt("TotalMedal");
+			int _medal = PlayerPrefs.GetInt("TotalDaiya");
 		
 		// The score is posted only when the "Sinin" key exists; its stored value is never read.
 		if(PlayerPrefs.HasKey("Sinin")){

@@ -229,28 +229,21 @@ public class FloorControoler : MonoBehaviour {
 						if(nowFloor+skipCount<GlobalParam.floorCount){
 							nowFloor+=skipCount;
 							nowPos+=skipCount;
-							// Special dungeon counts activeTopFloor when 10 or fewer floors
-							// remain, the normal branch only when fewer than 10 remain; the two
-							// thresholds differ by one.
-							if(GlobalParam.floorCount-nowFloor<=10){
-								GlobalParam.activeTopFloor-=1;
-							}
 							// Position is rebuilt from startPlate each time rather than offset, so
 							// rounding never accumulates: nowPos 4 gives startPlate.y + 0.49*4 =
 							// +1.96.
 							this.gameObject.transform.position=new Vector3(startPlate.transform.position.x,startPlate.transform.position.y+(plateMargin)*nowPos,startPlate.transform.position.z);
 							InstanceFloor();
+							gameControoler.SerchMainerActiveFlg();
 						}
 					}else if(this.gameObject.transform.position.y>3){
 						if(nowFloor-skipCount>=0){
-							if(GlobalParam.floorCount-nowFloor<=10){
-								GlobalParam.activeTopFloor+=1;
-							}
 							nowFloor-=skipCount;
 							nowPos-=skipCount;
 
 							this.gameObject.transform.position=new Vector3(startPlate.transform.position.x,startPlate.transform.position.y+(plateMargin)*nowPos,startPlate.transform.position.z);
 							InstanceFloor();
+							gameControoler.SerchMainerActiveFlg();
 						}
 					}
 				}else{
@@ -258,21 +251,17 @@ public class FloorControoler : MonoBehaviour {
 						if(nowFloor+skipCount<GlobalParam.floorCount){
 							nowFloor+=skipCount;
 							nowPos+=skipCount;
-							if(GlobalParam.floorCount-nowFloor<10){
-								GlobalParam.activeTopFloor-=1;
-							}
 							this.gameObject.transform.position=new Vector3(startPlate.transform.position.x,startPlate.transform.position.y-(plateMargin)*nowPos,startPlate.transform.position.z);
 							InstanceFloor();
+							gameControoler.SerchMainerActiveFlg();
 						}
 					}else if(this.gameObject.transform.position.y<-3){
 						if(nowFloor-skipCount>=0){
-							if(GlobalParam.floorCount-nowFloor<10){
-								GlobalParam.activeTopFloor+=1;
-							}
 							nowFloor-=skipCount;
 							nowPos-=skipCount;
 							this.gameObject.transform.position=new Vector3(startPlate.transform.position.x,startPlate.transform.position.y-(plateMargin)*nowPos,startPlate.transform.position.z);
 							InstanceFloor();
+							gameControoler.SerchMainerActiveFlg();
 						}
 					}
 				}

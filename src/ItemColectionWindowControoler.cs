@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// アイテム図鑑。未入手も含めた全アイテムを ItemWindowControoler と同じプレートで並べる（ボタンなし、出現フロア付き）。
+/// アイテム図鑑。未入手も含めた全アイテムを ItemWindowControoler と同じプレート（プロテクトマークなし）で並べる（ボタンなし、出現フロア付き）。
 /// </summary>
 public class ItemColectionWindowControoler : ItemWindowControoler {
 

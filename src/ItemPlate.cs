@@ -693,7 +693,7 @@ public class ItemPlate : MonoBehaviour
 					else
 					{
 						endFloorString = ((ItemData.ItemDatas[itemID, 16] + 3) * GlobalParam.areaBetweem - 1).ToString();
-						if((ItemData.ItemDatas[itemID, 16] + 6) * GlobalParam.areaBetweem - 1 > 149)
+						if((ItemData.ItemDatas[itemID, 16] + 3) * GlobalParam.areaBetweem - 1 > 149)
 						{
 							endFloorString = "149";
 						}

@@ -58,7 +58,9 @@ public class ItemWindowControoler : MonoBehaviour {
 			plate.transform.position = new Vector3(startPlate.transform.position.x, startPlate.transform.position.y - plateMargin * i, startPlate.transform.position.z);
 			ItemPlate itemPlate = plate.GetComponent<ItemPlate>();
 			itemPlate.buttonObj.name = gridObj.name + "Button" + i;
-			itemPlate.itemRockMark.name = gridObj.name + "Protect" + i;
+			if(itemPlate.itemRockMark != null){
+				itemPlate.itemRockMark.name = gridObj.name + "Protect" + i;
+			}
 			itemPlate.posIndex = i;
 			itemPlate.itemIndex = i < mainIndex ? 0 : i - mainIndex;
 			itemPlate.startPlate = startPlate;

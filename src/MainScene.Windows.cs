@@ -108,7 +108,7 @@ public partial class MainScene {
 		arrat.mainerWindow = mainer;
 		arrat.specialWindow = mainerWindow;
 
-		// アイテムのプレート（アイテムリストと図鑑で共用のプレハブ）
+		// アイテムのプレート（アイテムリスト用。図鑑用はプロテクトマークを付ける前の複製）
 		GameObject plateObj = Obj("ItemPlate", prefabs, 0f, 0f);
 		ItemPlate plate = plateObj.AddComponent<ItemPlate>();
 		plate.itemNameLabel = Label("ItemName", plateObj, -0.15f, 0.1f, "");
@@ -130,7 +130,6 @@ public partial class MainScene {
 		UIButton choice = Button("ItemButton", plateObj, 0.42f, 0f, plate.ChoiceButton);
 		plate.buttonObj = choice.gameObject;
 		plate.buttonLabel = Label("ItemButtonLabel", plate.buttonObj, 0.42f, 0f, "");
-		plate.itemRockMark = Button("ProtectButton", plateObj, 0.3f, 0.1f, plate.ProtectionButton).gameObject;
 		plate.FlameColor = new Color[] { Color.white, new Color(0.5f, 1f, 0.5f), new Color(0.4f, 0.6f, 1f), new Color(0.8f, 0.4f, 1f), new Color(1f, 0.7f, 0.2f), new Color(1f, 0.3f, 0.3f) };
 		plate.rarertyColor = plate.FlameColor;
 		plate.textColor = new Color[] { down, buttonColor[1] };
@@ -139,6 +138,9 @@ public partial class MainScene {
 		plate.blackColor = Color.black;
 		plate.noProtectColor = buttonColor[1];
 		plate.ProtectColor = Color.white;
+		GameObject colectionPlateObj = Prefab(Object.Instantiate(plateObj));
+		colectionPlateObj.name = "ColectionPlate";
+		plate.itemRockMark = Button("ProtectButton", plateObj, 0.3f, 0.1f, plate.ProtectionButton).gameObject;
 		Prefab(plateObj);
 
 		// 装備画面（チーム画面から開く）
@@ -186,8 +188,8 @@ public partial class MainScene {
 		foreach (ItemWindowControoler list in new ItemWindowControoler[] { items, colection }) {
 			list.gridObj = Obj(list == items ? "ItemList" : "ColectionList", list.gameObject, 0f, 0f);
 			list.gridObj.AddComponent<UIScrollView>();
-			list.startPlate = Obj(list.gridObj.name + "StartPlate", list.gridObj, 0f, 0.75f);
-			list.generatePlate = plateObj;
+			list.startPlate = Obj(list.gridObj.name + "StartPlate", list.gridObj, 0f, 0.7f);
+			list.generatePlate = list == items ? plateObj : colectionPlateObj;
 			list.unitDetealWindow = deteal;
 		}
 		Button("CloseItemWindow", itemWindow, 0f, -0.93f, mc.CloseItemWindow);

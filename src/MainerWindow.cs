@@ -184,11 +184,11 @@ public class MainerWindow : MonoBehaviour {
             {
                 // The shown interval is 2 - level * 0.1 seconds. Level 3, for example, shows 1.7
                 // sec moving to 1.6 sec.
-                textLabel[3].text = "採掘師の採掘速度を[ffcc00]" + (2 - PlayerPrefs.GetInt("MainerSpeed") * 0.1f) + "秒[-]から[ffcc00]" + (2 - (PlayerPrefs.GetInt("MainerSpeed") + 1) * 0.1f) + "秒[-]にします";
+                textLabel[3].text = "採掘師の採掘速度を[ffcc00]" + (2 - PlayerPrefs.GetInt("MainerSpeed") * 0.1f).ToString("G7") + "秒[-]から[ffcc00]" + (2 - (PlayerPrefs.GetInt("MainerSpeed") + 1) * 0.1f).ToString("G7") + "秒[-]にします";
             }
 			else
 			{
-                textLabel[3].text = "The miners' mining speed will be increased from [ffcc00]" + (2 - PlayerPrefs.GetInt("MainerSpeed") * 0.1f) + " sec.[-] to [ffcc00]" + (2 - (PlayerPrefs.GetInt("MainerSpeed") + 1) * 0.1f) + " sec.[-]";
+                textLabel[3].text = "The miners' mining speed will be increased from [ffcc00]" + (2 - PlayerPrefs.GetInt("MainerSpeed") * 0.1f).ToString("G7") + " sec.[-] to [ffcc00]" + (2 - (PlayerPrefs.GetInt("MainerSpeed") + 1) * 0.1f).ToString("G7") + " sec.[-]";
             }
         }
 		else
@@ -200,11 +200,11 @@ public class MainerWindow : MonoBehaviour {
 
             if (GlobalParam.langage == 0)
             {
-                textLabel[3].text = "採掘師の採掘速度は[ffcc00]" + (2 - PlayerPrefs.GetInt("MainerSpeed") * 0.1f) + "秒[-]で最大です";
+                textLabel[3].text = "採掘師の採掘速度は[ffcc00]" + (2 - PlayerPrefs.GetInt("MainerSpeed") * 0.1f).ToString("G7") + "秒[-]で最大です";
             }
             else
             {
-                textLabel[3].text = "The miners' maximum mining speed is [ffcc00]" + (2 - PlayerPrefs.GetInt("MainerSpeed") * 0.1f) + " sec.[-]";
+                textLabel[3].text = "The miners' maximum mining speed is [ffcc00]" + (2 - PlayerPrefs.GetInt("MainerSpeed") * 0.1f).ToString("G7") + " sec.[-]";
             }
         }
 		

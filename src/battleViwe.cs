@@ -103,7 +103,7 @@ public class BattleViwe : MonoBehaviour {
             double tmpCostPer = ((float)nowCost / (float)GlobalParam.maxCost);
             tmpCostPer = BattleViwe.ToRoundDown(tmpCostPer, 2);
             costBar.value = (float)tmpCostPer;
-            costParLabel.text = (tmpCostPer * 100) + "%";
+            costParLabel.text = (tmpCostPer * 100).ToString("G15") + "%";
         }
 
         if (GlobalParam.retrunFlg)
@@ -350,7 +350,7 @@ public class BattleViwe : MonoBehaviour {
             tmpCostPer = 0;
         }
         
-        costParLabel.text = ((tmpCostPer * 100) + "%");
+        costParLabel.text = ((tmpCostPer * 100).ToString("G15") + "%");
     }
     //小数点以下切り下げ
     public static double ToRoundDown(double dValue, int iDigits)

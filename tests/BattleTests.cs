@@ -105,6 +105,15 @@ public class BattleTests {
 	}
 
 	[Fact]
+	public void TheConquestGaugeShowsWholePercents() {
+		Fighting();
+		var seen = new System.Collections.Generic.List<string>();
+		RunUntil(() => { seen.Add(Game.Label("CostParLabel").text); return GlobalParam.cost > 3000; }, 60f);
+		Assert.Contains("7%", seen);
+		Assert.All(seen, t => Assert.Matches("^[0-9]+%$", t));
+	}
+
+	[Fact]
 	public void TheAttackButtonMakesTheHeroAttackAndSpendsStamina() {
 		Fighting();
 		float stamina = GlobalParam.stamina;

@@ -144,4 +144,33 @@ public class ItemWindowTests {
 		Game.Click("CloseColectionWindow");
 		Assert.False(Active("ColectionWindow"));
 	}
+
+	[Fact]
+	public void ListsScrolledDownAndBackShowTheirFirstRowAgain() {
+		Play(() => { for (int i = 0; i < 14; i++) PlayerPrefs.SetInt("HaveItem" + i, 1); PlayerPrefs.SetInt("TrainingTyutorealFlg6", 1); });
+		Game.Click("OpenMenu");
+		foreach (string list in new[] { "ItemList", "ColectionList" }) {
+			Game.Click(list == "ItemList" ? "OpenSellItemWindow" : "OpenColectionWindow");
+			for (int i = 0; i < 8; i++) {
+				EngineHost.Scroll(list, i < 4 ? 0.7f : -0.7f);
+				EngineHost.Run(0.2f);
+			}
+			ItemPlate[] plates = EngineHost.Find(list).GetComponentsInChildren<ItemPlate>();
+			Assert.Equal(0, Array.Find(plates, p => p.posIndex == 0)?.itemID);
+			Game.Click(list == "ItemList" ? "CloseItemWindow" : "CloseColectionWindow");
+		}
+	}
+
+	[Fact]
+	public void CollectionPlatesHaveNoProtectMarkAndShowTheirDropFloors() {
+		Play();
+		Game.Click("OpenMenu");
+		Game.Click("OpenColectionWindow");
+		Assert.Equal("no active button ColectionListProtect0", EngineHost.Click("ColectionListProtect0"));
+		// row 98: drop area 25 below rarity 5 spans three areas
+		EngineHost.Scroll("ColectionList", 98 * 0.355f);
+		EngineHost.Run(1f);
+		Assert.Contains(MainScene.colectionWindow.GetComponentsInChildren<UILabel>(), l => l.name == "Descavery" && l.text == "出現フロア\nF125 - F139");
+		Assert.Empty(EngineHost.Errors);
+	}
 }

@@ -48,6 +48,18 @@ public class MiningTests {
 	}
 
 	[Fact]
+	public void MinersScrolledAwayEarnAsMuchAsOnScreen() {
+		// 100F with three miners, on floors 99 to 97
+		Mining(() => { PlayerPrefs.SetInt("ClearMissionID", 99); PlayerPrefs.SetInt("MaxMainer", 3); });
+		EngineHost.Run(60f);
+		long onScreen = GlobalParam.haveGold;
+		EngineHost.Scroll("battleVeiwScrool", -8f);
+		EngineHost.Run(60f);
+		Assert.Equal("87F", Game.Label("FloorLabel0").text);
+		Assert.InRange(GlobalParam.haveGold - onScreen, onScreen * 3 / 4, onScreen * 5 / 4);
+	}
+
+	[Fact]
 	public void TheChestBoostCountsDownAndEndsAfterSixtySeconds() {
 		Mining(() => {
 			PlayerPrefs.SetInt("MagicEffect", 1);

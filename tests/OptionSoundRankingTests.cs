@@ -69,10 +69,10 @@ public class OptionSoundRankingTests {
 
 	[Fact]
 	public void RankingSignsInFirstThenShowsTheBoardAndPostsScores() {
-		Game.Resume(() => { PlayerPrefs.SetInt("TotalMedal", 7); PlayerPrefs.SetInt("TotalDaiya", 42); });
+		Game.Resume(() => PlayerPrefs.SetInt("TotalDaiya", 42));
 		CassleControoler cassle = EngineHost.Find("Cassle").GetComponent<CassleControoler>();
 		cassle.OpenRankingWindow();
-		Assert.Equal("7個", Game.Label("RankingMedalLabel").text);
+		Assert.Equal("42個", Game.Label("RankingMedalLabel").text);
 		Assert.False(SA_Singleton<GooglePlayConnection>.instance.IsConnected);
 		Assert.Empty(SA_Singleton<GooglePlayManager>.Instance.scores);
 
@@ -80,9 +80,9 @@ public class OptionSoundRankingTests {
 		Assert.True(SA_Singleton<GooglePlayConnection>.instance.IsConnected);
 		Assert.Equal(1, PlayerPrefs.GetInt("Sinin"));
 
-		// Signed in: opening the window posts the medals, and the button shows the board.
+		// Signed in: opening the window posts the diamonds, and the button shows the board.
 		cassle.OpenRankingWindow();
-		Assert.Equal(7, SA_Singleton<GooglePlayManager>.Instance.scores["board-diamonds"]);
+		Assert.Equal(42, SA_Singleton<GooglePlayManager>.Instance.scores["board-diamonds"]);
 		var output = new StringWriter();
 		System.Console.SetOut(output);
 		Game.Click("ShowRanking");
@@ -95,6 +95,21 @@ public class OptionSoundRankingTests {
 		Assert.Contains("TWITTER", output.ToString());
 		Assert.Contains("42個", output.ToString());
 		Assert.Contains("(open https://play.google.com/store/apps/developer", output.ToString());
+	}
+
+	[Fact]
+	public void TheRankingCountsTheDiamondsEarnedAndPostsThem() {
+		WindowTests.Play(() => { PlayerPrefs.SetInt("StanbyGetDaiyaPoint", 3); PlayerPrefs.SetInt("TotalDaiya", 20); PlayerPrefs.SetInt("TrainingTyutorealFlg5", 1); });
+		Game.Click("OpenMainerWindow");
+		Game.Click("CloseArratWindow");
+		Game.Click("CloseMainerWindow");
+		Game.Click("OpenMenu");
+		Game.Click("OpenRankingWindow");
+		Assert.Equal("23個", Game.Label("RankingMedalLabel").text);
+		Game.Click("ShowRanking");
+		Game.Click("CloseRankingWindow");
+		Game.Click("OpenRankingWindow");
+		Assert.Equal(23, SA_Singleton<GooglePlayManager>.Instance.scores["board-diamonds"]);
 	}
 
 	[Fact]

@@ -54,6 +54,13 @@ public class WindowTests {
 	}
 
 	[Fact]
+	public void MiningGuildShowsTheSpeedInTenthsOfASecond() {
+		Play(() => PlayerPrefs.SetInt("MainerSpeed", 9));
+		Game.Click("OpenMainerWindow");
+		Assert.Equal("採掘師の採掘速度は[ffcc00]1.1秒[-]で最大です", Game.Label("MainerWindowText3").text);
+	}
+
+	[Fact]
 	public void ChestBoostCostsGoldAndRunsOnceConfirmed() {
 		Play(() => PlayerPrefs.SetString("HaveGold", "5000"));
 		Game.Click("OpenMainerWindow");
