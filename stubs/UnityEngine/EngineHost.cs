@@ -86,7 +86,7 @@ namespace UnityEngine {
 		/// due Destroys, then a pending scene change.</summary>
 		public static void Frame() {
 			frame++;
-			Time.now += 1.0 / 30.0;
+			Time.now += Time.frameLength;
 			Starts();
 			Action input = uiInput;
 			uiInput = null;
@@ -199,12 +199,13 @@ namespace UnityEngine {
 		}
 
 		public static void Run(float seconds) {
-			for (int i = (int)Math.Round(seconds * 30); i > 0 && !quitRequested; i--) Frame();
+			for (int i = (int)Math.Round(seconds / Time.frameLength); i > 0 && !quitRequested; i--) Frame();
 		}
 
-		/// <summary>The first active object named NAME, or whose path ends with NAME when it holds a '/'.</summary>
+		/// <summary>The first active object, in the order Show lists them, named NAME, or whose path ends with NAME when it
+		/// holds a '/'.</summary>
 		public static GameObject Find(string name) {
-			return objects.FirstOrDefault(g => g.activeInHierarchy && Named(g, name));
+			return Active().FirstOrDefault(g => Named(g, name));
 		}
 		static bool Named(GameObject g, string name) { return g.name == name || name.Contains('/') && Path(g).EndsWith("/" + name); }
 

@@ -8,8 +8,10 @@ using System.IO;
 namespace UnityEngine {
 	public static class Time {
 		internal static double now;
+		/// <summary>One frame's length: 1/30 s, the mobile default frame rate.</summary>
+		internal const double frameLength = 1.0 / 30.0;
 		public static float time { get { return (float)now; } }
-		public static float deltaTime { get { return 1f / 30f; } }
+		public static float deltaTime { get { return (float)frameLength; } }
 		public static int frameCount { get { return EngineHost.frame; } }
 	}
 
