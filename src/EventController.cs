@@ -282,6 +282,7 @@ public class EventController : MonoBehaviour {
                             TalkEffect(int.Parse(EventData.eventTextEn[nextNum, 1]));
                         }
                     }
+                    nextNum = 0;
                 }
             }
             //ジャッジボタン表示

@@ -15,23 +15,25 @@ public class EventTests {
 		Assert.True(done());
 	}
 
-	[Fact]
-	public void TheOpeningTypesItsLinesATapFinishesOneAndTheNextAdvances() {
-		Game.Start(null, "Event");
+	[Theory]
+	[InlineData(0, 0)]
+	[InlineData(1, 29)]   // a later story types its first line once: a tap finishes it, not skips it
+	public void AStoryTypesItsLinesATapFinishesOneAndTheNextAdvances(int mission, int row) {
+		Game.Start(() => GlobalParam.storyMissonID = mission, "Event");
 		EngineHost.Run(1.1f);
-		Assert.StartsWith(Text(), Row(0));
-		Assert.NotEqual(Row(0), Text());
+		Assert.StartsWith(Text(), Row(row));
+		Assert.NotEqual(Row(row), Text());
 		Assert.Null(EngineHost.Find("Pointer"));
 
 		EngineHost.Tap();
-		Assert.Equal(Row(0), Text());
+		Assert.Equal(Row(row), Text());
 		Assert.NotNull(EngineHost.Find("Pointer"));
 
 		EngineHost.Tap();
-		Assert.StartsWith(Text(), Row(1));
-		Assert.NotEqual(Row(1), Text());
+		Assert.StartsWith(Text(), Row(row + 1));
+		Assert.NotEqual(Row(row + 1), Text());
 		EngineHost.Run(3f);
-		Assert.Equal(Row(1), Text());
+		Assert.Equal(Row(row + 1), Text());
 		Assert.Empty(EngineHost.Errors);
 	}
 
