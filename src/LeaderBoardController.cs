@@ -27,8 +27,8 @@ public class LeaderBoardController : MonoBehaviour {
 	/*ランキングを表示*/
 	public void ShowRanking(){
 		// Before sign-in, tapping the ranking button signs in and does not open the leaderboard; a
-		// second tap is needed to open it.
-		if(GlobalParam.singInFlg){
+		// second tap is needed to open it. A sign-in that failed or was cancelled is tried again.
+		if(GlobalParam.singInFlg && SA_Singleton<GooglePlayConnection>.instance.IsConnected){
 			// A ClearSPDungeonID of 100 or more opens the list of all leaderboards, because a
 			// second board is posted from then on. Below that, only the main board is shown.
 			if(PlayerPrefs.GetInt("ClearSPDungeonID") >= 100){
@@ -43,7 +43,7 @@ public class LeaderBoardController : MonoBehaviour {
 	}
 	
 	public void ScorePost(int bestScore){
-		if(GlobalParam.singInFlg){
+		if(GlobalParam.singInFlg && SA_Singleton<GooglePlayConnection>.instance.IsConnected){
 			if(PlayerPrefs.GetInt("ClearSPDungeonID") >= 100){
 				// The second board takes the ClearSPDungeonID value itself as its score, and only
 				// once it reaches 100.
@@ -64,7 +64,7 @@ public class LeaderBoardController : MonoBehaviour {
 			PlayerPrefs.Save();
 		}
 		// The flag is set right after connect() is requested, without waiting for the connection
-		// result.
+		// result, so ShowRanking and ScorePost also ask whether the connection stands.
 		GlobalParam.singInFlg = true;
 	}
 	
