@@ -152,10 +152,12 @@ public class SoundController : MonoBehaviour {
   
   public void BGMController (bool swich) {
     if (swich) {
+      // A finished stop fade leaves the volume at 0, so the volume captured in Start comes back.
+      mainCameraAudio.volume = vol;
       mainCameraAudio.Play ();
     } else {
-      // This only flags the fade, which advances only while SoundUpData is running.
-      bgmStopFlg = true;
+      // The fade advances only while SoundUpData is running, so it is started as CallBGMStop does.
+      CallBGMStop ();
     }
   }
   
