@@ -62,7 +62,7 @@ public class ArratWindow : MonoBehaviour {
 			if(GlobalParam.langage == 0){
 				text.text = "幸運は一つしか授けることはできません";
 			}else{
-				text.text = "You don't have enough the healing of blood.";
+				text.text = "Only one fortune can be granted at a time.";
 			}
 			break;
 		case 7:

@@ -20,9 +20,9 @@ public class MainerManerger : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine ("ChackeMainer");
 		lastMainerTime = Time.time;
 		lastMainerTime2 = Time.time;
+		StartCoroutine ("ChackeMainer");
 	}
 	
 	IEnumerator ChackeMainer() {

@@ -113,13 +113,13 @@ public class MainerWindow : MonoBehaviour {
 			button[1].enabled = false;
 			needPointLabel[1].text = "-----";
 			if(GlobalParam.langage == 0){
-				// At the cap, the count shown is the table length, not the saved MaxMainer value.
+				// At the cap, the count shown is the saved MaxMainer value, as below the cap.
 				textLabel[1].text = "採掘師は[ffcc00]"
-											+ UnitData.MainerMAxNumData.Length
+											+ PlayerPrefs.GetInt("MaxMainer")
 											+ "人[-]で最大です";
 			}else{
 				textLabel[1].text = "The maximum number of miners is [ffcc00]"
-											+ UnitData.MainerMAxNumData.Length
+											+ PlayerPrefs.GetInt("MaxMainer")
 											+ "[-] .";
 			}
 		}
@@ -214,6 +214,7 @@ public class MainerWindow : MonoBehaviour {
 		// MagicEffect at -1 means no boost is running. This button is payable in gold only then;
 		// otherwise it stays disabled and reads "In use".
 		if(PlayerPrefs.GetInt("MagicEffect") == -1){
+			buttonLabel[4].text = "UP";
 			if(needCostTorejyar <= GlobalParam.haveGold){
 				button[4].defaultColor = buttonColor[0];
 				button[4].enabled = true;
