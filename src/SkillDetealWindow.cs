@@ -276,10 +276,11 @@ public class SkillDetealWindow : MonoBehaviour {
                 break;
             case 4:
                 i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                // Only targets 3 and 4 are rewritten here. A target of 2 keeps "Single ally's "
-                // and then gets the bare number appended.
                 switch (SkillData.SkillDatas[skillID, 3])
                 {
+                    case 2:
+                        text = "Single ally's attack power increases by ";
+                        break;
                     case 3:
                         text = "All the allies' attack power increases by ";
                         break;
@@ -314,6 +315,9 @@ public class SkillDetealWindow : MonoBehaviour {
                 i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 switch (SkillData.SkillDatas[skillID, 3])
                 {
+                    case 2:
+                        text = "Single ally's defensive power increases by ";
+                        break;
                     case 3:
                         text = "All the allies' defensive power increases by ";
                         break;
@@ -411,17 +415,17 @@ public class SkillDetealWindow : MonoBehaviour {
                 f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and it is thrown into confusion with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and its skills are sealed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
                     if (SkillData.SkillDatas[skillID, 3] == 0)
                     {
-                        text = "A single enemy is thrown into confusion with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "A single enemy's skills are sealed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                     else
                     {
-                        text = "The entire enemy is thrown into confusion with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "The entire enemy's skills are sealed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                 }
                 break;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 using static WindowTests;
@@ -107,6 +108,14 @@ public class ItemWindowTests {
 		Assert.Equal(1, PlayerPrefs.GetInt("HaveSkill0"));
 		Assert.Equal(SkillData.SkillNameJp[3], Game.Label("OpenSkillListWindow0Label").text);
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AnEnglishSkillListSaysASealSkillSealsSkills() {
+		Play(() => { PlayerPrefs.SetInt("HaveSkill48", 1); CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US"); });
+		OpenUnitDeteal();
+		Game.Click("OpenSkillListWindow1");
+		Assert.EndsWith("0.5x, and its skills are sealed with 70% probability.", Game.Label("SkillText").text);
 	}
 
 	[Fact]
