@@ -375,11 +375,15 @@ public class SkillMaster : MonoBehaviour
                     }
                     else
                     {
-                        // This loop does not check HP, so the effect, the roll and the debuff are
-                        // applied to every enemy row.
+                        // Defeated enemy rows are skipped, as the enemy-side loop skips fallen
+                        // players.
                         for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
                         {
                             int targetTopNum = i + GlobalParam.playerPartyNum;
+                            if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] <= 0)
+                            {
+                                continue;
+                            }
 
                             battleVewer.ShowEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5]);
                             successRand = Random.Range(0, 10000);
@@ -509,6 +513,10 @@ public class SkillMaster : MonoBehaviour
                         for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
                         {
                             int targetTopNum = i + GlobalParam.playerPartyNum;
+                            if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] <= 0)
+                            {
+                                continue;
+                            }
                             battleVewer.ShowEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5]);
                             successRand = Random.Range(0, 10000);
                             if (skillPar > successRand)
@@ -598,6 +606,10 @@ public class SkillMaster : MonoBehaviour
                         for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
                         {
                             int targetTopNum = i + GlobalParam.playerPartyNum;
+                            if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] <= 0)
+                            {
+                                continue;
+                            }
                             battleVewer.ShowEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5]);
                             successRand = Random.Range(0, 10000);
                             if (skillPar > successRand)
@@ -797,6 +809,10 @@ public class SkillMaster : MonoBehaviour
                         for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
                         {
                             int targetTopNum = i + GlobalParam.playerPartyNum;
+                            if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] <= 0)
+                            {
+                                continue;
+                            }
 
                             battleVewer.ShowEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5]);
                             successRand = Random.Range(0, 10000);
@@ -1070,6 +1086,10 @@ public class SkillMaster : MonoBehaviour
                         for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
                         {
                             int targetTopNum = i + GlobalParam.playerPartyNum;
+                            if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] <= 0)
+                            {
+                                continue;
+                            }
 
                             battleVewer.ShowEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5]);
                             successRand = Random.Range(0, 10000);
@@ -1220,6 +1240,10 @@ public class SkillMaster : MonoBehaviour
                         for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
                         {
                             int targetTopNum = i + GlobalParam.playerPartyNum;
+                            if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] <= 0)
+                            {
+                                continue;
+                            }
 
                             battleVewer.ShowEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5]);
                             successRand = Random.Range(0, 10000);
@@ -1436,10 +1460,14 @@ public class SkillMaster : MonoBehaviour
             }
             else
             {
-                // As with the debuff skills, enemy rows are not filtered by HP here.
+                // As with the debuff skills, defeated enemy rows are skipped.
                 for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
                 {
                     int targetTopNum = i + GlobalParam.playerPartyNum;
+                    if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] <= 0)
+                    {
+                        continue;
+                    }
 
                     battleVewer.ShowEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5]);
                     successRand = Random.Range(0, 10000);
