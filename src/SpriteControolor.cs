@@ -1151,8 +1151,10 @@ public class SpriteControolor : MonoBehaviour {
 	//引数	:なし
 	//戻り値:なし
 	IEnumerator SPEnemyEscapeBar(){
+		float lastTime = Time.time;				//前回の時間を記録する
 		while(true){			//繰り返し処理する
-			SPEnemyTime += Time.deltaTime;			//SPエネミーの時間を加算する
+			SPEnemyTime += Time.time - lastTime;	//SPエネミーの時間を加算する
+			lastTime = Time.time;					//前回の時間を更新する
 			// The SP enemy escapes 3 s after its countdown starts. Its ID is set to 0 afterwards.
 			if(SPEnemyTime > 3){					//SPエネミーの時間が3より大きい場合
 				SPEnemyTime = 0;					//SPエネミーの時間を切る
