@@ -39,9 +39,9 @@ public class BattleFanction : MonoBehaviour {
         // def 50 gives 1,000,000 / (10,000 + 5,000) = 66.
         wkDamage = (long)(attackerWkHP * attackerWkHP * attackerWkHP / (attackerWkHP * attackerWkHP + targetWkDEF * targetWkDEF * 2));
 
-        if (wkDamage > 99999999999)
+        if (wkDamage > int.MaxValue)
         {
-            wkDamage = 99999999999;
+            wkDamage = int.MaxValue;
         }
 
         damage = (int)wkDamage;
