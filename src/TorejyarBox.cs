@@ -31,11 +31,11 @@ public class TorejyarBox : MonoBehaviour
 		if (dropFlg) {
 			// Picks a random sideways offset so dropped chests don't all land in the same column.
 			float tmpX = Random.Range (-50.5f, 50.5f);
-			// Captures the current position first; from and to are then rebuilt from it, falling
-			// 90 units at the random x offset.
+			// Captures the current position first; from and to are then rebuilt from it in the
+			// tween's local space, falling 90 units at the random x offset.
 			gameObject.GetComponent<TweenPosition> ().SetEndToCurrentValue ();
-			gameObject.GetComponent<TweenPosition> ().from = new Vector3 (gameObject.transform.position.x+tmpX , gameObject.transform.position.y, gameObject.transform.position.z);
-			gameObject.GetComponent<TweenPosition> ().to = new Vector3 (gameObject.transform.position.x+tmpX , gameObject.transform.position.y -90, gameObject.transform.position.z);
+			gameObject.GetComponent<TweenPosition> ().from = new Vector3 (gameObject.transform.localPosition.x+tmpX , gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+			gameObject.GetComponent<TweenPosition> ().to = new Vector3 (gameObject.transform.localPosition.x+tmpX , gameObject.transform.localPosition.y -90, gameObject.transform.localPosition.z);
 			gameObject.GetComponent<TweenPosition> ().PlayForward ();
 
 			// The 1.5 s delay lets the drop tween finish before the chest opens; a chest that

@@ -29,6 +29,11 @@ public class MiningTests {
 		Assert.StartsWith("NEW ", Game.Label("ItemGetLabel").text);
 		Assert.EndsWith("を入手", Game.Label("ItemGetLabel").text);
 		Assert.NotNull(EngineHost.Find("GetItemIcon(Clone)"));
+		// the chest fell 90 below its floor's rock, at most 50.5 to its side
+		GameObject box = EngineHost.Find("TorejyarBox(Clone)");
+		Vector3 rock = box.transform.parent.GetComponent<FloorControoler>().RockObj.transform.localPosition;
+		Assert.InRange(box.transform.localPosition.x - rock.x, -50.5f, 50.5f);
+		Assert.Equal(rock.y - 90f, box.transform.localPosition.y, 2);
 		Assert.NotNull(EngineHost.Find("Bage"));
 		Assert.True(PlayerPrefs.GetInt("StanbyGetDaiyaPoint") > 0);
 		Assert.Equal(1, PlayerPrefs.GetInt("GetItemNum"));
