@@ -2294,16 +2294,16 @@ public class GetDoropItem : MonoBehaviour
         {
             case 0:
                 // The integer Random.Range excludes its upper bound, so the roll runs from 0 to
-                // maxPar0 - 1. The first entry whose running total is at least the roll wins.
-                // Example with weights 2100 and 630: rolls 0 to 2100 take the first entry (2101
-                // values) and rolls 2101 to 2729 take the second (629 values).
+                // maxPar0 - 1. The first entry whose running total is above the roll wins.
+                // Example with weights 2100 and 630: rolls 0 to 2099 take the first entry (2100
+                // values) and rolls 2100 to 2729 take the second (630 values).
                 nameRate = Random.Range(0, maxPar0);
                 for (int i = 0; i < dropItemDataList0.Count; i++)
                 {
                     jemRate += dropItemDataList0[i].Par;
 
-                    // Because of <=, a roll of 0 always takes the first entry of the list.
-                    if (nameRate <= jemRate)
+                    // Because of <, an entry of weight 0 never takes the roll.
+                    if (nameRate < jemRate)
                     {
                         id = dropItemDataList0[i].ID;
                         break;
@@ -2318,7 +2318,7 @@ public class GetDoropItem : MonoBehaviour
                 {
                     jemRate += dropItemDataList2[i].Par;
 
-                    if (nameRate <= jemRate)
+                    if (nameRate < jemRate)
                     {
                         id = dropItemDataList2[i].ID;
                         break;
@@ -2345,7 +2345,7 @@ public class GetDoropItem : MonoBehaviour
                         if (areaNum >= DropSPItemData[i, 1])
                         {
                             jemRate += DropSPItemData[i, 2];
-                            if (overTeseRate <= jemRate)
+                            if (overTeseRate < jemRate)
                             {
                                 id = DropSPItemData[i, 0];
                                 spFlg = true;
@@ -2364,7 +2364,7 @@ public class GetDoropItem : MonoBehaviour
                     {
                         jemRate += dropItemDataList3[i].Par;
 
-                        if (nameRate <= jemRate)
+                        if (nameRate < jemRate)
                         {
                             id = dropItemDataList3[i].ID;
                             break;
