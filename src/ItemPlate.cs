@@ -25,6 +25,7 @@ public class ItemPlate : MonoBehaviour
 	private Color defaltButtonColor;								//デフォルトのボタンの色
 	public Color noSaleColor;										//売却不可時のボタンの色
 	private int type;												//アイテムの現在のタイプ
+	private int price;												//売値（ゴールド系はエリアで上がる）
 	private int itemPos;											//アイテムのポジション
 	public Color[] textColor;										//テキストの色
 	public Color[] stateColor;										//ステータスの上下に応じた色
@@ -80,7 +81,7 @@ public class ItemPlate : MonoBehaviour
 						// the posIndex 0 check in InstancePlate), so list indexes lag positions by
 						// one there; leaving position 0 therefore advances itemIndex by only
 						// skipCount - 1 while posIndex advances by skipCount.
-						if (itemIndex + skipCount < GetState.haveItemDataList.Count)
+						if (itemIndex + skipCount - 1 < GetState.haveItemDataList.Count)
 						{
 							//高さの変更
 							itemIndex += (skipCount - 1);
@@ -329,7 +330,7 @@ public class ItemPlate : MonoBehaviour
 				}
 				BigText.SetActive(false);
 
-				if(ItemData.ItemDatas[itemID, 1] > 0 && ItemData.ItemDatas[itemID, 0] <= 4)
+				if(ItemData.ItemDatas[itemID, 1] != 0 && ItemData.ItemDatas[itemID, 0] <= 4)
 				{
 					if(ItemData.ItemDatas[itemID, 1] > 0)
 					{
@@ -472,7 +473,11 @@ public class ItemPlate : MonoBehaviour
 
 
 		// Type codes: 0 equip from the party inventory, 1 field inventory, 2 sell from storage, 3
-		// unequip, 4 no change. Any other value hides the button.
+		// unequip, 4 no change. Any other value hides the button. A recycled plate may still hold
+		// the disabled red button of its last item, so the button starts enabled in its own colours.
+		buttonObj.GetComponent<UIButton>().enabled = true;
+		buttonObj.GetComponent<UIButton>().defaultColor = defaltButtonColor;
+		buttonLabel.color = ProtectColor;
 		switch(type)
 		{
 			//パーティインベントリの表示
@@ -520,17 +525,17 @@ public class ItemPlate : MonoBehaviour
 			//売却可能アイテム　倉庫処分用
 			case 2:
 				itemNameLabel.text += "(" + PlayerPrefs.GetInt("HaveItem" + itemID) + ")";
-				int price = ItemData.ItemDatas[itemID, 2];
+				price = ItemData.ItemDatas[itemID, 2];
 
 				// Gold items scale by the area reached: area floor counts are summed until cleared
-				// floor + 1 fits. Example: areas of 10 floors and ClearDansion 15 give areaNum 2,
+				// floor + 1 fits. Example: areas of 10 floors and ClearMissionID 15 give areaNum 2,
 				// so the price is multiplied by 2.5. If no area fits, areaNum is the area count +
 				// 1.
 				if(ItemData.ItemDatas[itemID, 0] == 6)
 				{
 					int arska = 0;
 					int areaNum = 1;
-					int floar = PlayerPrefs.GetInt("ClearDansion");
+					int floar = PlayerPrefs.GetInt("ClearMissionID");
 					for(int i = 0; i < MissionData.AreaDatas.GetLength(0); i++)
 					{
 						arska += MissionData.AreaDatas[i, 0];
@@ -548,11 +553,11 @@ public class ItemPlate : MonoBehaviour
 
 				if(GlobalParam.langage == 0)
 				{
-					buttonLabel.text = "売却\n[ffcc00]" + ItemData.ItemDatas[itemID, 2] + "G[-]";
+					buttonLabel.text = "売却\n[ffcc00]" + price + "G[-]";
 				}
 				else
 				{
-					buttonLabel.text = "Sell\n[ffcc00]" + ItemData.ItemDatas[itemID, 2] + "G[-]";
+					buttonLabel.text = "Sell\n[ffcc00]" + price + "G[-]";
 				}
 
 
@@ -603,6 +608,10 @@ public class ItemPlate : MonoBehaviour
 		{
 			//trueならNewマークを表示
 			newMark.SetActive(true);
+		}
+		else
+		{
+			newMark.SetActive(false);
 		}
 
 		// Column 16 is the drop area: -1 hides the label, and 31 or more means the tower, counted
@@ -738,7 +747,7 @@ public class ItemPlate : MonoBehaviour
 					{
 						// With more than one copy, one is sold and the name shows the locally
 						// decremented count. The last copy is sold with true instead.
-						GameObject.FindWithTag("MainControoler").GetComponent<ShopControoler>().ItemSell(itemID, false);
+						GameObject.FindWithTag("MainControoler").GetComponent<ShopControoler>().ItemSell(itemID, false, price);
 						HaveNum -= 1;
 
 						if(GlobalParam.langage == 0)
@@ -753,7 +762,7 @@ public class ItemPlate : MonoBehaviour
 					//所持数が1つ以下なら
 					else
 					{
-						GameObject.FindWithTag("MainControoler").GetComponent<ShopControoler>().ItemSell(itemID, true);
+						GameObject.FindWithTag("MainControoler").GetComponent<ShopControoler>().ItemSell(itemID, true, price);
 					}
 				}
 			break;
@@ -1208,11 +1217,11 @@ public class ItemPlate : MonoBehaviour
 				//売却可能を示すボタンに戻す
 				if(GlobalParam.langage == 0)
 				{
-					buttonLabel.text = "売却\n[ffcc00]" + ItemData.ItemDatas[itemID, 2] + "G[-]";
+					buttonLabel.text = "売却\n[ffcc00]" + price + "G[-]";
 				}
 				else
 				{
-					buttonLabel.text = "Sell\n[ffcc00]" + ItemData.ItemDatas[itemID, 2] + "G[-]";
+					buttonLabel.text = "Sell\n[ffcc00]" + price + "G[-]";
 				}
 				buttonObj.GetComponent<UIButton>().enabled = true;					//ボタン処理ON
 				buttonObj.GetComponent<UIButton>().defaultColor = defaltButtonColor;

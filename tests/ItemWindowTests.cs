@@ -77,6 +77,44 @@ public class ItemWindowTests {
 	}
 
 	[Fact]
+	public void RecycledPlatesEnableTheButtonAgainForAnItemTheUnitMayEquip() {
+		// items 1 and 7 are for another kind of unit, so their plates read 装備不可
+		Play(() => {
+			for (int i = 1; i < 15; i++) PlayerPrefs.SetInt("HaveItem" + i, 1);
+			ItemData.ItemDatas[1, 3] = ItemData.ItemDatas[7, 3] = 0;
+		});
+		OpenUnitDeteal();
+		Game.Click("OpenItemWindow0");
+		Assert.Equal("ItemListButton1 is disabled", EngineHost.Click("ItemListButton1"));
+		for (int i = 0; i < 8; i++) {
+			EngineHost.Scroll("ItemList", i < 4 ? 0.7f : -0.7f);
+			EngineHost.Run(0.2f);
+			if (i == 3) {
+				// the plate of item 1 now shows item 8, the plate on top (item 0) item 7
+				Assert.Equal("装備", Game.Label("ItemListButton1/ItemButtonLabel").text);
+				Assert.True(EngineHost.Find("ItemListButton1").GetComponent<UIButton>().enabled);
+				Assert.Equal("装備不可", Game.Label("ItemListButton0/ItemButtonLabel").text);
+			}
+		}
+		// back on top, the plate that showed item 7 takes the sword off again
+		Assert.Equal("外す", Game.Label("ItemListButton0/ItemButtonLabel").text);
+		Game.Click("ItemListButton0");
+		Assert.Equal(-1, PlayerPrefs.GetInt("UnitItem0_0"));
+	}
+
+	[Fact]
+	public void ScrollingDownShowsTheLastOfSevenItemsUnderTheEquippedOne() {
+		Play(() => { for (int i = 1; i < 8; i++) PlayerPrefs.SetInt("HaveItem" + i, 1); });
+		OpenUnitDeteal();
+		Game.Click("OpenItemWindow0");
+		for (int i = 0; i < 4; i++) {
+			EngineHost.Scroll("ItemList", 0.7f);
+			EngineHost.Run(0.2f);
+		}
+		Assert.Contains(EngineHost.Find("ItemList").GetComponentsInChildren<ItemPlate>(), p => p.itemID == 7);
+	}
+
+	[Fact]
 	public void EquipASkillFromTheListAndSortIt() {
 		Play(() => PlayerPrefs.SetInt("HaveSkill1", 1));
 		OpenUnitDeteal();
@@ -129,6 +167,25 @@ public class ItemWindowTests {
 		Game.Click("CloseItemWindow");
 		Assert.False(Active("ItemWindow"));
 		Assert.False(GlobalParam.BattleViewNotActveFlg);
+	}
+
+	[Fact]
+	public void AGoldItemSellsForThePriceOfTheAreaReached() {
+		// item 5 as a gold item (column 0 is 6) with floors up to 12 cleared: area 3, 160G x 3 x 1.25
+		Play(() => {
+			PlayerPrefs.SetInt("HaveItem5", 2);
+			PlayerPrefs.SetInt("TrainingTyutorealFlg6", 1);
+			PlayerPrefs.SetInt("ClearMissionID", 12);
+			ItemData.ItemDatas[5, 0] = 6;
+		});
+		Game.Click("OpenMenu");
+		Game.Click("OpenSellItemWindow");
+		Assert.Equal("売却\n[ffcc00]600G[-]", Game.Label("ItemListButton0/ItemButtonLabel").text);
+		Game.Click("ItemListProtect0");
+		Game.Click("ItemListProtect0");
+		Assert.Equal("売却\n[ffcc00]600G[-]", Game.Label("ItemListButton0/ItemButtonLabel").text);
+		Game.Click("ItemListButton0");
+		Assert.Equal(600, GlobalParam.haveGold);
 	}
 
 	[Fact]
