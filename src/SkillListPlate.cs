@@ -223,7 +223,7 @@ public class SkillListPlate : MonoBehaviour {
                     // by one less than posIndex.
                     if (posIndex == 0 && PlayerPrefs.GetInt("skill" + index + "_" + skillPos) != -1)
                     {
-                        if (itemIndex + skipCount < GetState.HaveSkillDataList.Count)
+                        if (itemIndex + skipCount - 1 < GetState.HaveSkillDataList.Count)
                         {
                             //先頭以外に装備の欄のタグを張る
                             itemIndex += skipCount - 1;

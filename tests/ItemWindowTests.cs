@@ -116,6 +116,18 @@ public class ItemWindowTests {
 	}
 
 	[Fact]
+	public void ScrollingDownShowsTheLastOfSixSkillsUnderTheEquippedOne() {
+		Play(() => { for (int i = 1; i < 7; i++) PlayerPrefs.SetInt("HaveSkill" + i, 1); });
+		OpenUnitDeteal();
+		Game.Click("OpenSkillListWindow0");
+		for (int i = 0; i < 4; i++) {
+			EngineHost.Scroll("SkillList", 0.7f);
+			EngineHost.Run(0.2f);
+		}
+		Assert.Contains(EngineHost.Find("SkillList").GetComponentsInChildren<UILabel>(), l => l.text == SkillData.SkillNameJp[6]);
+	}
+
+	[Fact]
 	public void EquipASkillFromTheListAndSortIt() {
 		Play(() => PlayerPrefs.SetInt("HaveSkill1", 1));
 		OpenUnitDeteal();
