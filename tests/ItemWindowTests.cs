@@ -104,25 +104,20 @@ public class ItemWindowTests {
 	}
 
 	[Fact]
-	public void ScrollingDownShowsTheLastOfSevenItemsUnderTheEquippedOne() {
-		Play(() => { for (int i = 1; i < 8; i++) PlayerPrefs.SetInt("HaveItem" + i, 1); });
+	public void ScrollingDownShowsTheLastRowUnderTheEquippedOne() {
+		// seven items and six skills below the equipped ones: the top row moves down to show the last
+		Play(() => { for (int i = 1; i < 8; i++) { PlayerPrefs.SetInt("HaveItem" + i, 1); PlayerPrefs.SetInt("HaveSkill" + i, i < 7 ? 1 : 0); } });
 		OpenUnitDeteal();
-		Game.Click("OpenItemWindow0");
-		for (int i = 0; i < 4; i++) {
-			EngineHost.Scroll("ItemList", 0.7f);
-			EngineHost.Run(0.2f);
-		}
-		Assert.Contains(EngineHost.Find("ItemList").GetComponentsInChildren<ItemPlate>(), p => p.itemID == 7);
-	}
-
-	[Fact]
-	public void ScrollingDownShowsTheLastOfSixSkillsUnderTheEquippedOne() {
-		Play(() => { for (int i = 1; i < 7; i++) PlayerPrefs.SetInt("HaveSkill" + i, 1); });
-		OpenUnitDeteal();
-		Game.Click("OpenSkillListWindow0");
-		for (int i = 0; i < 4; i++) {
-			EngineHost.Scroll("SkillList", 0.7f);
-			EngineHost.Run(0.2f);
+		foreach (string list in new[] { "ItemList", "SkillList" }) {
+			Game.Click(list == "ItemList" ? "OpenItemWindow0" : "OpenSkillListWindow0");
+			for (int i = 0; i < 4; i++) {
+				EngineHost.Scroll(list, 0.7f);
+				EngineHost.Run(0.2f);
+			}
+			if (list == "ItemList") {
+				Assert.Contains(EngineHost.Find(list).GetComponentsInChildren<ItemPlate>(), p => p.itemID == 7);
+				Game.Click("CloseItemWindow");
+			}
 		}
 		Assert.Contains(EngineHost.Find("SkillList").GetComponentsInChildren<UILabel>(), l => l.text == SkillData.SkillNameJp[6]);
 	}
