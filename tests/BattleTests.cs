@@ -149,7 +149,7 @@ public class BattleTests {
 
 	[Fact]
 	public void ASingleTargetSkillThatMissesShowsMissAndTheHeroFightsOn() {
-		// issue 8: the miss is shown on the chosen target instead of index -1.
+		// The miss is shown on the chosen target instead of index -1.
 		Fighting(() => PlayerPrefs.SetInt("skill0_0", 0));
 		SkillData.SkillDatas[0, 8] = 0;   // 強打 never hits
 		UnityEngine.Random.InitState(5);

@@ -43,7 +43,7 @@ public class WindowTests {
 		Play(() => { PlayerPrefs.SetInt("StanbyGetDaiyaPoint", 3); PlayerPrefs.SetInt("HaveDaiya", 10); PlayerPrefs.SetInt("TotalDaiya", 20); });
 		Game.Click("OpenMainerWindow");
 		Assert.Contains("ダイヤを[ffcc00]3個[-]獲得", Game.Label("ArratText").text);
-		// issue 8: the diamonds the alert promises are added, not a fixed amount set.
+		// The diamonds the alert promises are added, not a fixed amount set.
 		Assert.Equal(13, GlobalParam.haveDaiya);
 		Assert.Equal(13, PlayerPrefs.GetInt("HaveDaiya"));
 		Assert.Equal(23, PlayerPrefs.GetInt("TotalDaiya"));
@@ -167,7 +167,7 @@ public class WindowTests {
 		Game.Click("CloseArratWindow");
 		Assert.Equal(11, GlobalParam.floorCount);
 		Assert.False(GlobalParam.BattleViewNotActveFlg);
-		// issue 8: the alert counted itself in, so the sell window still opens and closes after it.
+		// The alert counted itself in, so the sell window still opens and closes after it.
 		Assert.Equal(0, GlobalParam.WindowOpenCount);
 		Game.Click("OpenMenu");
 		Game.Click("OpenSellItemWindow");
