@@ -272,8 +272,8 @@ public class ItemPlate : MonoBehaviour
 			itemNameLabel.color = noProtectColor;
 			ShowRearty();
 			ShowItemType();
-			int Num = ItemData.ItemDatas[itemID, 10];
-			itemIcon.spriteName = "items_" + Num;
+			int iconNum = ItemData.ItemDatas[itemID, 10];
+			itemIcon.spriteName = "items_" + iconNum;
 			itemIcon.color = blackColor;
 			if(ItemData.ItemDatas[itemID, 5] != 2)
 			{
@@ -313,8 +313,8 @@ public class ItemPlate : MonoBehaviour
 			itemNameLabel.color = ProtectColor;
 			ShowRearty();
 
-			int Num = ItemData.ItemDatas[itemID, 10];
-			itemIcon.spriteName = "items_" + Num;
+			int iconNum = ItemData.ItemDatas[itemID, 10];
+			itemIcon.spriteName = "items_" + iconNum;
 			itemIcon.color = ProtectColor;
 			// Per-stat rows only when column 0 is 4 or less and column 5 is not 2. Columns 0, 11
 			// and 14 pick which itemTextLabel to fill, and columns 1, 12 and 15 hold the values,
