@@ -533,13 +533,13 @@ public class ItemPlate : MonoBehaviour
 				// 1.
 				if(ItemData.ItemDatas[itemID, 0] == 6)
 				{
-					int arska = 0;
+					int floorSum = 0;
 					int areaNum = 1;
 					int floar = PlayerPrefs.GetInt("ClearMissionID");
 					for(int i = 0; i < MissionData.AreaDatas.GetLength(0); i++)
 					{
-						arska += MissionData.AreaDatas[i, 0];
-						if(floar + 1 <= arska)
+						floorSum += MissionData.AreaDatas[i, 0];
+						if(floar + 1 <= floorSum)
 						{
 							break;
 						}
