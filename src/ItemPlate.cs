@@ -741,22 +741,22 @@ public class ItemPlate : MonoBehaviour
 				//売却用ウィンドウがひょうじされていなかったら
 				if(GlobalParam.WindowOpenCount == 0)
 				{
-					int HaveNum = PlayerPrefs.GetInt("HaveItem" + itemID);
+					int haveNum = PlayerPrefs.GetInt("HaveItem" + itemID);
 					//所持数が2つ以上なら
-					if(HaveNum > 1)
+					if(haveNum > 1)
 					{
 						// With more than one copy, one is sold and the name shows the locally
 						// decremented count. The last copy is sold with true instead.
 						GameObject.FindWithTag("MainControoler").GetComponent<ShopControoler>().ItemSell(itemID, false, price);
-						HaveNum -= 1;
+						haveNum -= 1;
 
 						if(GlobalParam.langage == 0)
 						{
-							itemNameLabel.text = ItemData.ItemNameJp[itemID] + "(" + HaveNum + ")";
+							itemNameLabel.text = ItemData.ItemNameJp[itemID] + "(" + haveNum + ")";
 						}
 						else
 						{
-							itemNameLabel.text = ItemData.ItemNameEn[itemID] + "(" + HaveNum + ")";
+							itemNameLabel.text = ItemData.ItemNameEn[itemID] + "(" + haveNum + ")";
 						}
 					}
 					//所持数が1つ以下なら
