@@ -899,15 +899,15 @@ public class ItemPlate : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// num is the column holding the stat kind, and num + 1 holds its value. Attack speed puts the
+	/// kindColumn is the column holding the stat kind, and kindColumn + 1 holds its value. Attack speed puts the
 	/// sign on the seconds text: 25 gives "[fff700]-25秒[-]", and -30 has its minus removed to give
 	/// "[00ccff]+30秒[-]". The brackets are NGUI colour tags.
 	/// </summary>
-	string BuildBunasTextJP(int num)
+	string BuildBunasTextJP(int kindColumn)
 	{
 		string bunasText = string.Empty;
 		
-		switch(ItemData.ItemDatas[itemID, num])
+		switch(ItemData.ItemDatas[itemID, kindColumn])
 		{
 		case 0:
 			bunasText += "基本攻撃力";
@@ -933,26 +933,26 @@ public class ItemPlate : MonoBehaviour
 		}
 		
 		//攻撃速度のみ秒数表示
-		if(ItemData.ItemDatas[itemID, num] != 4)
+		if(ItemData.ItemDatas[itemID, kindColumn] != 4)
 		{
-			if(ItemData.ItemDatas[itemID, num + 1] > 0)
+			if(ItemData.ItemDatas[itemID, kindColumn + 1] > 0)
 			{
-				bunasText += "[fff700]+" + ItemData.ItemDatas[itemID, num + 1].ToString() + "[-]";
+				bunasText += "[fff700]+" + ItemData.ItemDatas[itemID, kindColumn + 1].ToString() + "[-]";
 			}
 			else
 			{
-				bunasText += "[00ccff]" + (ItemData.ItemDatas[itemID, num + 1]).ToString() + "[-]";
+				bunasText += "[00ccff]" + (ItemData.ItemDatas[itemID, kindColumn + 1]).ToString() + "[-]";
 			}
 		}
 		else
 		{
-			if(ItemData.ItemDatas[itemID, num + 1] > 0)
+			if(ItemData.ItemDatas[itemID, kindColumn + 1] > 0)
 			{
-				bunasText += "[fff700]-" + ItemData.ItemDatas[itemID, num + 1].ToString() + "秒[-]";
+				bunasText += "[fff700]-" + ItemData.ItemDatas[itemID, kindColumn + 1].ToString() + "秒[-]";
 			}
 			else
 			{
-				bunasText += "[00ccff]+" + (ItemData.ItemDatas[itemID, num + 1]).ToString().Replace("-", string.Empty) + "秒[-]";
+				bunasText += "[00ccff]+" + (ItemData.ItemDatas[itemID, kindColumn + 1]).ToString().Replace("-", string.Empty) + "秒[-]";
 			}
 		}
 		
@@ -961,11 +961,11 @@ public class ItemPlate : MonoBehaviour
 	
 	
 	
-	string BuildBunasTextEn(int num)
+	string BuildBunasTextEn(int kindColumn)
 	{
 		string bunasText = string.Empty;
 		
-		switch(ItemData.ItemDatas[itemID, num])
+		switch(ItemData.ItemDatas[itemID, kindColumn])
 		{
 		case 0:
 			bunasText += "Basic ATK ";
@@ -991,26 +991,26 @@ public class ItemPlate : MonoBehaviour
 		}
 		
 		//攻撃速度のみ秒数表示
-		if(ItemData.ItemDatas[itemID, num] != 4)
+		if(ItemData.ItemDatas[itemID, kindColumn] != 4)
 		{
-			if(ItemData.ItemDatas[itemID, num + 1] > 0)
+			if(ItemData.ItemDatas[itemID, kindColumn + 1] > 0)
 			{
-				bunasText += "[fff700]+" + ItemData.ItemDatas[itemID, num + 1].ToString() + "[-].";
+				bunasText += "[fff700]+" + ItemData.ItemDatas[itemID, kindColumn + 1].ToString() + "[-].";
 			}
 			else
 			{
-				bunasText += "[00ccff]" + (ItemData.ItemDatas[itemID, num + 1]).ToString() + "[-].";
+				bunasText += "[00ccff]" + (ItemData.ItemDatas[itemID, kindColumn + 1]).ToString() + "[-].";
 			}
 		}
 		else
 		{
-			if(ItemData.ItemDatas[itemID, num + 1] > 0)
+			if(ItemData.ItemDatas[itemID, kindColumn + 1] > 0)
 			{
-				bunasText += "[fff700]-" + ItemData.ItemDatas[itemID, num + 1].ToString() + " sec.[-]";
+				bunasText += "[fff700]-" + ItemData.ItemDatas[itemID, kindColumn + 1].ToString() + " sec.[-]";
 			}
 			else
 			{
-				bunasText += "[00ccff]+" + (ItemData.ItemDatas[itemID, num + 1]).ToString().Replace("-", string.Empty) + " sec.[-]";
+				bunasText += "[00ccff]+" + (ItemData.ItemDatas[itemID, kindColumn + 1]).ToString().Replace("-", string.Empty) + " sec.[-]";
 			}
 		}
 		
