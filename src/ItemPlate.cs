@@ -1159,10 +1159,7 @@ public class ItemPlate : MonoBehaviour
 	/// </summary>
 	void ShowRearty()
 	{
-		int rate = 0;
-		rate = ItemData.ItemDatas[itemID, 4];
-
-		switch(rate)
+		switch(ItemData.ItemDatas[itemID, 4])
 		{
 		//コモン
 		case 0:
