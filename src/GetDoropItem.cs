@@ -1915,7 +1915,7 @@ public class GetDoropItem : MonoBehaviour
     /// Each row is {item ID, lowest area, weight out of 1000}. The special roll runs from 0 to 999.
     /// Each unlock tier sums to exactly 1000: 10×80 + 2×100 for areas 12, 18 and 24, and 10×70 +
     /// 2×150 for areas 33, 43, 53 and 61. Because the scan meets the highest eligible tier first,
-    /// that tier always absorbs the roll. Lower tiers are never reached, and jemRate gains nothing
+    /// that tier always absorbs the roll. Lower tiers are never reached, and parTotal gains nothing
     /// when no tier is eligible. Keep every tier at 1000 to preserve both properties.
     /// </summary>
     public static int[,] DropSPItemData =
@@ -2281,10 +2281,10 @@ public class GetDoropItem : MonoBehaviour
         // Any other rarerty leaves id at -1. The pick is then recorded as a new find, sold for
         // gold, or stored, and the ID is returned in every case.
         int id = -1;
-        int nameRate = 0;
+        int roll = 0;
         // One running total is shared by the special scan and the fallback scan for rarerty 2. The
         // 1000-per-tier sums in DropSPItemData keep it at 0 whenever the fallback runs.
-        int jemRate = 0;
+        int parTotal = 0;
 
         // Rebuilt on every call, so the pools always reflect the current area, the special dungeon
         // flag and MagicEffect.
@@ -2297,13 +2297,13 @@ public class GetDoropItem : MonoBehaviour
                 // maxPar0 - 1. The first entry whose running total is above the roll wins.
                 // Example with weights 2100 and 630: rolls 0 to 2099 take the first entry (2100
                 // values) and rolls 2100 to 2729 take the second (630 values).
-                nameRate = Random.Range(0, maxPar0);
+                roll = Random.Range(0, maxPar0);
                 for (int i = 0; i < dropItemDataList0.Count; i++)
                 {
-                    jemRate += dropItemDataList0[i].Par;
+                    parTotal += dropItemDataList0[i].Par;
 
                     // Because of <, an entry of weight 0 never takes the roll.
-                    if (nameRate < jemRate)
+                    if (roll < parTotal)
                     {
                         id = dropItemDataList0[i].ID;
                         break;
@@ -2313,12 +2313,12 @@ public class GetDoropItem : MonoBehaviour
 
             case 1:
                 // rarerty 1 draws on the par2 weights and maxPar2.
-                nameRate = Random.Range(0, maxPar2);
+                roll = Random.Range(0, maxPar2);
                 for (int i = 0; i < dropItemDataList2.Count; i++)
                 {
-                    jemRate += dropItemDataList2[i].Par;
+                    parTotal += dropItemDataList2[i].Par;
 
-                    if (nameRate < jemRate)
+                    if (roll < parTotal)
                     {
                         id = dropItemDataList2[i].ID;
                         break;
@@ -2334,7 +2334,7 @@ public class GetDoropItem : MonoBehaviour
                 if (spRate < 5)
                 {
                     // Rolled against the per-mille weights in DropSPItemData.
-                    int overTeseRate = Random.Range(0, 1000);
+                    int spRoll = Random.Range(0, 1000);
                     // Scans from the last row so that the highest unlocked tier is met first.
                     // Example: at area 20 the area-18 rows sum to 1000 and always settle the roll,
                     // so area-12 rows are never chosen there.
@@ -2344,8 +2344,8 @@ public class GetDoropItem : MonoBehaviour
                         // qualifies, so nothing is picked and the regular pool decides.
                         if (areaNum >= DropSPItemData[i, 1])
                         {
-                            jemRate += DropSPItemData[i, 2];
-                            if (overTeseRate < jemRate)
+                            parTotal += DropSPItemData[i, 2];
+                            if (spRoll < parTotal)
                             {
                                 id = DropSPItemData[i, 0];
                                 spFlg = true;
@@ -2359,12 +2359,12 @@ public class GetDoropItem : MonoBehaviour
                 // area.
                 if (!spFlg)
                 {
-                    nameRate = Random.Range(0, maxPar3);
+                    roll = Random.Range(0, maxPar3);
                     for (int i = 0; i < dropItemDataList3.Count; i++)
                     {
-                        jemRate += dropItemDataList3[i].Par;
+                        parTotal += dropItemDataList3[i].Par;
 
-                        if (nameRate < jemRate)
+                        if (roll < parTotal)
                         {
                             id = dropItemDataList3[i].ID;
                             break;
