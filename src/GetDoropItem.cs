@@ -2112,29 +2112,29 @@ public class GetDoropItem : MonoBehaviour
     {
         // Counts rows that passed the area check so far, including rows later rejected by a cap or
         // by an unmatched rank. Each step adds 4% of a row's base weight.
-        int rareLevel = 0;
+        int step = 0;
         // Indexed by rank, from ItemDatas column 4. A rank outside 0 to 4 matches no case, so its
-        // row is never added but still advances rareLevel.
-        int[] jemCount = new int[5];
+        // row is never added but still advances step.
+        int[] rankCount = new int[5];
 
         // A value of 2 selects the second multiplier set in every case below. A missing key reads
         // as 0, which gives the first set.
-        int _skill = PlayerPrefs.GetInt("MagicEffect");
+        int magicEffect = PlayerPrefs.GetInt("MagicEffect");
 
         // エリア番号以降のレアリティが含まれてれば配列に追加
         for (int k = startNum; k >= 0; k--)
         {
-            // Rows whose area is above the current one are skipped without advancing rareLevel.
+            // Rows whose area is above the current one are skipped without advancing step.
             if (tmpData[k, 1] <= areaNum)
             {
                 // Example: base 1400 at step 0 gives 1400. Base 420 at step 5 gives 420 +
                 // (int)(2100 / 25f) = 504. Base 28 at step 10 gives 28 + (int)(280 / 25f) = 39.
-                int jemNum = tmpData[k, 2] + (int)(rareLevel * tmpData[k, 2] / 25f);	//レアリティ毎のパラメータ	
+                int weight = tmpData[k, 2] + (int)(step * tmpData[k, 2] / 25f);	//レアリティ毎のパラメータ	
 
                 // par0, par2 and par3 stay 0 unless a case sets them. Ranks 0 and 1 never set
                 // par3, so they add no weight to the pool used by rarerty 2.
                 int par0 = 0;
-                int par1 = jemNum;
+                int par1 = weight;
                 int par2 = 0;
                 int par3 = 0;
                 bool haveFlg = false;
@@ -2142,104 +2142,104 @@ public class GetDoropItem : MonoBehaviour
                 switch (ItemData.ItemDatas[tmpData[k, 0], 4])
                 {
                     case 0:
-                        if (jemCount[0] < maxCount)
+                        if (rankCount[0] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 1400: par0 = 2100 and par2 = (int)(1400 *
+                                // Example with weight 1400: par0 = 2100 and par2 = (int)(1400 *
                                 // 0.85f) = 1190.
-                                par0 = (int)(jemNum * 1.5f); par2 = (int)(jemNum * 0.85f);
+                                par0 = (int)(weight * 1.5f); par2 = (int)(weight * 0.85f);
                             }
                             else
                             {
-                                // Example with jemNum 1400: par0 = 1750, par1 = 1190, par2 = 840.
-                                par0 = (int)(jemNum * 1.25f);
-                                par1 = (int)(jemNum * 0.85f);
-                                par2 = (int)(jemNum * 0.6f);
+                                // Example with weight 1400: par0 = 1750, par1 = 1190, par2 = 840.
+                                par0 = (int)(weight * 1.25f);
+                                par1 = (int)(weight * 0.85f);
+                                par2 = (int)(weight * 0.6f);
                             }
-                            jemCount[0]++;
+                            rankCount[0]++;
                             haveFlg = true;
                         }
                         break;
                     case 1:
-                        if (jemCount[1] < maxCount)
+                        if (rankCount[1] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 420: par0 = 357 and par2 = 567. The weight
+                                // Example with weight 420: par0 = 357 and par2 = 567. The weight
                                 // shifts from the par0 pool to the par2 pool.
-                                par0 = (int)(jemNum * 0.85f); par2 = (int)(jemNum * 1.35f);
+                                par0 = (int)(weight * 0.85f); par2 = (int)(weight * 1.35f);
                             }
                             else
                             {
-                                par0 = (int)(jemNum * 1f);
-                                par1 = (int)(jemNum * 1.15f);
-                                par2 = (int)(jemNum * 1.45f);
+                                par0 = (int)(weight * 1f);
+                                par1 = (int)(weight * 1.15f);
+                                par2 = (int)(weight * 1.45f);
                             }
-                            jemCount[1]++;
+                            rankCount[1]++;
                             haveFlg = true;
                         }
                         break;
                     case 2:
-                        if (jemCount[2] < maxCount)
+                        if (rankCount[2] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 210: par0 = 105, par2 = (int)262.5 = 262,
+                                // Example with weight 210: par0 = 105, par2 = (int)262.5 = 262,
                                 // par3 = 315.
-                                par0 = (int)(jemNum * 0.5f); par2 = (int)(jemNum * 1.25f); par3 = (int)(jemNum * 1.5f);
+                                par0 = (int)(weight * 0.5f); par2 = (int)(weight * 1.25f); par3 = (int)(weight * 1.5f);
                             }
                             else
                             {
-                                par0 = (int)(jemNum * 0.6f);
-                                par1 = (int)(jemNum * 1.1f);
-                                par2 = (int)(jemNum * 1.35f);
-                                par3 = (int)(jemNum * 1.6f);
+                                par0 = (int)(weight * 0.6f);
+                                par1 = (int)(weight * 1.1f);
+                                par2 = (int)(weight * 1.35f);
+                                par3 = (int)(weight * 1.6f);
                             }
-                            jemCount[2]++;
+                            rankCount[2]++;
                             haveFlg = true;
                         }
                         break;
                     case 3:
-                        if (jemCount[3] < maxCount)
+                        if (rankCount[3] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 84: par0 = 21, par2 = (int)100.8 = 100, par3
+                                // Example with weight 84: par0 = 21, par2 = (int)100.8 = 100, par3
                                 // = 105.
-                                par0 = (int)(jemNum * 0.25f); par2 = (int)(jemNum * 1.2f); par3 = (int)(jemNum * 1.25f);
+                                par0 = (int)(weight * 0.25f); par2 = (int)(weight * 1.2f); par3 = (int)(weight * 1.25f);
                             }
                             else
                             {
-                                par0 = (int)(jemNum * 0.35f);
-                                par1 = (int)(jemNum * 1.1f);
-                                par2 = (int)(jemNum * 1.3f);
-                                par3 = (int)(jemNum * 1.35f);
+                                par0 = (int)(weight * 0.35f);
+                                par1 = (int)(weight * 1.1f);
+                                par2 = (int)(weight * 1.3f);
+                                par3 = (int)(weight * 1.35f);
                             }
-                            jemCount[3]++;
+                            rankCount[3]++;
                             haveFlg = true;
                         }
                         break;
                     case 4:
-                        if (jemCount[4] < maxCount)
+                        if (rankCount[4] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 28: par0 = (int)1.4 = 1, par2 = (int)32.2 =
+                                // Example with weight 28: par0 = (int)1.4 = 1, par2 = (int)32.2 =
                                 // 32, par3 = 28. The truncating casts make small weights lose
                                 // their fraction.
-                                par0 = (int)(jemNum * 0.05f); par2 = (int)(jemNum * 1.15f); par3 = jemNum;
+                                par0 = (int)(weight * 0.05f); par2 = (int)(weight * 1.15f); par3 = weight;
                             }
                             else
                             {
-                                // Example with jemNum 28: par0 = 4, par2 = 35, par3 = (int)30.8 =
+                                // Example with weight 28: par0 = 4, par2 = 35, par3 = (int)30.8 =
                                 // 30.
-                                par0 = (int)(jemNum * 0.15f);
-                                par1 = (int)(jemNum * 1.1f);
-                                par2 = (int)(jemNum * 1.25f);
-                                par3 = (int)(jemNum * 1.1f);
+                                par0 = (int)(weight * 0.15f);
+                                par1 = (int)(weight * 1.1f);
+                                par2 = (int)(weight * 1.25f);
+                                par3 = (int)(weight * 1.1f);
                             }
-                            jemCount[4]++;
+                            rankCount[4]++;
                             haveFlg = true;
                         }
                         break;
@@ -2260,14 +2260,14 @@ public class GetDoropItem : MonoBehaviour
 
                 // Stops early once every rank has reached its cap; rows closer to row 0 are then
                 // never read.
-                if (jemCount[0] >= maxCount && jemCount[1] >= maxCount && jemCount[2] >= maxCount && jemCount[3] >= maxCount && jemCount[4] >= maxCount)
+                if (rankCount[0] >= maxCount && rankCount[1] >= maxCount && rankCount[2] >= maxCount && rankCount[3] >= maxCount && rankCount[4] >= maxCount)
                 {
                     break;
                 }
 
                 // Only rows that passed the area check reach this point. Skipped-by-area rows do
                 // not shift the weights of later rows.
-                rareLevel++;
+                step++;
             }
         }
     }
