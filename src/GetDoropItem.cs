@@ -2046,7 +2046,7 @@ public class GetDoropItem : MonoBehaviour
         // row therefore ends up on that last row.
         if (GlobalParam.SPDansionFlg) _areaNum += 31;    //スペシャルダンジョンはエリア番号が31以上
 
-        int[] rareLevel = new int[3];
+        int[] startRows = new int[3];
         // 指定エリア番号を設定
         areaNum = _areaNum;
         // パラメータ初期化
@@ -2067,11 +2067,11 @@ public class GetDoropItem : MonoBehaviour
         }
 
         //レアリティを設定
-        rareLevel[0] = MissionData.AreaDatas[areaNum, 2];	//武器
+        startRows[0] = MissionData.AreaDatas[areaNum, 2];	//武器
         // These three values serve as the starting row index for BuildList's downward scan, not as
         // weights.
-        rareLevel[1] = MissionData.AreaDatas[areaNum, 3];	//防具
-        rareLevel[2] = MissionData.AreaDatas[areaNum, 4];	//アクセサリ
+        startRows[1] = MissionData.AreaDatas[areaNum, 3];	//防具
+        startRows[2] = MissionData.AreaDatas[areaNum, 4];	//アクセサリ
 
 
         // The order weapons, armour, accessories fixes where each item sits in the lists, and so
@@ -2085,17 +2085,17 @@ public class GetDoropItem : MonoBehaviour
                     // to the static table itself.
                     tmpData = new int[DropWeapomData.GetLength(0), DropWeapomData.GetLength(1)];
                     tmpData = DropWeapomData;
-                    BuildList(rareLevel[0], weaponMaxCount);
+                    BuildList(startRows[0], weaponMaxCount);
                     break;
                 case 1:
                     tmpData = new int[DropArmarData.GetLength(0), DropArmarData.GetLength(1)];
                     tmpData = DropArmarData;
-                    BuildList(rareLevel[1], armarMaxCount);
+                    BuildList(startRows[1], armarMaxCount);
                     break;
                 case 2:
                     tmpData = new int[DropAcsesryData.GetLength(0), DropAcsesryData.GetLength(1)];
                     tmpData = DropAcsesryData;
-                    BuildList(rareLevel[2], acsesaryMaxCount);
+                    BuildList(startRows[2], acsesaryMaxCount);
                     break;
             }
         }
