@@ -1915,7 +1915,7 @@ public class GetDoropItem : MonoBehaviour
     /// Each row is {item ID, lowest area, weight out of 1000}. The special roll runs from 0 to 999.
     /// Each unlock tier sums to exactly 1000: 10×80 + 2×100 for areas 12, 18 and 24, and 10×70 +
     /// 2×150 for areas 33, 43, 53 and 61. Because the scan meets the highest eligible tier first,
-    /// that tier always absorbs the roll. Lower tiers are never reached, and jemRate gains nothing
+    /// that tier always absorbs the roll. Lower tiers are never reached, and parTotal gains nothing
     /// when no tier is eligible. Keep every tier at 1000 to preserve both properties.
     /// </summary>
     public static int[,] DropSPItemData =
@@ -2046,7 +2046,7 @@ public class GetDoropItem : MonoBehaviour
         // row therefore ends up on that last row.
         if (GlobalParam.SPDansionFlg) _areaNum += 31;    //スペシャルダンジョンはエリア番号が31以上
 
-        int[] rareLevel = new int[3];
+        int[] startRows = new int[3];
         // 指定エリア番号を設定
         areaNum = _areaNum;
         // パラメータ初期化
@@ -2067,11 +2067,11 @@ public class GetDoropItem : MonoBehaviour
         }
 
         //レアリティを設定
-        rareLevel[0] = MissionData.AreaDatas[areaNum, 2];	//武器
+        startRows[0] = MissionData.AreaDatas[areaNum, 2];	//武器
         // These three values serve as the starting row index for BuildList's downward scan, not as
         // weights.
-        rareLevel[1] = MissionData.AreaDatas[areaNum, 3];	//防具
-        rareLevel[2] = MissionData.AreaDatas[areaNum, 4];	//アクセサリ
+        startRows[1] = MissionData.AreaDatas[areaNum, 3];	//防具
+        startRows[2] = MissionData.AreaDatas[areaNum, 4];	//アクセサリ
 
 
         // The order weapons, armour, accessories fixes where each item sits in the lists, and so
@@ -2085,17 +2085,17 @@ public class GetDoropItem : MonoBehaviour
                     // to the static table itself.
                     tmpData = new int[DropWeapomData.GetLength(0), DropWeapomData.GetLength(1)];
                     tmpData = DropWeapomData;
-                    BuildList(rareLevel[0], weaponMaxCount);
+                    BuildList(startRows[0], weaponMaxCount);
                     break;
                 case 1:
                     tmpData = new int[DropArmarData.GetLength(0), DropArmarData.GetLength(1)];
                     tmpData = DropArmarData;
-                    BuildList(rareLevel[1], armarMaxCount);
+                    BuildList(startRows[1], armarMaxCount);
                     break;
                 case 2:
                     tmpData = new int[DropAcsesryData.GetLength(0), DropAcsesryData.GetLength(1)];
                     tmpData = DropAcsesryData;
-                    BuildList(rareLevel[2], acsesaryMaxCount);
+                    BuildList(startRows[2], acsesaryMaxCount);
                     break;
             }
         }
@@ -2112,29 +2112,29 @@ public class GetDoropItem : MonoBehaviour
     {
         // Counts rows that passed the area check so far, including rows later rejected by a cap or
         // by an unmatched rank. Each step adds 4% of a row's base weight.
-        int rareLevel = 0;
+        int step = 0;
         // Indexed by rank, from ItemDatas column 4. A rank outside 0 to 4 matches no case, so its
-        // row is never added but still advances rareLevel.
-        int[] jemCount = new int[5];
+        // row is never added but still advances step.
+        int[] rankCount = new int[5];
 
         // A value of 2 selects the second multiplier set in every case below. A missing key reads
         // as 0, which gives the first set.
-        int _skill = PlayerPrefs.GetInt("MagicEffect");
+        int magicEffect = PlayerPrefs.GetInt("MagicEffect");
 
         // エリア番号以降のレアリティが含まれてれば配列に追加
         for (int k = startNum; k >= 0; k--)
         {
-            // Rows whose area is above the current one are skipped without advancing rareLevel.
+            // Rows whose area is above the current one are skipped without advancing step.
             if (tmpData[k, 1] <= areaNum)
             {
                 // Example: base 1400 at step 0 gives 1400. Base 420 at step 5 gives 420 +
                 // (int)(2100 / 25f) = 504. Base 28 at step 10 gives 28 + (int)(280 / 25f) = 39.
-                int jemNum = tmpData[k, 2] + (int)(rareLevel * tmpData[k, 2] / 25f);	//レアリティ毎のパラメータ	
+                int weight = tmpData[k, 2] + (int)(step * tmpData[k, 2] / 25f);	//レアリティ毎のパラメータ	
 
                 // par0, par2 and par3 stay 0 unless a case sets them. Ranks 0 and 1 never set
                 // par3, so they add no weight to the pool used by rarerty 2.
                 int par0 = 0;
-                int par1 = jemNum;
+                int par1 = weight;
                 int par2 = 0;
                 int par3 = 0;
                 bool haveFlg = false;
@@ -2142,104 +2142,104 @@ public class GetDoropItem : MonoBehaviour
                 switch (ItemData.ItemDatas[tmpData[k, 0], 4])
                 {
                     case 0:
-                        if (jemCount[0] < maxCount)
+                        if (rankCount[0] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 1400: par0 = 2100 and par2 = (int)(1400 *
+                                // Example with weight 1400: par0 = 2100 and par2 = (int)(1400 *
                                 // 0.85f) = 1190.
-                                par0 = (int)(jemNum * 1.5f); par2 = (int)(jemNum * 0.85f);
+                                par0 = (int)(weight * 1.5f); par2 = (int)(weight * 0.85f);
                             }
                             else
                             {
-                                // Example with jemNum 1400: par0 = 1750, par1 = 1190, par2 = 840.
-                                par0 = (int)(jemNum * 1.25f);
-                                par1 = (int)(jemNum * 0.85f);
-                                par2 = (int)(jemNum * 0.6f);
+                                // Example with weight 1400: par0 = 1750, par1 = 1190, par2 = 840.
+                                par0 = (int)(weight * 1.25f);
+                                par1 = (int)(weight * 0.85f);
+                                par2 = (int)(weight * 0.6f);
                             }
-                            jemCount[0]++;
+                            rankCount[0]++;
                             haveFlg = true;
                         }
                         break;
                     case 1:
-                        if (jemCount[1] < maxCount)
+                        if (rankCount[1] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 420: par0 = 357 and par2 = 567. The weight
+                                // Example with weight 420: par0 = 357 and par2 = 567. The weight
                                 // shifts from the par0 pool to the par2 pool.
-                                par0 = (int)(jemNum * 0.85f); par2 = (int)(jemNum * 1.35f);
+                                par0 = (int)(weight * 0.85f); par2 = (int)(weight * 1.35f);
                             }
                             else
                             {
-                                par0 = (int)(jemNum * 1f);
-                                par1 = (int)(jemNum * 1.15f);
-                                par2 = (int)(jemNum * 1.45f);
+                                par0 = (int)(weight * 1f);
+                                par1 = (int)(weight * 1.15f);
+                                par2 = (int)(weight * 1.45f);
                             }
-                            jemCount[1]++;
+                            rankCount[1]++;
                             haveFlg = true;
                         }
                         break;
                     case 2:
-                        if (jemCount[2] < maxCount)
+                        if (rankCount[2] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 210: par0 = 105, par2 = (int)262.5 = 262,
+                                // Example with weight 210: par0 = 105, par2 = (int)262.5 = 262,
                                 // par3 = 315.
-                                par0 = (int)(jemNum * 0.5f); par2 = (int)(jemNum * 1.25f); par3 = (int)(jemNum * 1.5f);
+                                par0 = (int)(weight * 0.5f); par2 = (int)(weight * 1.25f); par3 = (int)(weight * 1.5f);
                             }
                             else
                             {
-                                par0 = (int)(jemNum * 0.6f);
-                                par1 = (int)(jemNum * 1.1f);
-                                par2 = (int)(jemNum * 1.35f);
-                                par3 = (int)(jemNum * 1.6f);
+                                par0 = (int)(weight * 0.6f);
+                                par1 = (int)(weight * 1.1f);
+                                par2 = (int)(weight * 1.35f);
+                                par3 = (int)(weight * 1.6f);
                             }
-                            jemCount[2]++;
+                            rankCount[2]++;
                             haveFlg = true;
                         }
                         break;
                     case 3:
-                        if (jemCount[3] < maxCount)
+                        if (rankCount[3] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 84: par0 = 21, par2 = (int)100.8 = 100, par3
+                                // Example with weight 84: par0 = 21, par2 = (int)100.8 = 100, par3
                                 // = 105.
-                                par0 = (int)(jemNum * 0.25f); par2 = (int)(jemNum * 1.2f); par3 = (int)(jemNum * 1.25f);
+                                par0 = (int)(weight * 0.25f); par2 = (int)(weight * 1.2f); par3 = (int)(weight * 1.25f);
                             }
                             else
                             {
-                                par0 = (int)(jemNum * 0.35f);
-                                par1 = (int)(jemNum * 1.1f);
-                                par2 = (int)(jemNum * 1.3f);
-                                par3 = (int)(jemNum * 1.35f);
+                                par0 = (int)(weight * 0.35f);
+                                par1 = (int)(weight * 1.1f);
+                                par2 = (int)(weight * 1.3f);
+                                par3 = (int)(weight * 1.35f);
                             }
-                            jemCount[3]++;
+                            rankCount[3]++;
                             haveFlg = true;
                         }
                         break;
                     case 4:
-                        if (jemCount[4] < maxCount)
+                        if (rankCount[4] < maxCount)
                         {
-                            if (_skill != 2)
+                            if (magicEffect != 2)
                             {
-                                // Example with jemNum 28: par0 = (int)1.4 = 1, par2 = (int)32.2 =
+                                // Example with weight 28: par0 = (int)1.4 = 1, par2 = (int)32.2 =
                                 // 32, par3 = 28. The truncating casts make small weights lose
                                 // their fraction.
-                                par0 = (int)(jemNum * 0.05f); par2 = (int)(jemNum * 1.15f); par3 = jemNum;
+                                par0 = (int)(weight * 0.05f); par2 = (int)(weight * 1.15f); par3 = weight;
                             }
                             else
                             {
-                                // Example with jemNum 28: par0 = 4, par2 = 35, par3 = (int)30.8 =
+                                // Example with weight 28: par0 = 4, par2 = 35, par3 = (int)30.8 =
                                 // 30.
-                                par0 = (int)(jemNum * 0.15f);
-                                par1 = (int)(jemNum * 1.1f);
-                                par2 = (int)(jemNum * 1.25f);
-                                par3 = (int)(jemNum * 1.1f);
+                                par0 = (int)(weight * 0.15f);
+                                par1 = (int)(weight * 1.1f);
+                                par2 = (int)(weight * 1.25f);
+                                par3 = (int)(weight * 1.1f);
                             }
-                            jemCount[4]++;
+                            rankCount[4]++;
                             haveFlg = true;
                         }
                         break;
@@ -2260,14 +2260,14 @@ public class GetDoropItem : MonoBehaviour
 
                 // Stops early once every rank has reached its cap; rows closer to row 0 are then
                 // never read.
-                if (jemCount[0] >= maxCount && jemCount[1] >= maxCount && jemCount[2] >= maxCount && jemCount[3] >= maxCount && jemCount[4] >= maxCount)
+                if (rankCount[0] >= maxCount && rankCount[1] >= maxCount && rankCount[2] >= maxCount && rankCount[3] >= maxCount && rankCount[4] >= maxCount)
                 {
                     break;
                 }
 
                 // Only rows that passed the area check reach this point. Skipped-by-area rows do
                 // not shift the weights of later rows.
-                rareLevel++;
+                step++;
             }
         }
     }
@@ -2281,10 +2281,10 @@ public class GetDoropItem : MonoBehaviour
         // Any other rarerty leaves id at -1. The pick is then recorded as a new find, sold for
         // gold, or stored, and the ID is returned in every case.
         int id = -1;
-        int nameRate = 0;
+        int roll = 0;
         // One running total is shared by the special scan and the fallback scan for rarerty 2. The
         // 1000-per-tier sums in DropSPItemData keep it at 0 whenever the fallback runs.
-        int jemRate = 0;
+        int parTotal = 0;
 
         // Rebuilt on every call, so the pools always reflect the current area, the special dungeon
         // flag and MagicEffect.
@@ -2297,13 +2297,13 @@ public class GetDoropItem : MonoBehaviour
                 // maxPar0 - 1. The first entry whose running total is above the roll wins.
                 // Example with weights 2100 and 630: rolls 0 to 2099 take the first entry (2100
                 // values) and rolls 2100 to 2729 take the second (630 values).
-                nameRate = Random.Range(0, maxPar0);
+                roll = Random.Range(0, maxPar0);
                 for (int i = 0; i < dropItemDataList0.Count; i++)
                 {
-                    jemRate += dropItemDataList0[i].Par;
+                    parTotal += dropItemDataList0[i].Par;
 
                     // Because of <, an entry of weight 0 never takes the roll.
-                    if (nameRate < jemRate)
+                    if (roll < parTotal)
                     {
                         id = dropItemDataList0[i].ID;
                         break;
@@ -2313,12 +2313,12 @@ public class GetDoropItem : MonoBehaviour
 
             case 1:
                 // rarerty 1 draws on the par2 weights and maxPar2.
-                nameRate = Random.Range(0, maxPar2);
+                roll = Random.Range(0, maxPar2);
                 for (int i = 0; i < dropItemDataList2.Count; i++)
                 {
-                    jemRate += dropItemDataList2[i].Par;
+                    parTotal += dropItemDataList2[i].Par;
 
-                    if (nameRate < jemRate)
+                    if (roll < parTotal)
                     {
                         id = dropItemDataList2[i].ID;
                         break;
@@ -2334,7 +2334,7 @@ public class GetDoropItem : MonoBehaviour
                 if (spRate < 5)
                 {
                     // Rolled against the per-mille weights in DropSPItemData.
-                    int overTeseRate = Random.Range(0, 1000);
+                    int spRoll = Random.Range(0, 1000);
                     // Scans from the last row so that the highest unlocked tier is met first.
                     // Example: at area 20 the area-18 rows sum to 1000 and always settle the roll,
                     // so area-12 rows are never chosen there.
@@ -2344,8 +2344,8 @@ public class GetDoropItem : MonoBehaviour
                         // qualifies, so nothing is picked and the regular pool decides.
                         if (areaNum >= DropSPItemData[i, 1])
                         {
-                            jemRate += DropSPItemData[i, 2];
-                            if (overTeseRate < jemRate)
+                            parTotal += DropSPItemData[i, 2];
+                            if (spRoll < parTotal)
                             {
                                 id = DropSPItemData[i, 0];
                                 spFlg = true;
@@ -2359,12 +2359,12 @@ public class GetDoropItem : MonoBehaviour
                 // area.
                 if (!spFlg)
                 {
-                    nameRate = Random.Range(0, maxPar3);
+                    roll = Random.Range(0, maxPar3);
                     for (int i = 0; i < dropItemDataList3.Count; i++)
                     {
-                        jemRate += dropItemDataList3[i].Par;
+                        parTotal += dropItemDataList3[i].Par;
 
-                        if (nameRate < jemRate)
+                        if (roll < parTotal)
                         {
                             id = dropItemDataList3[i].ID;
                             break;

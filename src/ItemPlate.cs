@@ -272,8 +272,8 @@ public class ItemPlate : MonoBehaviour
 			itemNameLabel.color = noProtectColor;
 			ShowRearty();
 			ShowItemType();
-			int Num = ItemData.ItemDatas[itemID, 10];
-			itemIcon.spriteName = "items_" + Num;
+			int iconNum = ItemData.ItemDatas[itemID, 10];
+			itemIcon.spriteName = "items_" + iconNum;
 			itemIcon.color = blackColor;
 			if(ItemData.ItemDatas[itemID, 5] != 2)
 			{
@@ -313,8 +313,8 @@ public class ItemPlate : MonoBehaviour
 			itemNameLabel.color = ProtectColor;
 			ShowRearty();
 
-			int Num = ItemData.ItemDatas[itemID, 10];
-			itemIcon.spriteName = "items_" + Num;
+			int iconNum = ItemData.ItemDatas[itemID, 10];
+			itemIcon.spriteName = "items_" + iconNum;
 			itemIcon.color = ProtectColor;
 			// Per-stat rows only when column 0 is 4 or less and column 5 is not 2. Columns 0, 11
 			// and 14 pick which itemTextLabel to fill, and columns 1, 12 and 15 hold the values,
@@ -533,13 +533,13 @@ public class ItemPlate : MonoBehaviour
 				// 1.
 				if(ItemData.ItemDatas[itemID, 0] == 6)
 				{
-					int arska = 0;
+					int floorSum = 0;
 					int areaNum = 1;
 					int floar = PlayerPrefs.GetInt("ClearMissionID");
 					for(int i = 0; i < MissionData.AreaDatas.GetLength(0); i++)
 					{
-						arska += MissionData.AreaDatas[i, 0];
-						if(floar + 1 <= arska)
+						floorSum += MissionData.AreaDatas[i, 0];
+						if(floar + 1 <= floorSum)
 						{
 							break;
 						}
@@ -741,22 +741,22 @@ public class ItemPlate : MonoBehaviour
 				//売却用ウィンドウがひょうじされていなかったら
 				if(GlobalParam.WindowOpenCount == 0)
 				{
-					int HaveNum = PlayerPrefs.GetInt("HaveItem" + itemID);
+					int haveNum = PlayerPrefs.GetInt("HaveItem" + itemID);
 					//所持数が2つ以上なら
-					if(HaveNum > 1)
+					if(haveNum > 1)
 					{
 						// With more than one copy, one is sold and the name shows the locally
 						// decremented count. The last copy is sold with true instead.
 						GameObject.FindWithTag("MainControoler").GetComponent<ShopControoler>().ItemSell(itemID, false, price);
-						HaveNum -= 1;
+						haveNum -= 1;
 
 						if(GlobalParam.langage == 0)
 						{
-							itemNameLabel.text = ItemData.ItemNameJp[itemID] + "(" + HaveNum + ")";
+							itemNameLabel.text = ItemData.ItemNameJp[itemID] + "(" + haveNum + ")";
 						}
 						else
 						{
-							itemNameLabel.text = ItemData.ItemNameEn[itemID] + "(" + HaveNum + ")";
+							itemNameLabel.text = ItemData.ItemNameEn[itemID] + "(" + haveNum + ")";
 						}
 					}
 					//所持数が1つ以下なら
@@ -899,15 +899,15 @@ public class ItemPlate : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// num is the column holding the stat kind, and num + 1 holds its value. Attack speed puts the
+	/// kindColumn is the column holding the stat kind, and kindColumn + 1 holds its value. Attack speed puts the
 	/// sign on the seconds text: 25 gives "[fff700]-25秒[-]", and -30 has its minus removed to give
 	/// "[00ccff]+30秒[-]". The brackets are NGUI colour tags.
 	/// </summary>
-	string BuildBunasTextJP(int num)
+	string BuildBunasTextJP(int kindColumn)
 	{
 		string bunasText = string.Empty;
 		
-		switch(ItemData.ItemDatas[itemID, num])
+		switch(ItemData.ItemDatas[itemID, kindColumn])
 		{
 		case 0:
 			bunasText += "基本攻撃力";
@@ -933,26 +933,26 @@ public class ItemPlate : MonoBehaviour
 		}
 		
 		//攻撃速度のみ秒数表示
-		if(ItemData.ItemDatas[itemID, num] != 4)
+		if(ItemData.ItemDatas[itemID, kindColumn] != 4)
 		{
-			if(ItemData.ItemDatas[itemID, num + 1] > 0)
+			if(ItemData.ItemDatas[itemID, kindColumn + 1] > 0)
 			{
-				bunasText += "[fff700]+" + ItemData.ItemDatas[itemID, num + 1].ToString() + "[-]";
+				bunasText += "[fff700]+" + ItemData.ItemDatas[itemID, kindColumn + 1].ToString() + "[-]";
 			}
 			else
 			{
-				bunasText += "[00ccff]" + (ItemData.ItemDatas[itemID, num + 1]).ToString() + "[-]";
+				bunasText += "[00ccff]" + (ItemData.ItemDatas[itemID, kindColumn + 1]).ToString() + "[-]";
 			}
 		}
 		else
 		{
-			if(ItemData.ItemDatas[itemID, num + 1] > 0)
+			if(ItemData.ItemDatas[itemID, kindColumn + 1] > 0)
 			{
-				bunasText += "[fff700]-" + ItemData.ItemDatas[itemID, num + 1].ToString() + "秒[-]";
+				bunasText += "[fff700]-" + ItemData.ItemDatas[itemID, kindColumn + 1].ToString() + "秒[-]";
 			}
 			else
 			{
-				bunasText += "[00ccff]+" + (ItemData.ItemDatas[itemID, num + 1]).ToString().Replace("-", string.Empty) + "秒[-]";
+				bunasText += "[00ccff]+" + (ItemData.ItemDatas[itemID, kindColumn + 1]).ToString().Replace("-", string.Empty) + "秒[-]";
 			}
 		}
 		
@@ -961,11 +961,11 @@ public class ItemPlate : MonoBehaviour
 	
 	
 	
-	string BuildBunasTextEn(int num)
+	string BuildBunasTextEn(int kindColumn)
 	{
 		string bunasText = string.Empty;
 		
-		switch(ItemData.ItemDatas[itemID, num])
+		switch(ItemData.ItemDatas[itemID, kindColumn])
 		{
 		case 0:
 			bunasText += "Basic ATK ";
@@ -991,26 +991,26 @@ public class ItemPlate : MonoBehaviour
 		}
 		
 		//攻撃速度のみ秒数表示
-		if(ItemData.ItemDatas[itemID, num] != 4)
+		if(ItemData.ItemDatas[itemID, kindColumn] != 4)
 		{
-			if(ItemData.ItemDatas[itemID, num + 1] > 0)
+			if(ItemData.ItemDatas[itemID, kindColumn + 1] > 0)
 			{
-				bunasText += "[fff700]+" + ItemData.ItemDatas[itemID, num + 1].ToString() + "[-].";
+				bunasText += "[fff700]+" + ItemData.ItemDatas[itemID, kindColumn + 1].ToString() + "[-].";
 			}
 			else
 			{
-				bunasText += "[00ccff]" + (ItemData.ItemDatas[itemID, num + 1]).ToString() + "[-].";
+				bunasText += "[00ccff]" + (ItemData.ItemDatas[itemID, kindColumn + 1]).ToString() + "[-].";
 			}
 		}
 		else
 		{
-			if(ItemData.ItemDatas[itemID, num + 1] > 0)
+			if(ItemData.ItemDatas[itemID, kindColumn + 1] > 0)
 			{
-				bunasText += "[fff700]-" + ItemData.ItemDatas[itemID, num + 1].ToString() + " sec.[-]";
+				bunasText += "[fff700]-" + ItemData.ItemDatas[itemID, kindColumn + 1].ToString() + " sec.[-]";
 			}
 			else
 			{
-				bunasText += "[00ccff]+" + (ItemData.ItemDatas[itemID, num + 1]).ToString().Replace("-", string.Empty) + " sec.[-]";
+				bunasText += "[00ccff]+" + (ItemData.ItemDatas[itemID, kindColumn + 1]).ToString().Replace("-", string.Empty) + " sec.[-]";
 			}
 		}
 		
@@ -1159,10 +1159,7 @@ public class ItemPlate : MonoBehaviour
 	/// </summary>
 	void ShowRearty()
 	{
-		int rate = 0;
-		rate = ItemData.ItemDatas[itemID, 4];
-
-		switch(rate)
+		switch(ItemData.ItemDatas[itemID, 4])
 		{
 		//コモン
 		case 0:
