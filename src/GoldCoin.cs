@@ -8,7 +8,7 @@ public class GoldCoin : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The int overload is used, so the start angle is a whole degree in [-180, 179].
-		float randY = (float)Random.Range((int)-180f,(int)180f);
+		float randY = Random.Range(-180,180);
 
 		Quaternion rot = Quaternion.Euler(0,randY,0);
 		
@@ -21,7 +21,7 @@ public class GoldCoin : MonoBehaviour {
 		
 		this.gameObject.transform.position = new Vector3 (this.gameObject.transform.position.x, this.gameObject.transform.position.y, 0);
 		
-		float randX = (float)Random.Range(-0.55f,0.55f);
+		float randX = Random.Range(-0.55f,0.55f);
 		
 		// Launches upward with a sideways drift of up to 0.55 either way.
 		GetComponent<Rigidbody2D> ().velocity = new Vector2 (randX, 1);
