@@ -583,7 +583,7 @@ public class FloorControoler : MonoBehaviour {
 		}
 		//魔法が発動している場合は金貨ドロップの回数を半分にする
 		if(GlobalParam.magicEffect==1){
-			n=(int)n/2;
+			n=n/2;
 		}
 		return n;
 	}
