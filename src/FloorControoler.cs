@@ -331,11 +331,11 @@ public class FloorControoler : MonoBehaviour {
 						// Shake amplitude decays from 0.015 by effAddTime/50; at 0.05s it is
 						// 0.014. Because effTime is 0.1s it never reaches zero here, and the floor
 						// of 0.001 only guards longer runs.
-						float tmp=0.015f-effAddTime/50;
-						if(tmp<0){
-							tmp=0.001f;
+						float shakeWidth=0.015f-effAddTime/50;
+						if(shakeWidth<0){
+							shakeWidth=0.001f;
 						}
-						RockObj.transform.position = new Vector3 (RockObj.transform.position.x + cos * tmp * -1, RockObj.transform.position.y, RockObj.transform.position.z);
+						RockObj.transform.position = new Vector3 (RockObj.transform.position.x + cos * shakeWidth * -1, RockObj.transform.position.y, RockObj.transform.position.z);
 						//適正な時間がすぎたら攻撃を終了させるようにする
 						//上記のアニメーションが終了した時
 
@@ -470,12 +470,12 @@ public class FloorControoler : MonoBehaviour {
 	void InAnimationMiner(){
 		//得体の知れない定数が入っているが速度や階層スライドのスピードからだした定数なので
 		//表から見えないフロアへ行くと0.3秒ぐらいでつく計算
-		float n=0.5f*upCount*upDateTime;
+		float moveStep=0.5f*upCount*upDateTime;
 		// Ends once the miner has passed the rest position and snaps it exactly there, so
 		// overshoot never shows.
 		if(defaltPos-charaSprite.transform.position.x<0){
 			//右側からスライドしてくるのでXから引き算する
-			charaSprite.transform.position=new Vector3(charaSprite.transform.position.x-n,charaSprite.transform.position.y,charaSprite.transform.position.z);
+			charaSprite.transform.position=new Vector3(charaSprite.transform.position.x-moveStep,charaSprite.transform.position.y,charaSprite.transform.position.z);
 		}else{
 			charaSprite.transform.position=new Vector3(defaltPos,charaSprite.transform.position.y,charaSprite.transform.position.z);
 			upCount=0;
@@ -485,15 +485,15 @@ public class FloorControoler : MonoBehaviour {
 
 	void DellMove(){
 		//得体の知れない定数＊(Inアニメーションよりはやくする)
-		float n=0.5f*upCount*upDateTime;
-		charaSprite.transform.position=new Vector3(charaSprite.transform.position.x-n,charaSprite.transform.position.y,charaSprite.transform.position.z);
+		float moveStep=0.5f*upCount*upDateTime;
+		charaSprite.transform.position=new Vector3(charaSprite.transform.position.x-moveStep,charaSprite.transform.position.y,charaSprite.transform.position.z);
 
 	}
 
 	void ChackClistarBust(){
         //一万分の一でクリスタルパーストが起きる
-		int n=Random.Range(0,10000);
-		if(n==0){
+		int roll=Random.Range(0,10000);
+		if(roll==0){
             //クリスタルパーストが起きる：そのフロア
 			ClistalBustFloor=nowFloor;
 			//１秒でクリスタルパーストの演出を行う
@@ -553,8 +553,8 @@ public class FloorControoler : MonoBehaviour {
 		//クリスタルのある階層だったら
 		if(ClistalBustFloor==nowFloor){
 			//３分の一の確率でトレジャーボックスゲット判定
-			int n=Random.Range(0,3);
-			if(n==0){
+			int roll=Random.Range(0,3);
+			if(roll==0){
 				getItem=true;
 				//連続で宝箱回数の設定
 				intarBalCount=0;
@@ -576,16 +576,16 @@ public class FloorControoler : MonoBehaviour {
 	int IntarBalCount(){
 		// Range(5,12) gives 5..11 gold drops; a click adds 5, and the magic effect halves it, e.g.
 		// 11+5 = 16 → 8.
-		int n=Random.Range(5,12);
+		int count=Random.Range(5,12);
 		if(clickFlg){
-			n+=5;
+			count+=5;
 			clickFlg=false;
 		}
 		//魔法が発動している場合は金貨ドロップの回数を半分にする
 		if(GlobalParam.magicEffect==1){
-			n=n/2;
+			count=count/2;
 		}
-		return n;
+		return count;
 	}
 
 
@@ -622,11 +622,11 @@ public class FloorControoler : MonoBehaviour {
 		int rankType=0;
 
 		//アイテムのランクを確認作業
-		int ranRance=Random.Range(0,100);
+		int rankRoll=Random.Range(0,100);
 		// Rank odds: 0 at 80%, 1 at 15%, 2 at 5%.
-		if(ranRance<80){
+		if(rankRoll<80){
 			rankType=0;
-		}else if(ranRance<95){
+		}else if(rankRoll<95){
 			rankType=1;
 		}else{
 			rankType=2;
@@ -710,14 +710,14 @@ public class FloorControoler : MonoBehaviour {
 					// z+60 places coins in front of the rock in the panel depth.
 					Vector3 pos=new Vector3(RockObj.transform.position.x,RockObj.transform.position.y,RockObj.transform.position.z+60);
 					//階層の親の位置に合わせる
-					GameObject obj=Instantiate(goldObj,pos,goldObj.transform.rotation) as GameObject;
+					GameObject coinObj=Instantiate(goldObj,pos,goldObj.transform.rotation) as GameObject;
 					//親を指定する処理
-					obj.gameObject.transform.parent=this.gameObject.transform;
+					coinObj.gameObject.transform.parent=this.gameObject.transform;
 					//大きさを指定する処理
-					obj.gameObject.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
+					coinObj.gameObject.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
 					//GoldCoinは動作の制御のために使用
-					obj.GetComponent<GoldCoin>().soundController=gameControoler.soundControoler;
-					obj.SendMessage("GetGolgType",goldNumCount);
+					coinObj.GetComponent<GoldCoin>().soundController=gameControoler.soundControoler;
+					coinObj.SendMessage("GetGolgType",goldNumCount);
 
 					if(goldNum<=0){
 						whileFlg=false;
@@ -770,11 +770,11 @@ public class FloorControoler : MonoBehaviour {
 		GlobalParam.mainerClicjFlg=false;
 	}
 	//テキストを表示させる関数
-	void ShowGameText(int num){
+	void ShowGameText(int textType){
 		//テキストを表示する
 		gameText.gameObject.SetActive(true);
 
-		switch(num){
+		switch(textType){
 		case 0:
 			if(GlobalParam.langage==0){
 				gameText.text="採掘開始";
