@@ -103,8 +103,8 @@ public class MainerManerger : MonoBehaviour {
 		}
 	}
 
-	private void GoldGet(int num){
-		GlobalParam.haveGold += GlobalParam.getMainerGold * num;
+	private void GoldGet(int mainerCount){
+		GlobalParam.haveGold += GlobalParam.getMainerGold * mainerCount;
 	}
 
 	private void ItemGet(){
