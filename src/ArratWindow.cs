@@ -12,10 +12,10 @@ public class ArratWindow : MonoBehaviour {
 	private int type;
 	public LeaderBoardController leaderBoradControoler;
 
-	private void ShowText(int num){
+	private void ShowText(int textType){
 		// CloseWindow reads this to apply the effect matching the shown message.
-		type = num;
-		switch(num){
+		type = textType;
+		switch(textType){
 		case 0:
 			if(GlobalParam.langage == 0){
 				text.text = "新しいアイテムを\n見つけたので\nダイヤを[ffcc00]" + PlayerPrefs.GetInt("StanbyGetDaiyaPoint") + "個[-]獲得！";
