@@ -208,8 +208,7 @@ public class MainControoler : MonoBehaviour
                 arrartWindow.SetActive(true);
 
                 // 追放報酬アナウンス欄
-                int textNum = 0;
-                arrartWindow.SendMessage("ShowText", textNum);
+                arrartWindow.SendMessage("ShowText", 0);
 
                 GlobalParam.WindowOpenCount = GlobalParam.WindowOpenCount + 1;
 
@@ -441,8 +440,7 @@ public class MainControoler : MonoBehaviour
                 } else {
 
                     arrartWindow.SetActive(true);
-                    int textNum = 3;
-                    arrartWindow.SendMessage("ShowText", textNum);
+                    arrartWindow.SendMessage("ShowText", 3);
                     GlobalParam.WindowOpenCount = GlobalParam.WindowOpenCount + 1;
                 }
 
@@ -457,8 +455,7 @@ public class MainControoler : MonoBehaviour
 
                 } else {
                     arrartWindow.SetActive(true);
-                    int textNum = 3;
-                    arrartWindow.SendMessage("ShowText", textNum);
+                    arrartWindow.SendMessage("ShowText", 3);
                     GlobalParam.WindowOpenCount = GlobalParam.WindowOpenCount + 1;
                 }
 
