@@ -81,16 +81,16 @@ public class MainControoler : MonoBehaviour
 
 
             // アドバイスを選定
-            int percent = Random.Range(0, 2);
+            int adviceRoll = Random.Range(0, 2);
 
-            // Random.Range with int arguments excludes the upper bound, so percent is 0 or 1.
+            // Random.Range with int arguments excludes the upper bound, so adviceRoll is 0 or 1.
             // Event advice is therefore tried about half the time.
             if (GlobalParam.langage == 0) {
 
                 // Event advice is used only while CurrentEvent is a valid row of
                 // eventCntorrolData. After the last event a random hint is always shown. The
                 // advice arrays are indexed by that same value.
-                if (percent == 0
+                if (adviceRoll == 0
                     && PlayerPrefs.GetInt("CurrentEvent") < EventData.eventCntorrolData.GetLength(0)) {
 
                     //  イベントの攻略法
@@ -105,7 +105,7 @@ public class MainControoler : MonoBehaviour
 
             } else {
 
-                if (percent == 0
+                if (adviceRoll == 0
                     && PlayerPrefs.GetInt("CurrentEvent") < EventData.eventCntorrolData.GetLength(0)) {
                     advaiceLabel.text = EventData.advaiceTextEn[PlayerPrefs.GetInt("CurrentEvent")];
 
@@ -471,21 +471,21 @@ public class MainControoler : MonoBehaviour
 
         //ダンジョン変更ダイアログを開く
         gameControoler.yesNoWindow.SetActive(true);
-        int num = 0;
+        int floorNum = 0;
 
             if (GlobalParam.SPDansionFlg == false) {
-                num = PlayerPrefs.GetInt("ClearMissionID") + 1;
+                floorNum = PlayerPrefs.GetInt("ClearMissionID") + 1;
                 // The next floor is capped at 150. ClearMissionID 149 gives 150, and 150 also
                 // gives 150 rather than 151.
-                if (num >= 150) {
-                    num = 150;
+                if (floorNum >= 150) {
+                    floorNum = 150;
                 }
 
             } else {
-                num = PlayerPrefs.GetInt("ClearSPDungeonID") + 1;
+                floorNum = PlayerPrefs.GetInt("ClearSPDungeonID") + 1;
             }
 
-            gameControoler.yesNoWindow.GetComponent<YesNoWindowControoler>().ShowWindow(0, num);
+            gameControoler.yesNoWindow.GetComponent<YesNoWindowControoler>().ShowWindow(0, floorNum);
 
         floorInputWindow.SetActive(false);
     }
