@@ -241,44 +241,24 @@ public class MainerWindow : MonoBehaviour {
 	
 	
 	private int NeedMainerNumUp(){
-		int needPoint = 0;
-		
-		needPoint = UnitData.MainerMAxNumData[PlayerPrefs.GetInt("MaxMainer")];
-		
-		return needPoint;
+		return UnitData.MainerMAxNumData[PlayerPrefs.GetInt("MaxMainer")];
 	}
 	
 	private int NeedMainerGetGoldUp(){
-		int needPoint = 0;
-		
-		needPoint = UnitData.MainerGetGold[PlayerPrefs.GetInt("MainerGetGold"),0];
-		
-		return needPoint;
+		return UnitData.MainerGetGold[PlayerPrefs.GetInt("MainerGetGold"),0];
 	}
 	
 	private int NeedMainerStockUp(){
-		int needPoint = 0;
-		
-		needPoint = UnitData.MainerStockData[PlayerPrefs.GetInt("StockLevel"),0];
-		
-		return needPoint;
+		return UnitData.MainerStockData[PlayerPrefs.GetInt("StockLevel"),0];
 	}
 	
 	private int NeedStaminaUp(){
-		int needPoint = 0;
-		
-		needPoint = UnitData.StaminaData[PlayerPrefs.GetInt("StaminaLevel"),0];
-		
-		return needPoint;
+		return UnitData.StaminaData[PlayerPrefs.GetInt("StaminaLevel"),0];
 	}
 
     private int NeedSpeedUp()
     {
-        int needPoint = 0;
-
-        needPoint = UnitData.MainerSpeedData[PlayerPrefs.GetInt("MainerSpeed")];
-
-        return needPoint;
+        return UnitData.MainerSpeedData[PlayerPrefs.GetInt("MainerSpeed")];
     }
 	
 	private int NeedTorejyarUp(int magicType){
