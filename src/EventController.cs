@@ -210,10 +210,10 @@ public class EventController : MonoBehaviour {
                     else
                     {
                         //イベントの有無を判定
-                        bool flg = CheckEvent();
+                        bool textShowFlg = CheckEvent();
                         // A false result means one of this row's events asked for its text to be
                         // skipped, so the row only waits for a click.
-                        if (flg)
+                        if (textShowFlg)
                         {
                             //イベントがあるなら、イベントに関してのテキスト再生
                             if (GlobalParam.langage == 0)
@@ -257,11 +257,11 @@ public class EventController : MonoBehaviour {
                 if(stanbyAddTime > stanbyTime)
                 {
                     stanbyFlg = true;
-                    bool flg = CheckEvent();
+                    bool textShowFlg = CheckEvent();
                     // The typewriter is only switched on here, so nothing types out during the
                     // opening wait.
                     text.gameObject.GetComponent<TypewriterEffect>().enabled = true;
-                    if (flg)
+                    if (textShowFlg)
                     {
                         //イベントがあるなら、イベントに関してのテキスト再生
                         if (GlobalParam.langage == 0)
@@ -303,7 +303,7 @@ public class EventController : MonoBehaviour {
     {
         // exEventNum columns: 0 text row, 1 event type, 2 slot or parameter, 3 set to 1 to skip
         // the row's text, 4 graphic id.
-        bool jugTextTen = true;
+        bool textShowFlg = true;
         // The scan resumes from contenueCount, so the event rows have to be sorted by text row for
         // later rows to be found.
         for (int i = contenueCount; i < EventData.exEventNum.GetLength(0); i++)
@@ -312,7 +312,7 @@ public class EventController : MonoBehaviour {
             {
                 if (EventData.exEventNum[i, 3] == 1)
                 {
-                    jugTextTen = false;
+                    textShowFlg = false;
                 }
                 switch (EventData.exEventNum[i, 1])
                 {
@@ -438,7 +438,7 @@ public class EventController : MonoBehaviour {
                 }
             }
         }
-        return jugTextTen;
+        return textShowFlg;
     }
 
     //キャラスプライト非表示
