@@ -175,7 +175,7 @@ public class EventController : MonoBehaviour {
                 if (clickFlg)
                 {
                     //進行
-                    Clock();
+                    Click();
                 }
                 else
                 {
@@ -184,7 +184,7 @@ public class EventController : MonoBehaviour {
                 }
             }
 
-            // nextNum of 0 means nothing is queued; it is set by Clock and cleared below once the
+            // nextNum of 0 means nothing is queued; it is set by Click and cleared below once the
             // row has been handled.
             if(stanbyFlg == true)
             {
@@ -510,7 +510,7 @@ public class EventController : MonoBehaviour {
     }
 
     //クリック時の進行と効果音再生
-    private void Clock()
+    private void Click()
     {
         // Completes any typing still in progress before advancing, so a click during typing never
         // leaves a line half shown.
@@ -678,9 +678,9 @@ public class EventController : MonoBehaviour {
     //終了
     private void WaitEnd()
     {
-        // Sets clickFlg first so that Clock advances to the next row just as a click would.
+        // Sets clickFlg first so that Click advances to the next row just as a click would.
         clickFlg = true;
         effectFlg = false;
-        Clock();
+        Click();
     }
 }
