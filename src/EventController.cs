@@ -576,13 +576,10 @@ public class EventController : MonoBehaviour {
         
         int yoko = 0;
         int tate = 0;
-        int con = 0;
-
-        con = graficID;
 
         // Scale factor from the sprite table, e.g. a value of 20 gives 1.1 + 0.2 = 1.3 times the
         // atlas size.
-        float expand = 1.1f + ((EventData.SpriteParam[con, 0]) / 100f);
+        float expand = 1.1f + ((EventData.SpriteParam[graficID, 0]) / 100f);
 
         if(GlobalParam.storyMissonID == 0)
         {
@@ -598,7 +595,7 @@ public class EventController : MonoBehaviour {
         }
 
         string spriteName = string.Empty;
-        spriteName = "player_" + con.ToString();
+        spriteName = "player_" + graficID.ToString();
 
         // The sizes are cast to int, so fractional pixels are dropped.
         tate = (int)(charaAtlas.GetSprite(spriteName).height * expand);
