@@ -104,7 +104,7 @@ public class EventController : MonoBehaviour {
             }
             else
             {
-                eventEndTextNum = EventData.eventTextEn.GetLength(0); ;
+                eventEndTextNum = EventData.eventTextEn.GetLength(0);
             }
         }
         else
@@ -131,8 +131,6 @@ public class EventController : MonoBehaviour {
             colorNum = 2;
         }
 
-        backTexture.color = bgColor[colorNum];
-        backTexture.color = bgColor[colorNum];
         backTexture.color = bgColor[colorNum];
 
         // Column 2 is how many party portraits appear at the start of the scene; mission 0 shows
