@@ -171,7 +171,7 @@ public class HelpWindow : MonoBehaviour
 		/// <summary>
 		/// Page count of the current topic; reaching it closes the detail window.
 		/// </summary>
-		private int eventEndTextNum = 0;
+		private int pageCount = 0;
 		private int type = 0;
 		private bool showHelpFlg;
 	
@@ -202,7 +202,7 @@ public class HelpWindow : MonoBehaviour
 	public void HelpWindowButton ()
 	{
 			NowNum++;
-			if (NowNum == eventEndTextNum) {
+			if (NowNum == pageCount) {
 				EndHelp ();
 			} else {
 				text.text = tmpText [NowNum];
@@ -358,7 +358,7 @@ public class HelpWindow : MonoBehaviour
 		
 		
 		// Must run after the switch so the page count matches whichever array was chosen.
-		eventEndTextNum = tmpText.Length;
+		pageCount = tmpText.Length;
 
 
 

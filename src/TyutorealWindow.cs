@@ -12,7 +12,7 @@ public class TyutorealWindow : MonoBehaviour {
 	public  bool helpFlg;
 	public  HelpWindow            helpWindow;
 	private int NowNum;
-	private int eventEndTextNum;
+	private int pageCount;
 	private int type;
 	public  GameObject[] tyutorealHand;
 	private bool butoonEnableFlg;
@@ -276,7 +276,7 @@ public class TyutorealWindow : MonoBehaviour {
 				helpWindow.HelpWindowButton();
 			}else{
 				NowNum ++;
-				if(NowNum == eventEndTextNum){
+				if(NowNum == pageCount){
 					EndTyutoreal();
 				}else{
 					text.text = tmpText[NowNum];
@@ -405,7 +405,7 @@ public class TyutorealWindow : MonoBehaviour {
 			break;
 		}
 		// Sets the page count that TyutorealButton checks against.
-		eventEndTextNum = tmpText.Length;
+		pageCount = tmpText.Length;
 	}
 
 	
