@@ -48,8 +48,8 @@ public class MainerManerger : MonoBehaviour {
 					// Chance is out of 10000: activeTopFloor 3 gives 300, or 3%, and it can only
 					// hit while the countdown is at 0.
 					int successPar = GlobalParam.activeTopFloor * 100;
-					int par = Random.Range (0,10000);
-					if (successPar > par && intarBalCount2 == 0) {
+					int roll = Random.Range (0,10000);
+					if (successPar > roll && intarBalCount2 == 0) {
 						invokTime2 += Random.Range (0.1f,0.25f);
 
 						Invoke("ItemGet2",invokTime2);
@@ -81,8 +81,8 @@ public class MainerManerger : MonoBehaviour {
 					// With 20 miners and the countdown at 0 the chance is (20 - 10) * 50 = 500 of
 					// 10000, or 5%.
 					int successPar = (nowMainer - 10 - intarBalCount) * 50;
-					int par = Random.Range (0,10000);
-					if (successPar > par && intarBalCount == 0) {
+					int roll = Random.Range (0,10000);
+					if (successPar > roll && intarBalCount == 0) {
 						invokTime += Random.Range (0.1f,0.25f);
 
 						Invoke("ItemGet",invokTime);
