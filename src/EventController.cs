@@ -104,7 +104,7 @@ public class EventController : MonoBehaviour {
             }
             else
             {
-                eventEndTextNum = EventData.eventTextEn.GetLength(0); ;
+                eventEndTextNum = EventData.eventTextEn.GetLength(0);
             }
         }
         else
@@ -131,8 +131,6 @@ public class EventController : MonoBehaviour {
             colorNum = 2;
         }
 
-        backTexture.color = bgColor[colorNum];
-        backTexture.color = bgColor[colorNum];
         backTexture.color = bgColor[colorNum];
 
         // Column 2 is how many party portraits appear at the start of the scene; mission 0 shows
@@ -175,7 +173,7 @@ public class EventController : MonoBehaviour {
                 if (clickFlg)
                 {
                     //進行
-                    Clock();
+                    Click();
                 }
                 else
                 {
@@ -184,7 +182,7 @@ public class EventController : MonoBehaviour {
                 }
             }
 
-            // nextNum of 0 means nothing is queued; it is set by Clock and cleared below once the
+            // nextNum of 0 means nothing is queued; it is set by Click and cleared below once the
             // row has been handled.
             if(stanbyFlg == true)
             {
@@ -210,10 +208,10 @@ public class EventController : MonoBehaviour {
                     else
                     {
                         //イベントの有無を判定
-                        bool flg = CheckEvent();
+                        bool textShowFlg = CheckEvent();
                         // A false result means one of this row's events asked for its text to be
                         // skipped, so the row only waits for a click.
-                        if (flg)
+                        if (textShowFlg)
                         {
                             //イベントがあるなら、イベントに関してのテキスト再生
                             if (GlobalParam.langage == 0)
@@ -257,11 +255,11 @@ public class EventController : MonoBehaviour {
                 if(stanbyAddTime > stanbyTime)
                 {
                     stanbyFlg = true;
-                    bool flg = CheckEvent();
+                    bool textShowFlg = CheckEvent();
                     // The typewriter is only switched on here, so nothing types out during the
                     // opening wait.
                     text.gameObject.GetComponent<TypewriterEffect>().enabled = true;
-                    if (flg)
+                    if (textShowFlg)
                     {
                         //イベントがあるなら、イベントに関してのテキスト再生
                         if (GlobalParam.langage == 0)
@@ -303,7 +301,7 @@ public class EventController : MonoBehaviour {
     {
         // exEventNum columns: 0 text row, 1 event type, 2 slot or parameter, 3 set to 1 to skip
         // the row's text, 4 graphic id.
-        bool jugTextTen = true;
+        bool textShowFlg = true;
         // The scan resumes from contenueCount, so the event rows have to be sorted by text row for
         // later rows to be found.
         for (int i = contenueCount; i < EventData.exEventNum.GetLength(0); i++)
@@ -312,7 +310,7 @@ public class EventController : MonoBehaviour {
             {
                 if (EventData.exEventNum[i, 3] == 1)
                 {
-                    jugTextTen = false;
+                    textShowFlg = false;
                 }
                 switch (EventData.exEventNum[i, 1])
                 {
@@ -438,7 +436,7 @@ public class EventController : MonoBehaviour {
                 }
             }
         }
-        return jugTextTen;
+        return textShowFlg;
     }
 
     //キャラスプライト非表示
@@ -510,7 +508,7 @@ public class EventController : MonoBehaviour {
     }
 
     //クリック時の進行と効果音再生
-    private void Clock()
+    private void Click()
     {
         // Completes any typing still in progress before advancing, so a click during typing never
         // leaves a line half shown.
@@ -576,13 +574,10 @@ public class EventController : MonoBehaviour {
         
         int yoko = 0;
         int tate = 0;
-        int con = 0;
-
-        con = graficID;
 
         // Scale factor from the sprite table, e.g. a value of 20 gives 1.1 + 0.2 = 1.3 times the
         // atlas size.
-        float expand = 1.1f + ((EventData.SpriteParam[con, 0]) / 100f);
+        float expand = 1.1f + ((EventData.SpriteParam[graficID, 0]) / 100f);
 
         if(GlobalParam.storyMissonID == 0)
         {
@@ -598,7 +593,7 @@ public class EventController : MonoBehaviour {
         }
 
         string spriteName = string.Empty;
-        spriteName = "player_" + con.ToString();
+        spriteName = "player_" + graficID.ToString();
 
         // The sizes are cast to int, so fractional pixels are dropped.
         tate = (int)(charaAtlas.GetSprite(spriteName).height * expand);
@@ -678,9 +673,9 @@ public class EventController : MonoBehaviour {
     //終了
     private void WaitEnd()
     {
-        // Sets clickFlg first so that Clock advances to the next row just as a click would.
+        // Sets clickFlg first so that Click advances to the next row just as a click would.
         clickFlg = true;
         effectFlg = false;
-        Clock();
+        Click();
     }
 }
