@@ -39,7 +39,7 @@ public class SkillListPlate : MonoBehaviour {
         skillID = ID;
         skillPos = _skillPos;
         index = _index;
-        bool flg = false;
+        bool canEquipFlg = false;
         quiteUnitLabel.text = string.Empty;
         if (skillPos != -1)
         {
@@ -67,7 +67,7 @@ public class SkillListPlate : MonoBehaviour {
         // the button.
         if (SkillData.SkillQiteUnit[skillID, index] == 1)
         {
-            flg = true;
+            canEquipFlg = true;
         }
 
         if (GlobalParam.langage == 0)
@@ -86,7 +86,7 @@ public class SkillListPlate : MonoBehaviour {
             {
                 buttonText.text = "外す";
             }
-            else if (flg)
+            else if (canEquipFlg)
             {
                 buttonText.text = "装備";
             }
@@ -114,7 +114,7 @@ public class SkillListPlate : MonoBehaviour {
             {
                 buttonText.text = "Unlock";
             }
-            else if (flg)
+            else if (canEquipFlg)
             {
                 buttonText.text = "Add";
             }
@@ -127,7 +127,7 @@ public class SkillListPlate : MonoBehaviour {
         }
 
         // The colors are read in pairs from buttonColor, so it needs at least four entries.
-        if (flg)
+        if (canEquipFlg)
         {
             buttonObj.enabled = true;
             buttonObj.defaultColor = buttonColor[0];
@@ -139,8 +139,8 @@ public class SkillListPlate : MonoBehaviour {
             buttonObj.defaultColor = buttonColor[2];
             buttonText.color = buttonColor[3];
         }
-        int num = SkillData.SkillDatas[skillID, 0];
-        itemIcon.spriteName = "skill_Icon_" + num.ToString();
+        int iconNum = SkillData.SkillDatas[skillID, 0];
+        itemIcon.spriteName = "skill_Icon_" + iconNum.ToString();
 
     }
 
@@ -158,9 +158,9 @@ public class SkillListPlate : MonoBehaviour {
                 //スキル外してあげる
                 PlayerPrefs.SetInt("HaveSkill" + beforeSkillID, 1);
             }
-            int num = PlayerPrefs.GetInt("HaveSkill" + skillID) - 1;
+            int haveSkillCount = PlayerPrefs.GetInt("HaveSkill" + skillID) - 1;
             PlayerPrefs.SetInt("skill" + index + "_" + skillPos, skillID);
-            PlayerPrefs.SetInt("HaveSkill" + skillID, num);
+            PlayerPrefs.SetInt("HaveSkill" + skillID, haveSkillCount);
 
             // BattleData columns 7 and up hold the slots, so slot n is column 7+n. The battle view
             // is found by its tag and must exist.
