@@ -40,8 +40,8 @@ public class SkillDetealWindow : MonoBehaviour {
                 break;
         }
 
-        float f = 0;
-        int i = 0;
+        float damageRate = 0;
+        int effectPar = 0;
 
         // Effect types that no case handles return only the target phrase. Types 1, 3, 10 and
         // others fall through this way.
@@ -50,77 +50,77 @@ public class SkillDetealWindow : MonoBehaviour {
             case 0:
                 // The multiplier is base/100 raised by the bonus percent. For example, base 150
                 // and bonus 20 give 1.5 + 3000/10000 = 1.8, shown as "1.8倍".
-                f = (float)(SkillData.SkillDatas[skillID, 1] / 100f) + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                text += "に通常攻撃の" + f + "倍のダメージを与える";
+                damageRate = (float)(SkillData.SkillDatas[skillID, 1] / 100f) + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                text += "に通常攻撃の" + damageRate + "倍のダメージを与える";
                 break;
             case 2:
                 // The percentage is base plus base times bonus over 100, cut off to an int. For
                 // example, base 30 and bonus 15 give 30 + 4.5 = 34.5, shown as 34.
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "のHPを" + i + "%回復する";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "のHPを" + effectPar + "%回復する";
                 break;
             case 4:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "の攻撃力を" + i + "%上昇させる";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "の攻撃力を" + effectPar + "%上昇させる";
                 break;
             // If column 9 is above zero, the skill also deals damage and the text adds the damage
             // clause. At zero or below, only the debuff is described.
             case 5:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率で攻撃力を" + i + "%減少させる";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で攻撃力を" + effectPar + "%減少させる";
                 }
                 else
                 {
-                    text += "の攻撃力を確率で" + i + "%減少させる";
+                    text += "の攻撃力を確率で" + effectPar + "%減少させる";
                 }
                 break;
             case 6:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "の防御力を" + i + "%上昇させる";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "の防御力を" + effectPar + "%上昇させる";
                 break;
             case 7:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率で防御力を" + i + "%減少させる";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で防御力を" + effectPar + "%減少させる";
                 }
                 else
                 {
-                    text += "の防御力を確率で" + i + "%減少させる";
+                    text += "の防御力を確率で" + effectPar + "%減少させる";
                 }
                 break;
             case 8:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率で攻撃力と防御力を" + i + "%減少させる";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で攻撃力と防御力を" + effectPar + "%減少させる";
                 }
                 else
                 {
-                    text += "の攻撃力と防御力を確率で" + i + "%減少させる";
+                    text += "の攻撃力と防御力を確率で" + effectPar + "%減少させる";
                 }
                 break;
             case 9:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "に通常攻撃の" + f + "倍のダメージを与え、その" + i + "%分、自分のHPを回復する";
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "に通常攻撃の" + damageRate + "倍のダメージを与え、その" + effectPar + "%分、自分のHPを回復する";
                 break;
             // This case overwrites the target phrase instead of appending to it, so the target is
             // never shown. Column 1 here is the hit count and is not scaled by the bonus.
             case 11:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                text = "通常攻撃の" + f + "倍のダメージを" + SkillData.SkillDatas[skillID, 1] + "回与える";
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                text = "通常攻撃の" + damageRate + "倍のダメージを" + SkillData.SkillDatas[skillID, 1] + "回与える";
                 break;
             case 12:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率で麻痺させる";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で麻痺させる";
                 }
                 else
                 {
@@ -128,10 +128,10 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 13:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率で混乱させる";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で混乱させる";
                 }
                 else
                 {
@@ -139,10 +139,10 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 14:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率でスキルを封印する";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率でスキルを封印する";
                 }
                 else
                 {
@@ -150,10 +150,10 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 15:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率で毒状態にする";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で毒状態にする";
                 }
                 else
                 {
@@ -161,10 +161,10 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 18:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率でスタン状態にする";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率でスタン状態にする";
                 }
                 else
                 {
@@ -172,43 +172,43 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 20:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "のHPを" + i + "%回復し、状態異常を治す";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "のHPを" + effectPar + "%回復し、状態異常を治す";
                 break;
             case 23:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "の攻撃速度を" + i + "%速くする";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "の攻撃速度を" + effectPar + "%速くする";
                 break;
             case 24:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "の攻撃力と防御力を" + i + "%上昇させる";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "の攻撃力と防御力を" + effectPar + "%上昇させる";
                 break;
             case 25:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率で攻撃速度を" + i + "%遅くする";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で攻撃速度を" + effectPar + "%遅くする";
                 }
                 else
                 {
-                    text += "の攻撃速度を確率で" + i + "%遅くする";
+                    text += "の攻撃速度を確率で" + effectPar + "%遅くする";
                 }
                 break;
             case 26:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "の攻撃力を" + i + "%上昇させ、攻撃速度を" + i + "%速くする";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "の攻撃力を" + effectPar + "%上昇させ、攻撃速度を" + effectPar + "%速くする";
                 break;
             case 27:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text += "に通常攻撃の" + f + "倍のダメージを与え、確率で攻撃力を" + i + "%減少させ、攻撃速度を" + i + "%遅くする";
+                    text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で攻撃力を" + effectPar + "%減少させ、攻撃速度を" + effectPar + "%遅くする";
                 }
                 else
                 {
-                    text += "の攻撃力を" + i + "%減少させ、攻撃速度を" + i + "%遅くする";
+                    text += "の攻撃力を" + effectPar + "%減少させ、攻撃速度を" + effectPar + "%遅くする";
                 }
                 break;
 
@@ -248,16 +248,16 @@ public class SkillDetealWindow : MonoBehaviour {
                 text = "One's ";
                 break;
         }
-        float f = 0;
-        int i = 0;
+        float damageRate = 0;
+        int effectPar = 0;
         switch (SkillData.SkillDatas[skillID, 0])
         {
             case 0:
-                f = (float)(SkillData.SkillDatas[skillID, 1] / 100f) + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                text = "Attack damage inflicted on" + text + "increases by " + f + "x.";
+                damageRate = (float)(SkillData.SkillDatas[skillID, 1] / 100f) + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x.";
                 break;
             case 2:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 // The heal sentence is rebuilt from the target alone. Enemy targets (0 or 1) keep
                 // the earlier phrase, so the text reads oddly but no error occurs.
                 switch (SkillData.SkillDatas[skillID, 3])
@@ -272,10 +272,10 @@ public class SkillDetealWindow : MonoBehaviour {
                         text = "One's HP is restored to ";
                         break;
                 }
-                text = text + i + "%.";
+                text = text + effectPar + "%.";
                 break;
             case 4:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 switch (SkillData.SkillDatas[skillID, 3])
                 {
                     case 2:
@@ -288,14 +288,14 @@ public class SkillDetealWindow : MonoBehaviour {
                         text = "One's attack power increases by ";
                         break;
                 }
-                text = text + i + "%.";
+                text = text + effectPar + "%.";
                 break;
             case 5:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and the attack power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and the attack power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
@@ -303,16 +303,16 @@ public class SkillDetealWindow : MonoBehaviour {
                     // other target value is worded as "The entire enemy".
                     if (SkillData.SkillDatas[skillID, 3] == 0)
                     {
-                        text = "A single enemy's attack power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "A single enemy's attack power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                     else
                     {
-                        text = "The entire enemy's attack power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "The entire enemy's attack power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                 }
                 break;
             case 6:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 switch (SkillData.SkillDatas[skillID, 3])
                 {
                     case 2:
@@ -325,61 +325,61 @@ public class SkillDetealWindow : MonoBehaviour {
                         text = "One's defensive power increases by ";
                         break;
                 }
-                text = text + i + "%.";
+                text = text + effectPar + "%.";
                 break;
             case 7:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and the defensive power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and the defensive power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
                     if (SkillData.SkillDatas[skillID, 3] == 0)
                     {
-                        text = "A single enemy's defensive power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "A single enemy's defensive power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                     else
                     {
-                        text = "The entire enemy's defensive power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "The entire enemy's defensive power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                 }
                 break;
             case 8:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and the attack power and defensive power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and the attack power and defensive power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
                     if (SkillData.SkillDatas[skillID, 3] == 0)
                     {
-                        text = "A single enemy's attack power and defensive power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "A single enemy's attack power and defensive power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                     else
                     {
-                        text = "The entire enemy's attack power and defensive power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "The entire enemy's attack power and defensive power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                 }
                 break;
             case 9:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text = "Attack damage inflicted on" + text + "increases by " + f + "x, and the remaining " + i + "% is used to restore one's HP.";
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and the remaining " + effectPar + "% is used to restore one's HP.";
                 break;
             case 11:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 // Column 1 is the raw hit count, and column 9 gives the per-hit multiplier.
-                text = "Attack damage inflicted is " + f + "x greater than normal damage for " + SkillData.SkillDatas[skillID, 1] + " times.";
+                text = "Attack damage inflicted is " + damageRate + "x greater than normal damage for " + SkillData.SkillDatas[skillID, 1] + " times.";
                 break;
             case 12:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and it is paralyzed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and it is paralyzed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
@@ -394,10 +394,10 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 13:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and it is thrown into confusion with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and it is thrown into confusion with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
@@ -412,10 +412,10 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 14:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and its skills are sealed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and its skills are sealed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
@@ -430,10 +430,10 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 15:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and it is poisoned with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and it is poisoned with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
@@ -448,10 +448,10 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 18:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and it is stunned with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and it is stunned with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
@@ -466,7 +466,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 20:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 switch (SkillData.SkillDatas[skillID, 3])
                 {
                     case 2:
@@ -479,57 +479,57 @@ public class SkillDetealWindow : MonoBehaviour {
                         text = "One's HP is restored to ";
                         break;
                 }
-                text = text + i + "%, and their abnormal condition is cured.";
+                text = text + effectPar + "%, and their abnormal condition is cured.";
                 break;
             case 23:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 // These cases append to the possessive target phrase, such as "All the allies'
                 // attack speed ...". That wording only fits the ally and self targets.
-                text += "attack speed increases by " + i + "%.";
+                text += "attack speed increases by " + effectPar + "%.";
                 break;
             case 24:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "attack power and defensive power increase by " + i + "%.";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "attack power and defensive power increase by " + effectPar + "%.";
                 break;
             case 25:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and the attack speed slows by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and the attack speed slows by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
                     if (SkillData.SkillDatas[skillID, 3] == 0)
                     {
-                        text = "A single enemy's attack speed slows by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "A single enemy's attack speed slows by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                     else
                     {
-                        text = "The entire enemy's attack speed slows by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "The entire enemy's attack speed slows by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                 }
                 break;
             case 26:
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
-                text += "attack power increases by " + i + "% and attack speed increases by " + i + "%.";
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                text += "attack power increases by " + effectPar + "% and attack speed increases by " + effectPar + "%.";
                 break;
             case 27:
-                f = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
-                i = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
+                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
-                    text = "Attack damage inflicted on" + text + "increases by " + f + "x, and the attack speed slows by " + i + "% and attack power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                    text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and the attack speed slows by " + effectPar + "% and attack power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                 }
                 else
                 {
                     if (SkillData.SkillDatas[skillID, 3] == 0)
                     {
-                        text = "A single enemy's attack speed slows by " + i + "% and attack power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "A single enemy's attack speed slows by " + effectPar + "% and attack power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                     else
                     {
-                        text = "The entire enemy's attack speed slows by " + i + "% and attack power decrease by " + i + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
+                        text = "The entire enemy's attack speed slows by " + effectPar + "% and attack power decrease by " + effectPar + "% with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
                     }
                 }
                 break;
