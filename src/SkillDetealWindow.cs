@@ -50,7 +50,7 @@ public class SkillDetealWindow : MonoBehaviour {
             case 0:
                 // The multiplier is base/100 raised by the bonus percent. For example, base 150
                 // and bonus 20 give 1.5 + 3000/10000 = 1.8, shown as "1.8倍".
-                damageRate = (float)(SkillData.SkillDatas[skillID, 1] / 100f) + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 1] / 100f + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 text += "に通常攻撃の" + damageRate + "倍のダメージを与える";
                 break;
             case 2:
@@ -66,7 +66,7 @@ public class SkillDetealWindow : MonoBehaviour {
             // If column 9 is above zero, the skill also deals damage and the text adds the damage
             // clause. At zero or below, only the debuff is described.
             case 5:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -82,7 +82,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 text += "の防御力を" + effectPar + "%上昇させる";
                 break;
             case 7:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -94,7 +94,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 8:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -106,18 +106,18 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 9:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 text += "に通常攻撃の" + damageRate + "倍のダメージを与え、その" + effectPar + "%分、自分のHPを回復する";
                 break;
             // This case overwrites the target phrase instead of appending to it, so the target is
             // never shown. Column 1 here is the hit count and is not scaled by the bonus.
             case 11:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 text = "通常攻撃の" + damageRate + "倍のダメージを" + SkillData.SkillDatas[skillID, 1] + "回与える";
                 break;
             case 12:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で麻痺させる";
@@ -128,7 +128,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 13:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で混乱させる";
@@ -139,7 +139,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 14:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率でスキルを封印する";
@@ -150,7 +150,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 15:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率で毒状態にする";
@@ -161,7 +161,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 18:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text += "に通常攻撃の" + damageRate + "倍のダメージを与え、確率でスタン状態にする";
@@ -184,7 +184,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 text += "の攻撃力と防御力を" + effectPar + "%上昇させる";
                 break;
             case 25:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -200,7 +200,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 text += "の攻撃力を" + effectPar + "%上昇させ、攻撃速度を" + effectPar + "%速くする";
                 break;
             case 27:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -253,7 +253,7 @@ public class SkillDetealWindow : MonoBehaviour {
         switch (SkillData.SkillDatas[skillID, 0])
         {
             case 0:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 1] / 100f) + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 1] / 100f + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x.";
                 break;
             case 2:
@@ -291,7 +291,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 text = text + effectPar + "%.";
                 break;
             case 5:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -328,7 +328,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 text = text + effectPar + "%.";
                 break;
             case 7:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -347,7 +347,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 8:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -366,17 +366,17 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 9:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and the remaining " + effectPar + "% is used to restore one's HP.";
                 break;
             case 11:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 // Column 1 is the raw hit count, and column 9 gives the per-hit multiplier.
                 text = "Attack damage inflicted is " + damageRate + "x greater than normal damage for " + SkillData.SkillDatas[skillID, 1] + " times.";
                 break;
             case 12:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and it is paralyzed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
@@ -394,7 +394,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 13:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and it is thrown into confusion with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
@@ -412,7 +412,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 14:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and its skills are sealed with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
@@ -430,7 +430,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 15:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and it is poisoned with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
@@ -448,7 +448,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 }
                 break;
             case 18:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
                     text = "Attack damage inflicted on" + text + "increases by " + damageRate + "x, and it is stunned with " + SkillData.SkillDatas[skillID, 8] / 100f + "% probability.";
@@ -492,7 +492,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 text += "attack power and defensive power increase by " + effectPar + "%.";
                 break;
             case 25:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
@@ -515,7 +515,7 @@ public class SkillDetealWindow : MonoBehaviour {
                 text += "attack power increases by " + effectPar + "% and attack speed increases by " + effectPar + "%.";
                 break;
             case 27:
-                damageRate = (float)(SkillData.SkillDatas[skillID, 9] / 100f) + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
+                damageRate = SkillData.SkillDatas[skillID, 9] / 100f + (SkillData.SkillDatas[skillID, 9] * GlobalParam.skillPowerBunas[index]) / 10000f;
                 effectPar = (int)(SkillData.SkillDatas[skillID, 1] + (SkillData.SkillDatas[skillID, 1] * GlobalParam.skillPowerBunas[index]) / 100f);
                 if (SkillData.SkillDatas[skillID, 9] > 0)
                 {
