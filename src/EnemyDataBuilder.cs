@@ -42,24 +42,24 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 		// Floor 20 gives 11 candidates. Below 4 the count is raised by one, so it is never under
 		// 2.
-		int encountNum2 = (int)(floor/2f) + 1;
+		int floorEncountNum = (int)(floor/2f) + 1;
 
-		if(encountNum2 < encountNum) {
+		if(floorEncountNum < encountNum) {
 
-			if(encountNum2 < 2) {
-				encountNum2 = 2;
-			}else if (encountNum2 < 3) {
-				encountNum2 = 3;
-			}else if (encountNum2 < 4) {
-				encountNum2 = 4;
+			if(floorEncountNum < 2) {
+				floorEncountNum = 2;
+			}else if (floorEncountNum < 3) {
+				floorEncountNum = 3;
+			}else if (floorEncountNum < 4) {
+				floorEncountNum = 4;
 			}
 
-			encountNum = encountNum2;
+			encountNum = floorEncountNum;
 		}
 
 		// Walks down from the highest id, wrapped by the table size, and keeps at most encountNum
 		// entries. Floor 20 gives ids 11 to 7, weights 100 to 500 and ranks 5 to 1.
-		for (int n = encountNum2; n>0; n--) {
+		for (int n = floorEncountNum; n>0; n--) {
 		
 			int id = n % MonsterData.MonstarDBData.GetLength(0);
 
@@ -115,10 +115,10 @@ public class EnemyDataBuilder : MonoBehaviour {
 			
 			BuildEnemyParam(indexID,rank,true);
 		} else {
-			int cash = Random.Range(0,100);
+			int rareRoll = Random.Range(0,100);
 			// A 1% roll gives enemy 0 outside boss fights when cost is nonzero and floor > 5. Its
 			// rank stays 0 and column 5 is left as it was.
-			if(cash == 0 && !GlobalParam.bossFlg && GlobalParam.cost != 0 && floor > 5) {
+			if(rareRoll == 0 && !GlobalParam.bossFlg && GlobalParam.cost != 0 && floor > 5) {
 				enemyID = 0;
 				battleView.GameTextShow(9);
 			}else {
