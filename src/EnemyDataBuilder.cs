@@ -127,7 +127,7 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 			// Float maths, then truncation: rank 3, 4 bosses beaten and areaBetweem 10 give 3 + 1
 			// = 4.
-			rank = encountArry[1] + (int)((float)encountArry[1] * (float)PlayerPrefs.GetInt("DefeatBossCount")/GlobalParam.areaBetweem);
+			rank = encountArry[1] + (int)((float)encountArry[1] * PlayerPrefs.GetInt("DefeatBossCount")/GlobalParam.areaBetweem);
 
 			GlobalParam.BattleData[indexID,5] = encountArry[1];
 			}
@@ -178,13 +178,13 @@ public class EnemyDataBuilder : MonoBehaviour {
 		totalFloor = floor + rank + (int)(floor * floor * 0.01f);
 		
 		//HP
-		float enemyHP =(float)(minHPBonas) + oneHPBonas * (float)totalFloor;
+		float enemyHP =minHPBonas + oneHPBonas * totalFloor;
 		
 		//メンタルHP
-		float enemyMP = (float)(minMPBonas) + oneMPBonas * (float)totalFloor;
+		float enemyMP = minMPBonas + oneMPBonas * totalFloor;
 		
 		//攻撃力
-		float enemyATK = (float)(minATKBonas);
+		float enemyATK = minATKBonas;
 		
 		// Attack is a flat 250 scaled only by type. Column 12 starts as a copy of column 3, which
 		// is 2.5x HP for bosses and 1.5x otherwise.
