@@ -14,10 +14,10 @@ public class BattleFanction : MonoBehaviour {
         long wkDamage = 0;
         int damage = 0;
 
-        float attackerWkHP = GlobalParam.BattleData[attakerIndex,1];
+        float attackerWkATK = GlobalParam.BattleData[attakerIndex,1];
 		// Buff and debuff percentages change the base value by percent. +30 up and -10 down on a
 		// base of 200 adds 20% = 40, so 240.
-		attackerWkHP += (int)((GlobalParam.upState[attakerIndex, 0] - GlobalParam.downState[attakerIndex, 0]) * GlobalParam.BattleData[attakerIndex, 1] / 100.0f);
+		attackerWkATK += (int)((GlobalParam.upState[attakerIndex, 0] - GlobalParam.downState[attakerIndex, 0]) * GlobalParam.BattleData[attakerIndex, 1] / 100.0f);
 
 		float targetWkDEF = GlobalParam.BattleData[targetIndex, 2];
 		targetWkDEF += (int)((GlobalParam.defUpState[targetIndex, 0] - GlobalParam.defDownState[targetIndex, 0]) * GlobalParam.BattleData[targetIndex, 2] / 100.0f);
@@ -25,9 +25,9 @@ public class BattleFanction : MonoBehaviour {
 
         // Stat changes can drive a value below zero; clamping to 1 keeps the damage formula
         // positive and its divisor nonzero.
-        if (attackerWkHP < 0)
+        if (attackerWkATK < 0)
         {
-            attackerWkHP = 1;
+            attackerWkATK = 1;
         }
 
         if (targetWkDEF< 0)
@@ -37,7 +37,7 @@ public class BattleFanction : MonoBehaviour {
 
         // Damage is atk^3 / (atk^2 + 2*def^2), using the buffed/debuffed values. Example: atk 100,
         // def 50 gives 1,000,000 / (10,000 + 5,000) = 66.
-        wkDamage = (long)(attackerWkHP * attackerWkHP * attackerWkHP / (attackerWkHP * attackerWkHP + targetWkDEF * targetWkDEF * 2));
+        wkDamage = (long)(attackerWkATK * attackerWkATK * attackerWkATK / (attackerWkATK * attackerWkATK + targetWkDEF * targetWkDEF * 2));
 
         if (wkDamage > int.MaxValue)
         {
@@ -83,7 +83,7 @@ public class BattleFanction : MonoBehaviour {
                 isDead = true;
                 GlobalParam.BattleData[targetIndex, 3] = 0;
 
-				int mainer = GlobalParam.BattleData[targetIndex,0];
+				int enemyID = GlobalParam.BattleData[targetIndex,0];
 
                 if (enemyFlg == true)
                 {
@@ -115,7 +115,7 @@ public class BattleFanction : MonoBehaviour {
 
 
 
-					if (mainer == 0 && GlobalParam.bossFlg == false) {
+					if (enemyID == 0 && GlobalParam.bossFlg == false) {
 						gameClearGold *= 25;
 						battleBiwe.InstantiateGold(gameClearGold,targetIndex);
 
@@ -207,20 +207,20 @@ public class BattleFanction : MonoBehaviour {
             int checkConunt = 0;
             int catchCount = 0;
 
-			int[] lowHPAraryEnemyMainArary = new int[GlobalParam.playerPartyNum];
-			int[] lowHPAraryAllMainer = new int[GlobalParam.playerPartyNum];
+			int[] preferredTargets = new int[GlobalParam.playerPartyNum];
+			int[] livingTargets = new int[GlobalParam.playerPartyNum];
 
 			for (int cn = 0; cn < GlobalParam.playerPartyNum; cn++)
             {
                 if (GlobalParam.BattleData[cn, 3] > 0)
                 {
-					lowHPAraryAllMainer [catchCount] = cn;
+					livingTargets [catchCount] = cn;
                     catchCount++;
 
 					// Enemies prefer living allies whose column 4 is 0. They fall back to any
 					// living ally when there is none, and return -1 when every ally is down.
 					if(GlobalParam.BattleData[cn,4] == 0){
-						lowHPAraryEnemyMainArary [checkConunt] = cn;
+						preferredTargets [checkConunt] = cn;
 						checkConunt++;
                     }
                 }
@@ -229,22 +229,22 @@ public class BattleFanction : MonoBehaviour {
 			if (choiceProbability == 0 || checkConunt == 0) {
 				if (catchCount != 0) {
 					int kouho = Random.Range (0, catchCount);
-					targetIndex = lowHPAraryAllMainer [kouho];
+					targetIndex = livingTargets [kouho];
 				}
 			} else {
 				int kouho = Random.Range (0, checkConunt);
-				targetIndex = lowHPAraryEnemyMainArary [kouho];
+				targetIndex = preferredTargets [kouho];
 			}
         }
         else if (choiceProbability == 0)
         {
             int catchCount = 0;
-            int[] lowHPArary = new int[GlobalParam.enemyPartyNum];
+            int[] livingTargets = new int[GlobalParam.enemyPartyNum];
             for (int cn = 0; cn < GlobalParam.enemyPartyNum; cn++)
             {
 				if (battleBiwe.charaSprite[cn + GlobalParam.playerPartyNum].deadFlg == false)
                 {
-                    lowHPArary    [catchCount] = cn + GlobalParam.playerPartyNum;           
+                    livingTargets    [catchCount] = cn + GlobalParam.playerPartyNum;           
                     catchCount++;
                 }
             }
@@ -252,7 +252,7 @@ public class BattleFanction : MonoBehaviour {
             if (catchCount != 0)
             {
                 int kouho = Random.Range(0, catchCount);
-                targetIndex = lowHPArary[kouho];
+                targetIndex = livingTargets[kouho];
             }
         }
         else
