@@ -632,9 +632,9 @@ public class BattleControler:MonoBehaviour{
 					
 									// Exit speed grows with the frame count. At frame 10 with a
 									// 0.016 s delta, the step is 0.3*10*0.016 = 0.048.
-									float attackMove = (0.3f*upCount*Time.deltaTime);
+									float moveStep = (0.3f*upCount*Time.deltaTime);
 							
-									playerObj[i].transform.position = new Vector3(playerObj[i].transform.position.x-attackMove,playerObj[i].transform.position.y,playerObj[i].transform.position.z) ;
+									playerObj[i].transform.position = new Vector3(playerObj[i].transform.position.x-moveStep,playerObj[i].transform.position.y,playerObj[i].transform.position.z) ;
 	
 						
 							}
@@ -660,15 +660,15 @@ public class BattleControler:MonoBehaviour{
 											// The entry step shrinks as upCount grows and never
 											// drops below 0.007. At frame 20 with a 0.016 s delta,
 											// the step is 0.05-0.0192 = 0.0308.
-											float attackMove = (0.05f-0.06f*upCount*Time.deltaTime) ;
-									if(attackMove <0.007f){
-										attackMove = 0.007f ;
+											float moveStep = (0.05f-0.06f*upCount*Time.deltaTime) ;
+									if(moveStep <0.007f){
+										moveStep = 0.007f ;
 									}
 									// Once a player passes home X, it snaps to home X so it never
 									// overshoots.
 									if(playerDefaltXPos[i]-playerObj[i].transform.position.x<0){
 							
-												playerObj[i].transform.position = new Vector3(playerObj[i].transform.position.x-attackMove,playerObj[i].transform.position.y,playerObj[i].transform.position.z) ;
+												playerObj[i].transform.position = new Vector3(playerObj[i].transform.position.x-moveStep,playerObj[i].transform.position.y,playerObj[i].transform.position.z) ;
 											
 									}else{
 										
@@ -688,13 +688,13 @@ public class BattleControler:MonoBehaviour{
 							// playerPartyNum.
 							if(GlobalParam.BattleData[(i+GlobalParam.playerPartyNum),(int)BattleDataGlobalParam.Param.CURRENT_HP]>0){
 					
-									float attackMove = (0.05f-0.06f*upCount*Time.deltaTime) ;
-									if(attackMove <0.007f){
-										attackMove = 0.007f ;
+									float moveStep = (0.05f-0.06f*upCount*Time.deltaTime) ;
+									if(moveStep <0.007f){
+										moveStep = 0.007f ;
 									}
 									if(enemyDefaltXPos[i]-enemyObj[i].transform.position.x>0){
 							
-											enemyObj[i].transform.position = new Vector3(enemyObj[i].transform.position.x+attackMove,enemyObj[i].transform.position.y,enemyObj[i].transform.position.z) ;
+											enemyObj[i].transform.position = new Vector3(enemyObj[i].transform.position.x+moveStep,enemyObj[i].transform.position.y,enemyObj[i].transform.position.z) ;
 										
 												
 									}else{
@@ -803,10 +803,10 @@ public class BattleControler:MonoBehaviour{
 							}
 							
 							
-							int rand = BattleFanction.TargetChoice(false);
+							int target = BattleFanction.TargetChoice(false);
 						
 							// Only attacks that find a target are counted.
-							if (rand!=-1){
+							if (target!=-1){
 								
 								tyutorealAttackCount++;
 							}
