@@ -156,24 +156,24 @@ public class SkillMaster : MonoBehaviour
                         for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
                         {
                             // Converts the loop position into an enemy row.
-                            int targetPar = i + GlobalParam.playerPartyNum;
-                            if (GlobalParam.BattleData[targetPar, GlobalParam.HP] > 0)
+                            int targetTopNum = i + GlobalParam.playerPartyNum;
+                            if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] > 0)
                             {
                                 successRand = Random.Range(0, 10000);
                                 if (skillPar > successRand)
                                 {
-                                    damage = BattleFanction.DamageSet(attakerIndex, targetPar,true);
+                                    damage = BattleFanction.DamageSet(attakerIndex, targetTopNum,true);
                                     damage = (int)((damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
                                     if (damage < 0)
                                     {
                                         damage = 1;
                                     }
-                                    battleVewer.ShowDamageEffect(targetPar, effectId, damage);
+                                    battleVewer.ShowDamageEffect(targetTopNum, effectId, damage);
                                 }
                                 else
                                 {
-                                    battleVewer.ShowEffect(targetPar, SkillData.SkillDatas[attakerSkillID, 5]);
-                                    battleVewer.charaSprite[targetPar].SkillMissTextShow();
+                                    battleVewer.ShowEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5]);
+                                    battleVewer.charaSprite[targetTopNum].SkillMissTextShow();
                                 }
                             }
                         }
@@ -1315,10 +1315,10 @@ public class SkillMaster : MonoBehaviour
         // Mode 2 picks the living ally with the lowest HP that is under the 70% line.
         if (SkillData.SkillDatas[attakerSkillID, 3] == 2)
         {
-            // tmp holds the lowest HP found so far. Because a living candidate always has HP above
-            // 0, a tmp of 0 means no candidate has been taken yet, so the first qualifying
+            // lowHP holds the lowest HP found so far. Because a living candidate always has HP above
+            // 0, a lowHP of 0 means no candidate has been taken yet, so the first qualifying
             // character is accepted unconditionally.
-            int tmp = 0;
+            int lowHP = 0;
             if (enemyFLg)
             {
                 for (int i = 0; i < GlobalParam.enemyPartyNum; i++)
@@ -1328,9 +1328,9 @@ public class SkillMaster : MonoBehaviour
                     {
                         // Replaces the current pick only on strictly lower HP. On a tie, the
                         // earlier index is kept.
-                        if ((tmp > GlobalParam.BattleData[targetTopNum, GlobalParam.HP] && GlobalParam.BattleData[targetTopNum, GlobalParam.HP] < (int)(GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * 0.70f)) || (tmp == 0 && GlobalParam.BattleData[targetTopNum, GlobalParam.HP] < (int)(GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * 0.70f)))
+                        if ((lowHP > GlobalParam.BattleData[targetTopNum, GlobalParam.HP] && GlobalParam.BattleData[targetTopNum, GlobalParam.HP] < (int)(GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * 0.70f)) || (lowHP == 0 && GlobalParam.BattleData[targetTopNum, GlobalParam.HP] < (int)(GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * 0.70f)))
                         {
-                            tmp = GlobalParam.BattleData[targetTopNum, GlobalParam.HP];
+                            lowHP = GlobalParam.BattleData[targetTopNum, GlobalParam.HP];
                             targetIndex = targetTopNum;
                         }
                     }
@@ -1342,9 +1342,9 @@ public class SkillMaster : MonoBehaviour
                 {
                     if (GlobalParam.BattleData[i, GlobalParam.HP] > 0)
                     {
-                        if ((tmp > GlobalParam.BattleData[i, GlobalParam.HP] && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, 12] * 0.70f)) || (tmp == 0 && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, 12] * 0.70f)))
+                        if ((lowHP > GlobalParam.BattleData[i, GlobalParam.HP] && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, 12] * 0.70f)) || (lowHP == 0 && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, 12] * 0.70f)))
                         {
-                            tmp = GlobalParam.BattleData[i, GlobalParam.HP];
+                            lowHP = GlobalParam.BattleData[i, GlobalParam.HP];
                             targetIndex = i;
                         }
                     }
