@@ -198,7 +198,7 @@ public class SkillMaster : MonoBehaviour
                         // target's addRecoverBunas is then added as a percent. For example, a base
                         // of 1000 with power 30 and skill bonus 10 gives 300 + 30 = 330, and a
                         // recovery bonus of 20 adds 66, for 396.
-                        healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetIndex, 12] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[targetIndex, 12] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                        healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
                         healDatas[(int)GlobalParam.healData.healValue] +=(int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[targetIndex] / 100);
                         healDatas[(int)GlobalParam.healData.targetNum] = targetIndex;
                         // Adds first and clamps to hpMax afterwards, so the popup shows the full
@@ -224,7 +224,7 @@ public class SkillMaster : MonoBehaviour
                                 int targetTopNum = i + GlobalParam.playerPartyNum;
                                 if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] > 0)
                                 {
-                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetTopNum, 12] * SkillData.SkillDatas[attakerSkillID, 1]) / 100);
+                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100);
                                     healDatas[(int)GlobalParam.healData.targetNum] = targetTopNum;
                                     GlobalParam.BattleData[targetTopNum, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                                     if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] > GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax])
@@ -244,7 +244,7 @@ public class SkillMaster : MonoBehaviour
                             {
                                 if (GlobalParam.BattleData[i, GlobalParam.HP] > 0)
                                 {
-                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[i, 12] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[i, 12] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[i, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[i, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
                                     healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[i] / 100);
                                     healDatas[(int)GlobalParam.healData.targetNum] = i;
                                     GlobalParam.BattleData[i, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
@@ -845,7 +845,7 @@ public class SkillMaster : MonoBehaviour
                     {
                         // Same heal formula as the plain heal, based on the target's column 12
                         // value.
-                        healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetIndex, 12] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[targetIndex, 12] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                        healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
                         healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[targetIndex] / 100);
                         healDatas[(int)GlobalParam.healData.targetNum] = targetIndex;
                         GlobalParam.BattleData[targetIndex, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
@@ -876,7 +876,7 @@ public class SkillMaster : MonoBehaviour
                                 {
                                     // The enemy-side mass heal uses only the skill power, without
                                     // the caster's skill bonus or a recovery bonus.
-                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetTopNum, 12] * SkillData.SkillDatas[attakerSkillID, 1]) / 100);
+                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100);
                                     healDatas[(int)GlobalParam.healData.targetNum] = targetTopNum;
                                     GlobalParam.BattleData[targetTopNum, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                                     if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] > GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax])
@@ -901,7 +901,7 @@ public class SkillMaster : MonoBehaviour
                             {
                                 if (GlobalParam.BattleData[i, GlobalParam.HP] > 0)
                                 {
-                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[i, 12] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[i, 12] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[i, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[i, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
                                     healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[i] / 100);
                                     healDatas[(int)GlobalParam.healData.targetNum] = i;
                                     GlobalParam.BattleData[i, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
@@ -1342,7 +1342,7 @@ public class SkillMaster : MonoBehaviour
                 {
                     if (GlobalParam.BattleData[i, GlobalParam.HP] > 0)
                     {
-                        if ((lowHP > GlobalParam.BattleData[i, GlobalParam.HP] && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, 12] * 0.70f)) || (lowHP == 0 && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, 12] * 0.70f)))
+                        if ((lowHP > GlobalParam.BattleData[i, GlobalParam.HP] && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, GlobalParam.hpMax] * 0.70f)) || (lowHP == 0 && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, GlobalParam.hpMax] * 0.70f)))
                         {
                             lowHP = GlobalParam.BattleData[i, GlobalParam.HP];
                             targetIndex = i;
@@ -1372,7 +1372,7 @@ public class SkillMaster : MonoBehaviour
                 {
                     // On the player side there is no break, so the last qualifying member is the
                     // one returned.
-                    if (GlobalParam.BattleData[i, GlobalParam.HP] > 0 && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, 12] * 0.70f))
+                    if (GlobalParam.BattleData[i, GlobalParam.HP] > 0 && GlobalParam.BattleData[i, GlobalParam.HP] < (int)(GlobalParam.BattleData[i, GlobalParam.hpMax] * 0.70f))
                     {
                         targetIndex = i;
                     }
