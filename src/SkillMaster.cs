@@ -105,7 +105,7 @@ public class SkillMaster : MonoBehaviour
                         // For example, base 200, power 150 and bonus 20 give 200*150/100 = 300
                         // plus 200*150*20/10000 = 60, so 360. Each term is truncated on its own
                         // before the sum.
-                        damage = (int)((damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                        damage = (damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
                         // Only a negative result is raised to 1. A result of exactly 0 passes
                         // through unchanged.
                         if (damage < 0)
@@ -136,7 +136,7 @@ public class SkillMaster : MonoBehaviour
                                 if (skillPar > successRand)
                                 {
                                     damage = BattleFanction.DamageSet(attakerIndex, i,true);
-                                    damage = (int)((damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                                    damage = (damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
                                     if (damage < 0)
                                     {
                                         damage = 1;
@@ -163,7 +163,7 @@ public class SkillMaster : MonoBehaviour
                                 if (skillPar > successRand)
                                 {
                                     damage = BattleFanction.DamageSet(attakerIndex, targetTopNum,true);
-                                    damage = (int)((damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                                    damage = (damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
                                     if (damage < 0)
                                     {
                                         damage = 1;
@@ -198,8 +198,8 @@ public class SkillMaster : MonoBehaviour
                         // target's addRecoverBunas is then added as a percent. For example, a base
                         // of 1000 with power 30 and skill bonus 10 gives 300 + 30 = 330, and a
                         // recovery bonus of 20 adds 66, for 396.
-                        healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
-                        healDatas[(int)GlobalParam.healData.healValue] +=(int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[targetIndex] / 100);
+                        healDatas[(int)GlobalParam.healData.healValue] = (GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
+                        healDatas[(int)GlobalParam.healData.healValue] +=healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[targetIndex] / 100;
                         healDatas[(int)GlobalParam.healData.targetNum] = targetIndex;
                         // Adds first and clamps to hpMax afterwards, so the popup shows the full
                         // computed amount even when part of it is lost to the cap.
@@ -224,7 +224,7 @@ public class SkillMaster : MonoBehaviour
                                 int targetTopNum = i + GlobalParam.playerPartyNum;
                                 if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] > 0)
                                 {
-                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100);
+                                    healDatas[(int)GlobalParam.healData.healValue] = (GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100;
                                     healDatas[(int)GlobalParam.healData.targetNum] = targetTopNum;
                                     GlobalParam.BattleData[targetTopNum, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                                     if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] > GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax])
@@ -244,8 +244,8 @@ public class SkillMaster : MonoBehaviour
                             {
                                 if (GlobalParam.BattleData[i, GlobalParam.HP] > 0)
                                 {
-                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[i, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[i, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
-                                    healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[i] / 100);
+                                    healDatas[(int)GlobalParam.healData.healValue] = (GlobalParam.BattleData[i, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (GlobalParam.BattleData[i, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
+                                    healDatas[(int)GlobalParam.healData.healValue] += healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[i] / 100;
                                     healDatas[(int)GlobalParam.healData.targetNum] = i;
                                     GlobalParam.BattleData[i, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                                     if (GlobalParam.BattleData[i, GlobalParam.HP] > GlobalParam.BattleData[i, GlobalParam.hpMax])
@@ -264,7 +264,7 @@ public class SkillMaster : MonoBehaviour
                 // Buff and debuff strength is the flat power from column 1 plus the caster's
                 // skillPowerBunas as a percent of it. For example, 30 with a bonus of 20 gives 30
                 // + 6 = 36. healDatas is reused here only as scratch space for that value.
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 // Any mode other than 3 buffs the caster alone, even if the skill data names a
                 // different single target.
                 if (SkillData.SkillDatas[attakerSkillID, 3] != 3)
@@ -311,7 +311,7 @@ public class SkillMaster : MonoBehaviour
                 }
                 break;
             case 5:
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 if (SkillData.SkillDatas[attakerSkillID, 3] == 0)
                 {
                     // Targets the opponent side from the caster's point of view, the same way
@@ -409,7 +409,7 @@ public class SkillMaster : MonoBehaviour
             case 6:
                 // Defense buff strength follows the same flat-plus-bonus formula as the attack
                 // buff.
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 if (SkillData.SkillDatas[attakerSkillID, 3] != 3)
                 {
                     // Overwrites any existing defense buff on the caster.
@@ -454,7 +454,7 @@ public class SkillMaster : MonoBehaviour
                 break;
             case 7:
                 // Defense debuff strength follows the same formula as the other status skills.
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
 
                 if (SkillData.SkillDatas[attakerSkillID, 3] == 0)
                 {
@@ -543,7 +543,7 @@ public class SkillMaster : MonoBehaviour
             // Lowers attack and defense together. Both use the same strength and the same
             // duration, and both share the same hit roll.
             case 8:
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 if (SkillData.SkillDatas[attakerSkillID, 3] == 0)
                 {
                     targetIndex = BattleFanction.TargetChoice(enemyFlg);
@@ -644,13 +644,13 @@ public class SkillMaster : MonoBehaviour
                     // percentage of that damage. For example, damage 100 with column 1 at 50 and
                     // no bonuses heals 50. The caster's own addRecoverBunas then raises the heal.
                     damage = BattleFanction.DamageSet(attakerIndex, targetIndex,true);
-                    damage = (int)((damage * SkillData.SkillDatas[attakerSkillID, 9]) / 100) + (int)((damage * (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                    damage = (damage * SkillData.SkillDatas[attakerSkillID, 9]) / 100 + (damage * (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
                     // The numbers applied and shown to the target come from ChaeckDamage, which
                     // calls DamageSet again. The local damage value is used only to size the heal.
                     ChaeckDamage(attakerIndex, targetIndex, attakerSkillID);
                     battleVewer.ShowSkillEffect(targetIndex, SkillData.SkillDatas[attakerSkillID, 5], SkillData.SkillDatas[attakerSkillID, 0], attakerSkillID);
-                    healDatas[(int)GlobalParam.healData.healValue] = (int)((damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
-                    healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[attakerIndex] / 100);
+                    healDatas[(int)GlobalParam.healData.healValue] = (damage * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (damage * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
+                    healDatas[(int)GlobalParam.healData.healValue] += healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[attakerIndex] / 100;
                     // The heal popup is shown before HP is raised and clamped, so it displays the
                     // uncapped amount.
                     battleVewer.ShowHealEffect(attakerIndex, SkillData.SkillDatas[attakerSkillID, 5], healDatas[(int)GlobalParam.healData.healValue]);
@@ -673,7 +673,7 @@ public class SkillMaster : MonoBehaviour
                             if (GlobalParam.BattleData[i, GlobalParam.HP] > 0)
                             {
                                 damage = BattleFanction.DamageSet(attakerIndex, i,true);
-                                damage = (int)((damage * SkillData.SkillDatas[attakerSkillID, 9]) / 100) + (int)((damage * (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                                damage = (damage * SkillData.SkillDatas[attakerSkillID, 9]) / 100 + (damage * (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
                                 ChaeckDamage(attakerIndex, i, attakerSkillID);
                                 battleVewer.ShowSkillEffect(i, SkillData.SkillDatas[attakerSkillID, 5], SkillData.SkillDatas[attakerSkillID, 0], attakerSkillID);
                                 drainTotal += damage;
@@ -681,8 +681,8 @@ public class SkillMaster : MonoBehaviour
                         }
                         // If every opponent is already down, drainTotal stays 0 and the heal comes
                         // out as 0, but it is still shown.
-                        healDatas[(int)GlobalParam.healData.healValue] = (int)((drainTotal * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((drainTotal * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
-                        healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[attakerIndex] / 100);
+                        healDatas[(int)GlobalParam.healData.healValue] = (drainTotal * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (drainTotal * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
+                        healDatas[(int)GlobalParam.healData.healValue] += healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[attakerIndex] / 100;
                         battleVewer.ShowHealEffect(attakerIndex, SkillData.SkillDatas[attakerSkillID, 5], healDatas[(int)GlobalParam.healData.healValue]);
                         GlobalParam.BattleData[attakerIndex, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                         if (GlobalParam.BattleData[attakerIndex, GlobalParam.HP] > GlobalParam.BattleData[attakerIndex, GlobalParam.hpMax])
@@ -700,14 +700,14 @@ public class SkillMaster : MonoBehaviour
                             if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] > 0)
                             {
                                 damage = BattleFanction.DamageSet(attakerIndex, targetTopNum,true);
-                                damage = (int)((damage * SkillData.SkillDatas[attakerSkillID, 9]) / 100)+ (int)((damage * (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+                                damage = (damage * SkillData.SkillDatas[attakerSkillID, 9]) / 100+ (damage * (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
                                 ChaeckDamage(attakerIndex, targetTopNum, attakerSkillID);
                                 battleVewer.ShowSkillEffect(targetTopNum, SkillData.SkillDatas[attakerSkillID, 5], SkillData.SkillDatas[attakerSkillID, 0], attakerSkillID);
                                 drainTotal += damage;
                             }
                         }
-                        healDatas[(int)GlobalParam.healData.healValue] = (int)((drainTotal * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((drainTotal * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
-                        healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[attakerIndex] / 100);
+                        healDatas[(int)GlobalParam.healData.healValue] = (drainTotal * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (drainTotal * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
+                        healDatas[(int)GlobalParam.healData.healValue] += healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[attakerIndex] / 100;
                         battleVewer.ShowHealEffect(attakerIndex, SkillData.SkillDatas[attakerSkillID, 5], healDatas[(int)GlobalParam.healData.healValue]);
                         GlobalParam.BattleData[attakerIndex, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                         if (GlobalParam.BattleData[attakerIndex, GlobalParam.HP] > GlobalParam.BattleData[attakerIndex, GlobalParam.hpMax])
@@ -727,7 +727,7 @@ public class SkillMaster : MonoBehaviour
                     battleVewer.ShowSkillEffect(attakerIndex, SkillData.SkillDatas[attakerSkillID, 6], SkillData.SkillDatas[attakerSkillID, 0], attakerSkillID);
                 }
                 GlobalParam.attackCount[attakerIndex, (int)GlobalParam.counterData.count] = SkillData.SkillDatas[attakerSkillID, 1];
-                GlobalParam.attackCount[attakerIndex, (int)GlobalParam.counterData.buttlePower] = SkillData.SkillDatas[attakerSkillID, 9] + (int)((SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                GlobalParam.attackCount[attakerIndex, (int)GlobalParam.counterData.buttlePower] = SkillData.SkillDatas[attakerSkillID, 9] + (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 GlobalParam.attackCount[attakerIndex, (int)GlobalParam.counterData.appearNum] = GlobalParam.BattleData[attakerIndex, GlobalParam.buttlePower];
 
                 targetIndex = BattleFanction.TargetChoice(enemyFlg);
@@ -845,8 +845,8 @@ public class SkillMaster : MonoBehaviour
                     {
                         // Same heal formula as the plain heal, based on the target's column 12
                         // value.
-                        healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
-                        healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[targetIndex] / 100);
+                        healDatas[(int)GlobalParam.healData.healValue] = (GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (GlobalParam.BattleData[targetIndex, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
+                        healDatas[(int)GlobalParam.healData.healValue] += healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[targetIndex] / 100;
                         healDatas[(int)GlobalParam.healData.targetNum] = targetIndex;
                         GlobalParam.BattleData[targetIndex, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                         if (GlobalParam.BattleData[targetIndex, GlobalParam.HP] > GlobalParam.BattleData[targetIndex, GlobalParam.hpMax])
@@ -876,7 +876,7 @@ public class SkillMaster : MonoBehaviour
                                 {
                                     // The enemy-side mass heal uses only the skill power, without
                                     // the caster's skill bonus or a recovery bonus.
-                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100);
+                                    healDatas[(int)GlobalParam.healData.healValue] = (GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100;
                                     healDatas[(int)GlobalParam.healData.targetNum] = targetTopNum;
                                     GlobalParam.BattleData[targetTopNum, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                                     if (GlobalParam.BattleData[targetTopNum, GlobalParam.HP] > GlobalParam.BattleData[targetTopNum, GlobalParam.hpMax])
@@ -901,8 +901,8 @@ public class SkillMaster : MonoBehaviour
                             {
                                 if (GlobalParam.BattleData[i, GlobalParam.HP] > 0)
                                 {
-                                    healDatas[(int)GlobalParam.healData.healValue] = (int)((GlobalParam.BattleData[i, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100) + (int)((GlobalParam.BattleData[i, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
-                                    healDatas[(int)GlobalParam.healData.healValue] += (int)(healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[i] / 100);
+                                    healDatas[(int)GlobalParam.healData.healValue] = (GlobalParam.BattleData[i, GlobalParam.hpMax] * SkillData.SkillDatas[attakerSkillID, 1]) / 100 + (GlobalParam.BattleData[i, GlobalParam.hpMax] * (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
+                                    healDatas[(int)GlobalParam.healData.healValue] += healDatas[(int)GlobalParam.healData.healValue] * GlobalParam.addRecoverBunas[i] / 100;
                                     healDatas[(int)GlobalParam.healData.targetNum] = i;
                                     GlobalParam.BattleData[i, GlobalParam.HP] += healDatas[(int)GlobalParam.healData.healValue];
                                     if (GlobalParam.BattleData[i, GlobalParam.HP] > GlobalParam.BattleData[i, GlobalParam.hpMax])
@@ -923,7 +923,7 @@ public class SkillMaster : MonoBehaviour
                 break;
             case 23:
                 // Speed buff strength follows the same formula as the other status skills.
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 if (SkillData.SkillDatas[attakerSkillID, 3] != 3)
                 {
                     // Mode 3 grants the speed buff to every living ally. Any other mode grants it
@@ -971,7 +971,7 @@ public class SkillMaster : MonoBehaviour
                 }
                 break;
             case 24:
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 if (SkillData.SkillDatas[attakerSkillID, 3] != 3)
                 {
                     // Raises attack and defense together with one shared strength and duration.
@@ -1028,7 +1028,7 @@ public class SkillMaster : MonoBehaviour
                 break;
             case 25:
                 // Speed debuff strength follows the same formula as the other status skills.
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
 
                 if (SkillData.SkillDatas[attakerSkillID, 3] == 0)
                 {
@@ -1113,7 +1113,7 @@ public class SkillMaster : MonoBehaviour
                 }
                 break;
             case 26:
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 if (SkillData.SkillDatas[attakerSkillID, 3] != 3)
                 {
                     // Raises attack and speed together with one shared strength and duration.
@@ -1173,7 +1173,7 @@ public class SkillMaster : MonoBehaviour
                 break;
             case 27:
                 // Computes the shared strength for the combined attack and speed debuff.
-                healDatas[(int)GlobalParam.healData.healValue] = (int)(SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100);
+                healDatas[(int)GlobalParam.healData.healValue] = SkillData.SkillDatas[attakerSkillID, 1] + (SkillData.SkillDatas[attakerSkillID, 1] * GlobalParam.skillPowerBunas[attakerIndex]) / 100;
                 if (SkillData.SkillDatas[attakerSkillID, 3] == 0)
                 {
                     targetIndex = BattleFanction.TargetChoice(enemyFlg);
@@ -1292,7 +1292,7 @@ public class SkillMaster : MonoBehaviour
         if (SkillData.SkillDatas[attakerSkillID, 9] > 0)
         {
             int damage = BattleFanction.DamageSet(attakerIndex, targetIndex,true);
-            damage = (int)((damage * SkillData.SkillDatas[attakerSkillID, 9]) / 100) + (int)((damage * (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000);
+            damage = (damage * SkillData.SkillDatas[attakerSkillID, 9]) / 100 + (damage * (SkillData.SkillDatas[attakerSkillID, 9] * GlobalParam.skillPowerBunas[attakerIndex])) / 10000;
             // As with main damage, only a negative result is raised to 1, and 0 is left as is.
             if(damage < 0)
             {
