@@ -971,13 +971,13 @@ public class SpriteControolor : MonoBehaviour {
 
 	//SkillCollDownFlgメソッド
 	//説明	:SpriteControolorクラスでスキル機能のフラグを制御する
-	//引数	:int型 num				スキルナンバー
+	//引数	:int型 skillPos			スキルナンバー
 	//戻り値:なし
-	public void SkillCollDownFlg(int num){
-		CancelInvoke("SkillCoolDonw"+num);		//呼ばれていたメソッドを解除する
+	public void SkillCollDownFlg(int skillPos){
+		CancelInvoke("SkillCoolDonw"+skillPos);		//呼ばれていたメソッドを解除する
 		// Restarting a cooldown cancels any pending one for the slot first, so only one re-enable
 		// is ever queued. This initial wait uses the unreduced base time.
-		Invoke("SkillCoolDonw"+num,(float)SkillData.SkillDatas[GlobalParam.BattleData[indexID,7+num],2]);	//指定した時間経過後メソッドを実行する
+		Invoke("SkillCoolDonw"+skillPos,(float)SkillData.SkillDatas[GlobalParam.BattleData[indexID,7+skillPos],2]);	//指定した時間経過後メソッドを実行する
 	}
 
 	//AttackMoveメソッド
@@ -1077,17 +1077,17 @@ public class SpriteControolor : MonoBehaviour {
 			float moveX = Mathf.Cos(angel);									//振動の向き
 			// Shake amplitude decays from 0.035 as shake time grows. Below zero it is held at
 			// 0.001. The angle steps 1 radian per call, so the direction alternates roughly.
-			float shakeMoveAngel = 0.035f - shakeTime/50;              		//振動の大きさ
+			float shakeAmplitude = 0.035f - shakeTime/50;              		//振動の大きさ
 
-			if(shakeMoveAngel < 0){
-				shakeMoveAngel = 0.001f;
+			if(shakeAmplitude < 0){
+				shakeAmplitude = 0.001f;
 			}
 			
 			if(EnemyFlg == true){
-				charaSprite.gameObject.transform.position = new Vector3(charaSprite.transform.position.x + moveX*shakeMoveAngel*-1,
+				charaSprite.gameObject.transform.position = new Vector3(charaSprite.transform.position.x + moveX*shakeAmplitude*-1,
 				                                                                       charaSprite.transform.position.y,charaSprite.transform.position.z);
 			}else{
-				charaSprite.gameObject.transform.position = new Vector3(charaSprite.transform.position.x + moveX*shakeMoveAngel,
+				charaSprite.gameObject.transform.position = new Vector3(charaSprite.transform.position.x + moveX*shakeAmplitude,
 				                                                                       charaSprite.transform.position.y,charaSprite.transform.position.z);
 			}
 			// The shake ends after just over 0.1 s, and the sprite snaps back to its home x.
