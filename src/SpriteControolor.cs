@@ -392,7 +392,7 @@ public class SpriteControolor : MonoBehaviour {
 		if(skillStopFlg == false && GlobalParam.attackCount[indexID,0] == 0 && ckiclFlg == false){	
 			// No skill is tried during a combo, while a click attack is in progress, or while
 			// sealed or paralysed.
-			for(int i=0;i<(int)maxSkillNum;i++){				//繰り返し処理
+			for(int i=0;i<maxSkillNum;i++){				//繰り返し処理
 				if(GlobalParam.BattleData[indexID,7+i] != -1){			//スキルが設定されている場合
 					tmpSkillRand = SkillData.SkillDatas[GlobalParam.BattleData[indexID,7+i],4];	//Skillデータからランダムの値を代入していく
 					if(tmpSkillRand > skillRand && skillCoolDownFld[i] == true){		//スキルのランダムの値がランダムの長さより大きい場合、スキル機能のフラグがtrueの場合
@@ -977,7 +977,7 @@ public class SpriteControolor : MonoBehaviour {
 		CancelInvoke("SkillCoolDonw"+skillPos);		//呼ばれていたメソッドを解除する
 		// Restarting a cooldown cancels any pending one for the slot first, so only one re-enable
 		// is ever queued. This initial wait uses the unreduced base time.
-		Invoke("SkillCoolDonw"+skillPos,(float)SkillData.SkillDatas[GlobalParam.BattleData[indexID,7+skillPos],2]);	//指定した時間経過後メソッドを実行する
+		Invoke("SkillCoolDonw"+skillPos,SkillData.SkillDatas[GlobalParam.BattleData[indexID,7+skillPos],2]);	//指定した時間経過後メソッドを実行する
 	}
 
 	//AttackMoveメソッド
