@@ -252,14 +252,14 @@ public class BattleViwe : MonoBehaviour {
         //中間コスト比
         int tmpBetweenCost = 0;
         //ゲージのみで操作する場合の値
-        int tmpTmpCost = 0;
+        int nextCost = 0;
 
         // Positive means the shown cost is above the real cost and must count down; negative means
         // it must count up. Zero leaves the value unchanged.
         tmpBetweenCost = nowCost - GlobalParam.cost;
 
         //現在値を代入
-        tmpTmpCost = nowCost;
+        nextCost = nowCost;
 
         //+の場合
         if (tmpBetweenCost > 0)
@@ -272,27 +272,27 @@ public class BattleViwe : MonoBehaviour {
                 // a gap of 4 moves by 1, a gap of 24 by 5, a gap of 99 by 25.
                 if (tmpBetweenCost < 5)
                 {
-                    tmpTmpCost -= 1;
+                    nextCost -= 1;
                 }
                 else if (tmpBetweenCost < 25)
                 {
-                    tmpTmpCost -= 5;
+                    nextCost -= 5;
                 }
                 else if (tmpBetweenCost < 100)
                 {
-                    tmpTmpCost -= 25;
+                    nextCost -= 25;
                 }
                 else if (tmpBetweenCost < 250)
                 {
-                    tmpTmpCost -= 50;
+                    nextCost -= 50;
                 }
                 else if (tmpBetweenCost < 500)
                 {
-                    tmpTmpCost -= 100;
+                    nextCost -= 100;
                 }
                 else
                 {
-                    tmpTmpCost -= 250;
+                    nextCost -= 250;
                 }
             }
             
@@ -303,32 +303,32 @@ public class BattleViwe : MonoBehaviour {
             // 250.
             if (tmpBetweenCost > -5)
             {
-                tmpTmpCost += 1;
+                nextCost += 1;
             }
             else if (tmpBetweenCost > -25)
             {
-                tmpTmpCost += 5;
+                nextCost += 5;
             }
             else if (tmpBetweenCost > -100)
             {
-                tmpTmpCost += 25;
+                nextCost += 25;
             }
             else if (tmpBetweenCost> -250)
             {
-                tmpTmpCost += 50;
+                nextCost += 50;
             }
             else if (tmpBetweenCost > -500)
             {
-                tmpTmpCost += 100;
+                nextCost += 100;
             }
             else
             {
-                tmpTmpCost += 250;
+                nextCost += 250;
             }
         }
 
         //コスト率を出力
-        double tmpCostPer = ((float)tmpTmpCost / (float)GlobalParam.maxCost);
+        double tmpCostPer = ((float)nextCost / (float)GlobalParam.maxCost);
         //残りコスト割合算出
         tmpCostPer = BattleViwe.ToRoundDown(tmpCostPer, 2);
 
@@ -336,7 +336,7 @@ public class BattleViwe : MonoBehaviour {
         costBar.value = (float)tmpCostPer;
 
         //現在値に代入
-        nowCost = tmpTmpCost;
+        nowCost = nextCost;
 
         //最大値以上なら最大値にして終了
         if (nowCost > GlobalParam.maxCost)
@@ -370,11 +370,11 @@ public class BattleViwe : MonoBehaviour {
         //エフェクトプレハブ生成
         if (!GlobalParam.lowEffectFlg && GlobalParam.isBattlePlateRenderFlg)
         {
-            GameObject HitEff = null;
+            GameObject hitEffObj = null;
 
             // effectID indexes both the HitEff prefab array and the rows of SkillData.EffectData,
             // so the two must stay aligned.
-            HitEff = Instantiate(this.HitEff[effectID], Vector3.zero, DamageText.transform.rotation) as GameObject;
+            hitEffObj = Instantiate(this.HitEff[effectID], Vector3.zero, DamageText.transform.rotation) as GameObject;
             float tmpRandomX = 0.0f;
 
 
@@ -388,32 +388,32 @@ public class BattleViwe : MonoBehaviour {
             if (SkillData.EffectData[effectID, 0] == 0)
             {
                 //エフェクト座標
-                HitEff.transform.position = new Vector3(GlobalParam.objDefaltPos[targetDataIndex].x + tmpRandomX,
+                hitEffObj.transform.position = new Vector3(GlobalParam.objDefaltPos[targetDataIndex].x + tmpRandomX,
                                                                charaSprite[targetDataIndex].transform.position.y + charaSprite[targetDataIndex].middolPoint,
                                                                GlobalParam.objDefaltPos[targetDataIndex].z);
             }
             else
             {
                 //エフェクト座標
-                HitEff.transform.position = new Vector3(GlobalParam.objDefaltPos[targetDataIndex].x + tmpRandomX,
+                hitEffObj.transform.position = new Vector3(GlobalParam.objDefaltPos[targetDataIndex].x + tmpRandomX,
                                                                charaSprite[targetDataIndex].transform.position.y,
                                                                GlobalParam.objDefaltPos[targetDataIndex].z);
             }
 
             //エフェクト親
-            HitEff.transform.parent = UIPanel.gameObject.transform;
+            hitEffObj.transform.parent = UIPanel.gameObject.transform;
 
             //エフェクトの大きさ
-            HitEff.transform.localScale = new Vector3(1, 1, 1);
+            hitEffObj.transform.localScale = new Vector3(1, 1, 1);
 
             //エフェクトをしてフリップ以外なら反転
             //0なら味方対象
             if (SkillData.EffectData[effectID, 2] == 0 && targetDataIndex < GlobalParam.playerPartyNum)
             {
-                HitEff.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Horizontally;
+                hitEffObj.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Horizontally;
             }
             //消しちゃう
-            Destroy(HitEff, 1);
+            Destroy(hitEffObj, 1);
         }
         // The sound plays even when the visual is skipped for low-effect mode or when nothing is
         // rendering.
