@@ -78,10 +78,10 @@ public class BattleFanction : MonoBehaviour {
 
         if (GlobalParam.nowStep != GlobalParam.STEP.BATTLEEND)
         {
-            if (GlobalParam.BattleData[targetIndex, 3] <= 0)
+            if (GlobalParam.BattleData[targetIndex, GlobalParam.HP] <= 0)
             {
                 isDead = true;
-                GlobalParam.BattleData[targetIndex, 3] = 0;
+                GlobalParam.BattleData[targetIndex, GlobalParam.HP] = 0;
 
 				int enemyID = GlobalParam.BattleData[targetIndex,0];
 
@@ -212,7 +212,7 @@ public class BattleFanction : MonoBehaviour {
 
 			for (int cn = 0; cn < GlobalParam.playerPartyNum; cn++)
             {
-                if (GlobalParam.BattleData[cn, 3] > 0)
+                if (GlobalParam.BattleData[cn, GlobalParam.HP] > 0)
                 {
 					livingTargets [catchCount] = cn;
                     catchCount++;
@@ -259,16 +259,16 @@ public class BattleFanction : MonoBehaviour {
         {
 			
 			// In boss battles the first enemy slot is targeted while it is alive.
-			if (GlobalParam.bossFlg == true && GlobalParam.BattleData [GlobalParam.playerPartyNum,3] > 0) {
+			if (GlobalParam.bossFlg == true && GlobalParam.BattleData [GlobalParam.playerPartyNum,GlobalParam.HP] > 0) {
 				targetIndex = GlobalParam.playerPartyNum;
 			} else {
 				for (int cn = 0; cn < GlobalParam.enemyPartyNum; cn++) {
 					if (battleBiwe.charaSprite [cn + GlobalParam.playerPartyNum].deadFlg == false) {
 						// With lowHP at 0 the first living enemy is taken, then only lower HP
 						// replaces it, so ties keep the earlier slot.
-						if (lowHP > GlobalParam.BattleData [cn + GlobalParam.playerPartyNum, 3] || lowHP == 0) {
+						if (lowHP > GlobalParam.BattleData [cn + GlobalParam.playerPartyNum, GlobalParam.HP] || lowHP == 0) {
 							targetIndex = cn + GlobalParam.playerPartyNum;
-							lowHP = GlobalParam.BattleData [cn + GlobalParam.playerPartyNum, 3];
+							lowHP = GlobalParam.BattleData [cn + GlobalParam.playerPartyNum, GlobalParam.HP];
 						}
 					}
 				}

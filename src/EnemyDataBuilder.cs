@@ -194,7 +194,7 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 			GlobalParam.BattleData[indexID,2]	= (int)(enemyHP * MonsterData.typeBairitu[MonsterData.BossMonstarDBData[enemyID,2],2]);
 
-			GlobalParam.BattleData[indexID,3]	= (int)(enemyHP * 2.5f * MonsterData.typeBairitu[MonsterData.BossMonstarDBData[enemyID,2],0]);
+			GlobalParam.BattleData[indexID,GlobalParam.HP]	= (int)(enemyHP * 2.5f * MonsterData.typeBairitu[MonsterData.BossMonstarDBData[enemyID,2],0]);
 
 			GlobalParam.BattleData[indexID,6]	= (int)(enemyATK * MonsterData.typeBairitu[MonsterData.BossMonstarDBData[enemyID,2],4]);
 			GlobalParam.BattleData[indexID,7]	= MonsterData.BossMonstarDBData[enemyID,4];
@@ -202,14 +202,14 @@ public class EnemyDataBuilder : MonoBehaviour {
 			GlobalParam.BattleData[indexID,9]	= -1;
 			GlobalParam.BattleData[indexID,10]	= -1;
 			GlobalParam.BattleData[indexID,11]	= MonsterData.BossMonstarDBData[enemyID,1];
-			GlobalParam.BattleData[indexID,12] = GlobalParam.BattleData[indexID,3];
+			GlobalParam.BattleData[indexID,GlobalParam.hpMax] = GlobalParam.BattleData[indexID,GlobalParam.HP];
 		}else {
 			GlobalParam.BattleData[indexID,0] = enemyID;
 			GlobalParam.BattleData[indexID,1]	= (int)(enemyMP * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],1]);
 
 			GlobalParam.BattleData[indexID,2]	= (int)(enemyHP * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],2]);
 
-			GlobalParam.BattleData[indexID,3]	= (int)(enemyHP * 1.5f * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],0]);
+			GlobalParam.BattleData[indexID,GlobalParam.HP]	= (int)(enemyHP * 1.5f * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],0]);
 
 			GlobalParam.BattleData[indexID,6]	= (int)(enemyATK * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],4]);
 			GlobalParam.BattleData[indexID,7]	= MonsterData.MonstarDBData[enemyID,4];
@@ -217,11 +217,11 @@ public class EnemyDataBuilder : MonoBehaviour {
 			GlobalParam.BattleData[indexID,9]	= -1;
 			GlobalParam.BattleData[indexID,10]	= -1;
 			GlobalParam.BattleData[indexID,11]	= MonsterData.MonstarDBData[enemyID,1];
-			GlobalParam.BattleData[indexID,12] = GlobalParam.BattleData[indexID,3];
+			GlobalParam.BattleData[indexID,GlobalParam.hpMax] = GlobalParam.BattleData[indexID,GlobalParam.HP];
 			// Enemy 0 always gets 4 in columns 3 and 12, whatever the floor.
 			if(enemyID == 0) {
-				GlobalParam.BattleData[indexID,3] = 4;
-				GlobalParam.BattleData[indexID,12] = 4;
+				GlobalParam.BattleData[indexID,GlobalParam.HP] = 4;
+				GlobalParam.BattleData[indexID,GlobalParam.hpMax] = 4;
 			}
 
 		}

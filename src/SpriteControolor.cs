@@ -72,8 +72,8 @@ public class SpriteControolor : MonoBehaviour {
 			EnemyDataBuilder.BuildEnemyData(indexID);			//初期データをビルド 
 			gameObject.transform.position = new Vector3(defoltPos.x-0.5f,gameObject.transform.position.y,gameObject.transform.position.z);	
 		}else{
-			tmpHp = GlobalParam.BattleData[indexID,3];			//HPの初期値を代入する
-			if(GlobalParam.BattleData[indexID,3] == 0){			//HPが0の時
+			tmpHp = GlobalParam.BattleData[indexID,GlobalParam.HP];			//HPの初期値を代入する
+			if(GlobalParam.BattleData[indexID,GlobalParam.HP] == 0){			//HPが0の時
 				deadFlg = true;		//死亡フラグを立てる
 			}
 		}
@@ -84,8 +84,8 @@ public class SpriteControolor : MonoBehaviour {
 		if(GlobalParam.HPShowFlg == true){		//ライフ表示フラグ
 			HPBar.gameObject.SetActive(true);	//HPバーを表示
 
-			HPBar.value = tmpHp/GlobalParam.BattleData[indexID,12];		//現在のHP値
-			batSprite.color = new Color(1 - tmpHp/GlobalParam.BattleData[indexID,12],batSprite.color.g,batSprite.color.b);		//進捗状況
+			HPBar.value = tmpHp/GlobalParam.BattleData[indexID,GlobalParam.hpMax];		//現在のHP値
+			batSprite.color = new Color(1 - tmpHp/GlobalParam.BattleData[indexID,GlobalParam.hpMax],batSprite.color.g,batSprite.color.b);		//進捗状況
 		}else{
 			HPBar.gameObject.SetActive(false);
 		}
@@ -119,7 +119,7 @@ public class SpriteControolor : MonoBehaviour {
 		// entry, but only while the step is BATTLE.
 		while(true){	//繰り返す
 			if(GlobalParam.nowStep == GlobalParam.STEP.BATTLE){		//現在のステップがバトル中の場合
-				if(GlobalParam.BattleData[indexID,3] > 0){		//バトルデータのHPが0より大きい場合
+				if(GlobalParam.BattleData[indexID,GlobalParam.HP] > 0){		//バトルデータのHPが0より大きい場合
 
 					// The heal-over-time state 7 applies to players only, at most once per second.
 					if(EnemyFlg == false && GlobalParam.healStatsu[indexID,0] == 7){		//敵のフラグがfalse・回復状態フラグが回復状態の場合
@@ -199,7 +199,7 @@ public class SpriteControolor : MonoBehaviour {
 				}else if(shake_is_active == true){		//振動モードがtrueの場合
 					Shake();		//振動モードにする
 				}
-				if(tmpHp != GlobalParam.BattleData[indexID,3]){		//一時HPがバトルデータのHPと違う場合
+				if(tmpHp != GlobalParam.BattleData[indexID,GlobalParam.HP]){		//一時HPがバトルデータのHPと違う場合
 					LifeBarMove();	//ライフバーの移動
 				}
 				if(deadFlg == true && restartFlg == true){		//死亡フラグがtrue・再起動フラグがtrueの場合
@@ -210,8 +210,8 @@ public class SpriteControolor : MonoBehaviour {
 						deadFlg = false;		//死亡フラグを切る
 						restartFlg = false;		//再起動フラグを切る
 						ChoiceSprite();			//スプライトを選択する
-						GlobalParam.BattleData[indexID,3] = GlobalParam.BattleData[indexID,12];	//バトルデータのHPをMAXHPの値で代入する
-						tmpHp = GlobalParam.BattleData[indexID,12];							//一時HPをMAXHPの値で代入する
+						GlobalParam.BattleData[indexID,GlobalParam.HP] = GlobalParam.BattleData[indexID,GlobalParam.hpMax];	//バトルデータのHPをMAXHPの値で代入する
+						tmpHp = GlobalParam.BattleData[indexID,GlobalParam.hpMax];							//一時HPをMAXHPの値で代入する
 					}
 				}
 				if(EnemyAddMoveFlg == true){	//敵追加移動フラグがtrueの場合
@@ -348,7 +348,7 @@ public class SpriteControolor : MonoBehaviour {
 	//引数	:int型 damage		ダメージ量
 	//戻り値:なし
 	public void HitDamage(int damage){
-		GlobalParam.BattleData[indexID,3] -= damage;		//バトルデータからダメージを引く
+		GlobalParam.BattleData[indexID,GlobalParam.HP] -= damage;		//バトルデータからダメージを引く
 		deadFlg = BattleFanction.DeadCheck(indexID,EnemyFlg);							//死亡計算する
 		if(deadFlg == true){															//死亡フラグがtrueの場合
 			DeadAction();																//死亡時の行動
@@ -605,7 +605,7 @@ public class SpriteControolor : MonoBehaviour {
 		// State loop every 0.1 s. It runs poison ticks and buff expiry, paused while dead or
 		// outside battle.
 		while(true){			//繰り返し行う
-			if(GlobalParam.nowStep == GlobalParam.STEP.BATTLE && deadFlg == false && GlobalParam.BattleData[indexID,3] > 0){		//現在のステップがバトル中・死亡フラグがfalse・バトルデータのHPが0より大きい場合
+			if(GlobalParam.nowStep == GlobalParam.STEP.BATTLE && deadFlg == false && GlobalParam.BattleData[indexID,GlobalParam.HP] > 0){		//現在のステップがバトル中・死亡フラグがfalse・バトルデータのHPが0より大きい場合
 				// Poison is state 4. The 0.1 s state ticks add up until a poison tick fires after
 				// just over 1 s.
 				if(GlobalParam.otherState[indexID,0] == 4){		//その他ステートフラグが毒の場合
@@ -613,9 +613,9 @@ public class SpriteControolor : MonoBehaviour {
 					if(poisonAddTime > 1){		//毒状態加算時間が1より大きい場合
 						// Poison damage is a percentage of max HP, truncated. Example: 5 on a max
 						// of 2000 gives 100.
-						int poisonDamage = (int)(GlobalParam.otherState[indexID,1]*GlobalParam.BattleData[indexID,12]/100f);		//毒ダメージを算出する
-						if(GlobalParam.BattleData[indexID,3] < 1 ){		//バトルデータのHPが1より小さい場合
-							GlobalParam.BattleData[indexID,3] = 1;		//HPを1にする
+						int poisonDamage = (int)(GlobalParam.otherState[indexID,1]*GlobalParam.BattleData[indexID,GlobalParam.hpMax]/100f);		//毒ダメージを算出する
+						if(GlobalParam.BattleData[indexID,GlobalParam.HP] < 1 ){		//バトルデータのHPが1より小さい場合
+							GlobalParam.BattleData[indexID,GlobalParam.HP] = 1;		//HPを1にする
 						}
 						battleViwe.ShowDamageEffect(indexID,poisonEffectId,poisonDamage);		//毒のエフェクトを表示する
 						poisonAddTime = 0;		//毒状態加算時間をリセットする
@@ -1107,7 +1107,7 @@ public class SpriteControolor : MonoBehaviour {
 	private void LifeBarMove(){
 		float tmpCount = 0;					//一時カウント
 		float tmpVal =0;					//一時計算
-		tmpCount = tmpHp - GlobalParam.BattleData[indexID,3];	//一時カウントに一時HPからバトルデータのHPを引いた値を代入する
+		tmpCount = tmpHp - GlobalParam.BattleData[indexID,GlobalParam.HP];	//一時カウントに一時HPからバトルデータのHPを引いた値を代入する
 		tmpVal = tmpHp;						//一時値に一時HPを代入する
 		// The displayed HP steps toward real HP by a size picked from the gap. Example: a gap of
 		// 250 drops 50 per tick until the gap falls under 100, then 5 per tick, then 1.
@@ -1137,12 +1137,12 @@ public class SpriteControolor : MonoBehaviour {
 			}
 		}
 		
-		HPBar.value = tmpVal/GlobalParam.BattleData[indexID,12];										//一時値をバトルデータのMAXHPで除算した値をHPバーに代入する。
-		batSprite.color = new Color(1 - tmpVal/GlobalParam.BattleData[indexID,12],batSprite.color.g,batSprite.color.b);			//カラーを計算した値を代入する
+		HPBar.value = tmpVal/GlobalParam.BattleData[indexID,GlobalParam.hpMax];										//一時値をバトルデータのMAXHPで除算した値をHPバーに代入する。
+		batSprite.color = new Color(1 - tmpVal/GlobalParam.BattleData[indexID,GlobalParam.hpMax],batSprite.color.g,batSprite.color.b);			//カラーを計算した値を代入する
 		tmpHp = tmpVal;					//一時HPを一時値で代入する
 		// The displayed HP is capped at max HP so a large heal step does not overshoot.
-		if(tmpHp > GlobalParam.BattleData[indexID,12]){	//一時HPがバトルデータのMAXHPより大きい場合
-			tmpHp = GlobalParam.BattleData[indexID,12];	//一時HPにバトルデータのMAXHPを代入する
+		if(tmpHp > GlobalParam.BattleData[indexID,GlobalParam.hpMax]){	//一時HPがバトルデータのMAXHPより大きい場合
+			tmpHp = GlobalParam.BattleData[indexID,GlobalParam.hpMax];	//一時HPにバトルデータのMAXHPを代入する
 		}
 	}
 
@@ -1200,10 +1200,10 @@ public class SpriteControolor : MonoBehaviour {
 	//引数	:なし
 	//戻り値:なし
 	private void TimeHPRecover(){
-		if(GlobalParam.BattleData[indexID,3] > 0){		//バトルデータのHPが0より大きい場合
-			GlobalParam.BattleData[indexID,3] += GlobalParam.healStatsu[indexID,1];					//バトルデータのHPに回復量を足す
-			if(GlobalParam.BattleData[indexID,3] > GlobalParam.BattleData[indexID,12]){	//バトルデータのHPがMAXHPより大きい場合
-				GlobalParam.BattleData[indexID,3] = GlobalParam.BattleData[indexID,12];			//バトルデータのHPにMAXHPを代入する	
+		if(GlobalParam.BattleData[indexID,GlobalParam.HP] > 0){		//バトルデータのHPが0より大きい場合
+			GlobalParam.BattleData[indexID,GlobalParam.HP] += GlobalParam.healStatsu[indexID,1];					//バトルデータのHPに回復量を足す
+			if(GlobalParam.BattleData[indexID,GlobalParam.HP] > GlobalParam.BattleData[indexID,GlobalParam.hpMax]){	//バトルデータのHPがMAXHPより大きい場合
+				GlobalParam.BattleData[indexID,GlobalParam.HP] = GlobalParam.BattleData[indexID,GlobalParam.hpMax];			//バトルデータのHPにMAXHPを代入する	
 			}
 			Debug.Log(GlobalParam.healStatsu[indexID,1] + " ------------------ ");		//回復状態の回復量を出力する。
 		}
