@@ -45,7 +45,7 @@ public class SkillListWindowControoler : MonoBehaviour {
         if (PlayerPrefs.GetInt("skill" + index + "_" + skillPos) != -1)
         {
             GameObject plate = null;
-            plate = (GameObject)Instantiate(generatePlate);
+            plate = Instantiate(generatePlate);
             plate.transform.parent = gridObj.transform;
             plate.transform.localScale = new Vector3(1, 1, 1);
             // The equipped plate always takes the first row at the start plate's height; each
@@ -82,7 +82,7 @@ public class SkillListWindowControoler : MonoBehaviour {
                 if (PlayerPrefs.GetInt("HaveSkill" + GetState.HaveSkillDataList[i].ID) > 0)
                 {
                     GameObject plate = null;
-                    plate = (GameObject)Instantiate(generatePlate);
+                    plate = Instantiate(generatePlate);
                     plate.transform.parent = gridObj.transform;
                     plate.transform.localScale = new Vector3(1, 1, 1);
                     // Rows continue after the equipped plate, so with mainIndex 1 the first owned

@@ -362,7 +362,7 @@ public class SpriteControolor : MonoBehaviour {
 	//引数	:なし
 	//戻り値:なし
 	public void SkillMissTextShow(){
-		GameObject MissLabel = Instantiate(stateTextLabel) as GameObject;		//ミスラベルの生成
+		GameObject MissLabel = Instantiate(stateTextLabel);		//ミスラベルの生成
 		MissLabel.transform.position = new Vector3(defoltPos.x, gameObject.transform.position.y + margin,defoltPos.z);		//表示する位置を決める
 		MissLabel.transform.parent = gameObject.transform.parent;			//ミスラベルとゲームオブジェクトの親を同じにする
 		MissLabel.transform.localScale = new Vector3(1,1,1);					//表示位置とラベルのスケール
@@ -696,7 +696,7 @@ public class SpriteControolor : MonoBehaviour {
 	//引数	:int型 stateNum			ステータス番号
 	//戻り値:なし
 	public void ShowStateIcon(int stateNum){		//ステートアイコンを表示する
-		GameObject StateLabel = Instantiate(stateTextLabel) as GameObject;				//ステートラベルを生成する
+		GameObject StateLabel = Instantiate(stateTextLabel);				//ステートラベルを生成する
 		StateLabel.transform.position = new Vector3(defoltPos.x, gameObject.transform.position.y + margin,defoltPos.z);	//ステートラベルの位置を調整する
 		StateLabel.transform.parent = gameObject.transform.parent;		//ステートラベルとゲームオブジェクトの親を同じにする
 		StateLabel.transform.localScale = new Vector3(1,1,1);			//ステートラベルのサイズ表記を調整する
