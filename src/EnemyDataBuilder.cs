@@ -42,24 +42,24 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 		// Floor 20 gives 11 candidates. Below 4 the count is raised by one, so it is never under
 		// 2.
-		int encountNum2 = (int)(floor/2f) + 1;
+		int floorEncountNum = (int)(floor/2f) + 1;
 
-		if(encountNum2 < encountNum) {
+		if(floorEncountNum < encountNum) {
 
-			if(encountNum2 < 2) {
-				encountNum2 = 2;
-			}else if (encountNum2 < 3) {
-				encountNum2 = 3;
-			}else if (encountNum2 < 4) {
-				encountNum2 = 4;
+			if(floorEncountNum < 2) {
+				floorEncountNum = 2;
+			}else if (floorEncountNum < 3) {
+				floorEncountNum = 3;
+			}else if (floorEncountNum < 4) {
+				floorEncountNum = 4;
 			}
 
-			encountNum = encountNum2;
+			encountNum = floorEncountNum;
 		}
 
 		// Walks down from the highest id, wrapped by the table size, and keeps at most encountNum
 		// entries. Floor 20 gives ids 11 to 7, weights 100 to 500 and ranks 5 to 1.
-		for (int n = encountNum2; n>0; n--) {
+		for (int n = floorEncountNum; n>0; n--) {
 		
 			int id = n % MonsterData.MonstarDBData.GetLength(0);
 
@@ -115,10 +115,10 @@ public class EnemyDataBuilder : MonoBehaviour {
 			
 			BuildEnemyParam(indexID,rank,true);
 		} else {
-			int cash = Random.Range(0,100);
+			int rareRoll = Random.Range(0,100);
 			// A 1% roll gives enemy 0 outside boss fights when cost is nonzero and floor > 5. Its
 			// rank stays 0 and column 5 is left as it was.
-			if(cash == 0 && !GlobalParam.bossFlg && GlobalParam.cost != 0 && floor > 5) {
+			if(rareRoll == 0 && !GlobalParam.bossFlg && GlobalParam.cost != 0 && floor > 5) {
 				enemyID = 0;
 				battleView.GameTextShow(9);
 			}else {
@@ -127,7 +127,7 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 			// Float maths, then truncation: rank 3, 4 bosses beaten and areaBetweem 10 give 3 + 1
 			// = 4.
-			rank = encountArry[1] + (int)((float)encountArry[1] * (float)PlayerPrefs.GetInt("DefeatBossCount")/GlobalParam.areaBetweem);
+			rank = encountArry[1] + (int)((float)encountArry[1] * PlayerPrefs.GetInt("DefeatBossCount")/GlobalParam.areaBetweem);
 
 			GlobalParam.BattleData[indexID,5] = encountArry[1];
 			}
@@ -178,13 +178,13 @@ public class EnemyDataBuilder : MonoBehaviour {
 		totalFloor = floor + rank + (int)(floor * floor * 0.01f);
 		
 		//HP
-		float enemyHP =(float)(minHPBonas) + oneHPBonas * (float)totalFloor;
+		float enemyHP =minHPBonas + oneHPBonas * totalFloor;
 		
 		//メンタルHP
-		float enemyMP = (float)(minMPBonas) + oneMPBonas * (float)totalFloor;
+		float enemyMP = minMPBonas + oneMPBonas * totalFloor;
 		
 		//攻撃力
-		float enemyATK = (float)(minATKBonas);
+		float enemyATK = minATKBonas;
 		
 		// Attack is a flat 250 scaled only by type. Column 12 starts as a copy of column 3, which
 		// is 2.5x HP for bosses and 1.5x otherwise.
@@ -194,7 +194,7 @@ public class EnemyDataBuilder : MonoBehaviour {
 
 			GlobalParam.BattleData[indexID,2]	= (int)(enemyHP * MonsterData.typeBairitu[MonsterData.BossMonstarDBData[enemyID,2],2]);
 
-			GlobalParam.BattleData[indexID,3]	= (int)(enemyHP * 2.5f * MonsterData.typeBairitu[MonsterData.BossMonstarDBData[enemyID,2],0]);
+			GlobalParam.BattleData[indexID,GlobalParam.HP]	= (int)(enemyHP * 2.5f * MonsterData.typeBairitu[MonsterData.BossMonstarDBData[enemyID,2],0]);
 
 			GlobalParam.BattleData[indexID,6]	= (int)(enemyATK * MonsterData.typeBairitu[MonsterData.BossMonstarDBData[enemyID,2],4]);
 			GlobalParam.BattleData[indexID,7]	= MonsterData.BossMonstarDBData[enemyID,4];
@@ -202,14 +202,14 @@ public class EnemyDataBuilder : MonoBehaviour {
 			GlobalParam.BattleData[indexID,9]	= -1;
 			GlobalParam.BattleData[indexID,10]	= -1;
 			GlobalParam.BattleData[indexID,11]	= MonsterData.BossMonstarDBData[enemyID,1];
-			GlobalParam.BattleData[indexID,12] = GlobalParam.BattleData[indexID,3];
+			GlobalParam.BattleData[indexID,GlobalParam.hpMax] = GlobalParam.BattleData[indexID,GlobalParam.HP];
 		}else {
 			GlobalParam.BattleData[indexID,0] = enemyID;
 			GlobalParam.BattleData[indexID,1]	= (int)(enemyMP * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],1]);
 
 			GlobalParam.BattleData[indexID,2]	= (int)(enemyHP * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],2]);
 
-			GlobalParam.BattleData[indexID,3]	= (int)(enemyHP * 1.5f * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],0]);
+			GlobalParam.BattleData[indexID,GlobalParam.HP]	= (int)(enemyHP * 1.5f * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],0]);
 
 			GlobalParam.BattleData[indexID,6]	= (int)(enemyATK * MonsterData.typeBairitu[MonsterData.MonstarDBData[enemyID,2],4]);
 			GlobalParam.BattleData[indexID,7]	= MonsterData.MonstarDBData[enemyID,4];
@@ -217,11 +217,11 @@ public class EnemyDataBuilder : MonoBehaviour {
 			GlobalParam.BattleData[indexID,9]	= -1;
 			GlobalParam.BattleData[indexID,10]	= -1;
 			GlobalParam.BattleData[indexID,11]	= MonsterData.MonstarDBData[enemyID,1];
-			GlobalParam.BattleData[indexID,12] = GlobalParam.BattleData[indexID,3];
+			GlobalParam.BattleData[indexID,GlobalParam.hpMax] = GlobalParam.BattleData[indexID,GlobalParam.HP];
 			// Enemy 0 always gets 4 in columns 3 and 12, whatever the floor.
 			if(enemyID == 0) {
-				GlobalParam.BattleData[indexID,3] = 4;
-				GlobalParam.BattleData[indexID,12] = 4;
+				GlobalParam.BattleData[indexID,GlobalParam.HP] = 4;
+				GlobalParam.BattleData[indexID,GlobalParam.hpMax] = 4;
 			}
 
 		}
