@@ -145,7 +145,7 @@ public class GlobalParam : MonoBehaviour {
 	public static int goldPlus;
 
 	/// <summary>
-	/// BattleData columns and state values that SkillMaster reads by name. HP and hpMax are the
+	/// BattleData columns and state values that the battle scripts read by name. HP and hpMax are the
 	/// current and max HP columns (3 and 12), buttlePower the normal-hit effect column (11).
 	/// darkness to shealdOff are the ailment kinds kept in otherState: 1 paralysis, 2 confusion,
 	/// 3 seal, 4 poison.
