@@ -12,6 +12,14 @@ public class ItemWindowTests {
 		Game.Click("MemberPlate0");
 	}
 
+	/// <summary>Drags the list by DY four times, letting each drag settle.</summary>
+	static void ScrollFourTimes(string list, float dy) {
+		for (int i = 0; i < 4; i++) {
+			EngineHost.Scroll(list, dy);
+			EngineHost.Run(0.2f);
+		}
+	}
+
 	[Fact]
 	public void TeamShowsAPlatePerMemberAndItsUnitDetail() {
 		Play();
@@ -87,16 +95,12 @@ public class ItemWindowTests {
 		OpenUnitDeteal();
 		Game.Click("OpenItemWindow0");
 		Assert.Equal("ItemListButton1 is disabled", EngineHost.Click("ItemListButton1"));
-		for (int i = 0; i < 8; i++) {
-			EngineHost.Scroll("ItemList", i < 4 ? 0.7f : -0.7f);
-			EngineHost.Run(0.2f);
-			if (i == 3) {
-				// the plate of item 1 now shows item 8, the plate on top (item 0) item 7
-				Assert.Equal("装備", Game.Label("ItemListButton1/ItemButtonLabel").text);
-				Assert.True(EngineHost.Find("ItemListButton1").GetComponent<UIButton>().enabled);
-				Assert.Equal("装備不可", Game.Label("ItemListButton0/ItemButtonLabel").text);
-			}
-		}
+		ScrollFourTimes("ItemList", 0.7f);
+		// the plate of item 1 now shows item 8, the plate on top (item 0) item 7
+		Assert.Equal("装備", Game.Label("ItemListButton1/ItemButtonLabel").text);
+		Assert.True(EngineHost.Find("ItemListButton1").GetComponent<UIButton>().enabled);
+		Assert.Equal("装備不可", Game.Label("ItemListButton0/ItemButtonLabel").text);
+		ScrollFourTimes("ItemList", -0.7f);
 		// back on top, the plate that showed item 7 takes the sword off again
 		Assert.Equal("外す", Game.Label("ItemListButton0/ItemButtonLabel").text);
 		Game.Click("ItemListButton0");
@@ -108,17 +112,12 @@ public class ItemWindowTests {
 		// seven items and six skills below the equipped ones: the top row moves down to show the last
 		Play(() => { for (int i = 1; i < 8; i++) { PlayerPrefs.SetInt("HaveItem" + i, 1); PlayerPrefs.SetInt("HaveSkill" + i, i < 7 ? 1 : 0); } });
 		OpenUnitDeteal();
-		foreach (string list in new[] { "ItemList", "SkillList" }) {
-			Game.Click(list == "ItemList" ? "OpenItemWindow0" : "OpenSkillListWindow0");
-			for (int i = 0; i < 4; i++) {
-				EngineHost.Scroll(list, 0.7f);
-				EngineHost.Run(0.2f);
-			}
-			if (list == "ItemList") {
-				Assert.Contains(EngineHost.Find(list).GetComponentsInChildren<ItemPlate>(), p => p.itemID == 7);
-				Game.Click("CloseItemWindow");
-			}
-		}
+		Game.Click("OpenItemWindow0");
+		ScrollFourTimes("ItemList", 0.7f);
+		Assert.Contains(EngineHost.Find("ItemList").GetComponentsInChildren<ItemPlate>(), p => p.itemID == 7);
+		Game.Click("CloseItemWindow");
+		Game.Click("OpenSkillListWindow0");
+		ScrollFourTimes("SkillList", 0.7f);
 		Assert.Contains(EngineHost.Find("SkillList").GetComponentsInChildren<UILabel>(), l => l.text == SkillData.SkillNameJp[6]);
 	}
 
@@ -217,10 +216,7 @@ public class ItemWindowTests {
 		Assert.Contains(names, l => l.name == "Descavery" && l.text == "出現フロア\nF0 - F14");
 		Assert.False(Active("ColectionListButton1"));
 		// Scrolling brings each row's own item: row 7 shows item 7, not item 6 again.
-		for (int i = 0; i < 4; i++) {
-			EngineHost.Scroll("ColectionList", 0.7f);
-			EngineHost.Run(0.2f);
-		}
+		ScrollFourTimes("ColectionList", 0.7f);
 		ItemPlate[] plates = MainScene.colectionWindow.GetComponentsInChildren<ItemPlate>();
 		Assert.Contains(plates, p => p.posIndex == 7);
 		Assert.All(plates, p => Assert.Equal(p.posIndex, p.itemIndex));
@@ -234,10 +230,8 @@ public class ItemWindowTests {
 		Game.Click("OpenMenu");
 		foreach (string list in new[] { "ItemList", "ColectionList" }) {
 			Game.Click(list == "ItemList" ? "OpenSellItemWindow" : "OpenColectionWindow");
-			for (int i = 0; i < 8; i++) {
-				EngineHost.Scroll(list, i < 4 ? 0.7f : -0.7f);
-				EngineHost.Run(0.2f);
-			}
+			ScrollFourTimes(list, 0.7f);
+			ScrollFourTimes(list, -0.7f);
 			ItemPlate[] plates = EngineHost.Find(list).GetComponentsInChildren<ItemPlate>();
 			Assert.Equal(0, Array.Find(plates, p => p.posIndex == 0)?.itemID);
 			Game.Click(list == "ItemList" ? "CloseItemWindow" : "CloseColectionWindow");
